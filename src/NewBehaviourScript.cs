@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty behaviour with no effect.
+/// </summary>
+public class NewBehaviourScript : MonoBehaviour {
+    // Use this for initialization
+    void Start() {
+    }
+
+    // Update is called once per frame
+    void Update() {
+    }
+}
