@@ -149,7 +149,7 @@ public class AMenu : MonoBehaviour
     /// </summary>
     public void Update()
     {
-        Animator.record_isCrouch = Yandere.Character.mInstance.isCrouch;
+        Animator.record_isCrouch = Yandere.Character.mInstance != null && Yandere.Character.mInstance.isCrouch;
         Debug.logger.logEnabled = true;
         Animator.is_review = is_review();
         if (is_review() && Yandere.Character.mInstance != null && Yandere.Character.mInstance.isCrouch)

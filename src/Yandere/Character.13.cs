@@ -9,69 +9,6 @@ namespace Yandere
 {
     public partial class Character : MonoBehaviour
     {
-        float cameraRotateSpeed;
-        public int type;
-        public int no;
-        public int model;
-        public int zomMaster;
-        public bool isDead;
-        public bool isExit;
-        public float hungry;
-        public bool isCommunicate;
-        public bool isMobile;
-        public int isStraddle;
-        public bool isSki;
-        public int mobileNo;
-        public int ridingLover;
-        public NavMeshAgent agent;
-        public bool sleep;
-        public bool freeze;
-        public bool wait;
-        public Animator anim;
-        public int hairNo;
-        public bool rev;
-        public int hairColor;
-        public int eyeColor;
-        public int megane;
-        public float height;
-        public int cosNo;
-        int sitType;
-        public bool isCrouch;
-        public bool isSitdown;
-        public bool isSleep;
-        public bool isBath;
-        public float speed;
-        public float upspeed;
-        public bool isJump;
-        public bool isJump2;
-        public string cafeOrder;
-        public int cafeState;
-        public int cafeTargeted;
-        public int isDakko;
-        float ax, ay, ax2, ay2;
-        Vector3 input;
-        Main main;
-        public bool messageWindow;
-        int playerNo;
-        // バイク
-        public GameObject Mobile;
-        public CharacterController MobileCC;
-        float bikeAngle;
-        GameObject BikePedal;
-        GameObject BikeZenrin;
-        GameObject BikeKourin;
-        GameObject CarZenrinL;
-        GameObject CarZenrinR;
-        GameObject CarKourinL;
-        GameObject CarKourinR;
-        Image PanelImage;
-        // TPS
-        Transform cameraTransform;
-        public CharacterController cc;
-        public GameObject pickupItemObj;
-        public chair lastSittingChair;
-        public GameObject holdItem;
-        public GameObject holdItem2;
 
         void PlayerControl()
         {

@@ -424,7 +424,7 @@ namespace Yandere
 			if (isAimWeapon())
 			{
 				playSound(main.se22);
-				StartCoroutine(ItemDrop(false));
+				ItemDrop();
 				anim.SetBool("Aim", false);
 				anim.SetBool("AimP", false);
 			}

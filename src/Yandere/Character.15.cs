@@ -5,16 +5,7 @@ namespace Yandere{
 	/// Holds the settings that decide where worn accessories sit on this character: type and model
 	/// select the bone layout, while sex, height and hairNo adjust offsets.
 	/// </summary>
-	public class Character : MonoBehaviour {
-		public int type;
-		public int no;
-		public int sex;
-		public int model;
-		public float magicLevel;
-		public int hairNo;
-		public float height;
-		public GameObject playerHead;
-		public GameObject playerNeck;
+	public partial class Character : MonoBehaviour {
 		/// <summary>
 		/// Parents ob to the head or neck bone and sets a local position, rotation and, for some
 		/// items, scale by exact, case-sensitive name. Requires ob, playerHead and playerNeck (for

@@ -1055,7 +1055,7 @@ namespace Yandere
             ay = 0f;
             speed = 0f;
             // Held items are dropped when the game is over.
-            StartCoroutine(ItemDrop(false));
+            ItemDrop();
             crosshair.enabled = false;
             crosshair2.enabled = false;
             gunLine(Vector3.zero, Vector3.zero);

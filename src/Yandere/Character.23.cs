@@ -64,7 +64,7 @@ namespace Yandere{
 	/// Tennis club or class loop: walk to the court, then either chase the ball or wander near the
 	/// court until another routine changes state.
 	/// </summary>
-	IEnumerator ClubMove5(){//テニス
+	IEnumerator stateTennisClub(){//テニス
 		speed = Random.Range (2.0f, 2.2f);
 		stackPoint = 0;
 		if (taikuNo != 0) {

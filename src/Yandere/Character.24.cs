@@ -208,7 +208,7 @@ namespace Yandere {
 			}
 		}
 
-		IEnumerator stateAllSchoolMeeting(){
+		IEnumerator stateAllSchoolMeetings(){
 
 			// Types 2 and 40 and above skip the meeting and just ask for a new goal.
 			if (type == 2 || type >= 40) {

@@ -423,7 +423,7 @@ namespace Yandere
                             Main.chcc[target].itemEquipRightHand(Main.chcc[target].holdItem);
 
                             // For the player, staff take the 150 payment and move them to state 3
-                            // here. NPC guests pay for themselves in stateCafeCustomer2, and staff
+                            // here. NPC guests pay for themselves in stateCafe, and staff
                             // earn 30 for them.
                             if (target == playerNo)
                             {
@@ -507,7 +507,7 @@ namespace Yandere
         /// Guest side. cafeState goes 0 idle, 1 walking to a reserved chair, 2 waiting for the
         /// order, 3 served and paid, 4 finished, and 5 seen off by staff.
         /// </summary>
-        private IEnumerator stateCafeCustomer2()
+        private IEnumerator stateCafe()
         {
             // The guest needs at least 150, the price charged on a correct delivery.
             if (money < 150)
@@ -853,7 +853,7 @@ namespace Yandere
 
                 yield return new WaitForSeconds(1f + 2f / Main.speed4);
 
-                yield return StartCoroutine(ItemDrop(true));
+                ItemDrop();
 
                 yield return new WaitForSeconds(1f + 2f / Main.speed4);
 

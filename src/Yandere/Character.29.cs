@@ -7,7 +7,7 @@ namespace Yandere
 {
 	public partial class Character : MonoBehaviour
 	{
-		private IEnumerator stateStudy()
+		private IEnumerator stateGotoClassRoom()
 		{
 			stackPoint = 0;
 			// Type 4 skips class and asks for a new goal at once.
@@ -360,6 +360,11 @@ namespace Yandere
 			showTalkText(string.Empty);
 		}
 
+		/// <summary>
+		/// Coroutine run when a gift sits in this character's desk: stands up, takes the item into
+		/// the right hand, thanks the player and sits back down. Does nothing without a desk or an
+		/// item.
+		/// </summary>
 		private IEnumerator stateGetItemFromDesk()
 		{
 			if ((bool)myDesk)
@@ -409,7 +414,7 @@ namespace Yandere
 						// a plain gift.
 						float num = Random.Range(20, 50) * 2;
 						sendEval0(playerNo, num);
-						wow(angerCheck: true);
+						wow(true);
 					}
 					else
 					{

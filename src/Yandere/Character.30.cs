@@ -11,7 +11,7 @@ namespace Yandere
         /// returns, except that characters numbered 8 and up are hidden and the coroutine ends at
         /// once.
         /// </summary>
-        private IEnumerator stateAgent()
+        private IEnumerator stateHome()
        {
 				stackPoint = 0;
 				if(no >= 8)
@@ -195,7 +195,7 @@ namespace Yandere
         /// Same wander loop for characters with their own room: the sit and bed spots come from the
         /// OneRoom found by number, trying the M, L and R groups in that order.
         /// </summary>
-        private IEnumerator stateAgentR()
+        private IEnumerator stateHome2()
        {
 				stackPoint = 0;
 				if(no >= 8)
@@ -331,7 +331,7 @@ namespace Yandere
 		 /// from the shopkeeper, sits and eats. Every exit sets state 0 and newGoalTanomu so a new
 		 /// goal is chosen.
 		 /// </summary>
-		 private IEnumerator stateKozukai()
+		 private IEnumerator stateGotoShop()
         {
 			//食べ物を食べる
 			if(holdItem != null && isFoods(holdItem))

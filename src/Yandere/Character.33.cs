@@ -90,7 +90,7 @@ public partial class Character : MonoBehaviour {
 				}
 			}
 
-			if (murderNo >= 0 && no != -1) {
+			if (murderNo >= 0 && no != -1 && no != murderNo) {
 				personalSpace ();
 				LookAtNow (no);
 				anim.SetTrigger ("Surprised");

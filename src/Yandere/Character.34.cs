@@ -10,7 +10,7 @@ namespace Yandere
         /// and restrain them. Every exit path resets state to 0 and sets newGoalTanomu so the
         /// regular goal logic takes over again.
         /// </summary>
-        System.Collections.IEnumerator Apprehend()
+        System.Collections.IEnumerator stateGotoCapture()
         {
             // timer4 gates the first strike or shot, so no attack can happen until it has counted
             // down from 4.

@@ -527,7 +527,7 @@ namespace Yandere
         /// multiplier of 0.8, so a chase runs at 2.24, following the master at 2.0, and wandering
         /// at 1.2.
         /// </summary>
-        public IEnumerator ZombieSQ()
+        public IEnumerator stateZombie2()
         {
             int zombieno = -1;
             float zombiespeed = 0.8f;
@@ -665,11 +665,12 @@ namespace Yandere
         }
 
         /// <summary>
-        /// Death without the blood, component disabling and status update that ZombieKill does. It
+        /// Death without the blood, component disabling and status update that stateBlood does. It
         /// only drops items, switches to the ragdoll and pushes it.
         /// </summary>
-        public IEnumerator ZombieKill2(Vector3 forward, float attackpower)
+        public IEnumerator stateNoBlood(Vector3 forward, float attackpower, float delay)
         {
+            if (delay > 0f) yield return new WaitForSeconds(delay);
             emotion -= 100f;
             isGoal = true;
             goal = null;
@@ -706,8 +707,9 @@ namespace Yandere
         /// disables the controller, animator and agent so the ragdoll takes over, applies an
         /// impulse and spawns blood.
         /// </summary>
-        public IEnumerator ZombieKill(Vector3 forward, float attackpower)
+        public IEnumerator stateBlood(Vector3 forward, float attackpower, float delay)
         {
+            if (delay > 0f) yield return new WaitForSeconds(delay);
             emotion -= 100f;
             isGoal = true;
             goal = null;

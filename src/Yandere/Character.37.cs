@@ -15,7 +15,7 @@ namespace Yandere
 		/// routine, releases seats, bookings, rides and roles, and sets the walking speed. It waits
 		/// for the routine to finish.
 		/// </summary>
-		public System.Collections.IEnumerator gotoSuicideSpot()
+		public System.Collections.IEnumerator eventSystem()
 		{
 			if (this.tempItem != null)
 			{
@@ -84,7 +84,7 @@ namespace Yandere
 				}
 				// Type 50 and up continues only in states 22 and 36. The seat and booking cleanup
 				// above has already run for them either way.
-				if (this.type >= 50 && this.state != (Character.st)22 && this.state != (Character.st)36)
+				if (this.type >= 50 && this.state != (int)(Character.st)22 && this.state != (int)(Character.st)36)
 				{
 					yield break;
 				}
@@ -144,13 +144,13 @@ namespace Yandere
 				}
 				// The pitcher role is kept only while staying in state 51, which runs
 				// stateBaseBallClub.
-				if (this.main.pitcherNo == this.no && this.state != (Character.st)51)
+				if (this.main.pitcherNo == this.no && this.state != (int)(Character.st)51)
 				{
 					this.anim.SetBool("Pitcher", false);
 					this.main.pitcherNo = -1;
 				}
 				this.goalBias = Vector3.zero;
-				if (this.state == (Character.st)20 || this.state == (Character.st)21 || this.state == (Character.st)45 || this.state == (Character.st)43 || this.state == (Character.st)46 || this.state == (Character.st)44 || this.state == (Character.st)9 || this.state == (Character.st)10 || this.state == (Character.st)23 || this.state == (Character.st)25 || this.state == (Character.st)29 || this.state == (Character.st)4 || this.state == (Character.st)18 || this.state == (Character.st)38 || this.state == (Character.st)31 || this.state == (Character.st)37)
+				if (this.state == (int)(Character.st)20 || this.state == (int)(Character.st)21 || this.state == (int)(Character.st)45 || this.state == (int)(Character.st)43 || this.state == (int)(Character.st)46 || this.state == (int)(Character.st)44 || this.state == (int)(Character.st)9 || this.state == (int)(Character.st)10 || this.state == (int)(Character.st)23 || this.state == (int)(Character.st)25 || this.state == (int)(Character.st)29 || this.state == (int)(Character.st)4 || this.state == (int)(Character.st)18 || this.state == (int)(Character.st)38 || this.state == (int)(Character.st)31 || this.state == (int)(Character.st)37)
 				{
 					// Up to 100 samples look for an offset longer than 0.7. If none is found,
 					// goalBias keeps the last sample, which may be shorter.
@@ -165,7 +165,7 @@ namespace Yandere
 				}
 				// This only runs for state 0 when a goal index is set but no goal object exists.
 				// It uses a smaller radius and threshold (1 and 0.3).
-				if (this.state == (Character.st)0 && this.goalNo >= 0 && this.goal == null)
+				if (this.state == (int)(Character.st)0 && this.goalNo >= 0 && this.goal == null)
 				{
 					for (int l = 0; l < 100; l++)
 					{
@@ -183,87 +183,87 @@ namespace Yandere
 				// Each state sets a base speed, and later assignments replace earlier ones. States
 				// with no entry keep 1.
 				this.speed = 1f;
-				if (this.state == (Character.st)49)
+				if (this.state == (int)(Character.st)49)
 				{
 					this.routine = this.stateInBox();
 				}
-				if (this.state == (Character.st)11 && this.type == 0)
+				if (this.state == (int)(Character.st)11 && this.type == 0)
 				{
 					this.speed = 4f;
 				}
-				if (this.state == (Character.st)11 && this.type == 1)
+				if (this.state == (int)(Character.st)11 && this.type == 1)
 				{
 					this.speed = 4.2f;
 				}
-				if (this.state == (Character.st)16)
+				if (this.state == (int)(Character.st)16)
 				{
 					this.speed = UnityEngine.Random.Range(1f, 3.6f);
 				}
-				if (this.state == (Character.st)26)
+				if (this.state == (int)(Character.st)26)
 				{
 					this.speed = UnityEngine.Random.Range(0.7f, 1.8f);
 				}
-				if (this.state == (Character.st)18)
+				if (this.state == (int)(Character.st)18)
 				{
 					this.speed = 2f;
 				}
-				if (this.state == (Character.st)37)
+				if (this.state == (int)(Character.st)37)
 				{
 					this.speed = 3f;
 				}
-				if (this.state == (Character.st)3)
+				if (this.state == (int)(Character.st)3)
 				{
 					this.speed = 4f;
 				}
-				if (this.state == (Character.st)4 && this.type != 45)
+				if (this.state == (int)(Character.st)4 && this.type != 45)
 				{
 					this.speed = 4f;
 				}
-				if (this.state == (Character.st)4 && this.type == 45)
+				if (this.state == (int)(Character.st)4 && this.type == 45)
 				{
 					this.speed = 1.5f;
 				}
-				if (this.state == (Character.st)1)
+				if (this.state == (int)(Character.st)1)
 				{
 					this.speed = 3.5f;
 				}
-				if (this.state == (Character.st)2)
+				if (this.state == (int)(Character.st)2)
 				{
 					this.speed = 3.5f;
 				}
-				if (this.state == (Character.st)20)
+				if (this.state == (int)(Character.st)20)
 				{
 					this.speed = 2.5f;
 				}
-				if (this.state == (Character.st)21)
+				if (this.state == (int)(Character.st)21)
 				{
 					this.speed = 2.5f;
 				}
-				if (this.state == (Character.st)5)
+				if (this.state == (int)(Character.st)5)
 				{
 					this.speed = 3.5f;
 				}
-				if (this.state == (Character.st)7)
+				if (this.state == (int)(Character.st)7)
 				{
 					this.speed = UnityEngine.Random.Range(1f, 1.8f);
 				}
-				if (this.state == (Character.st)8)
+				if (this.state == (int)(Character.st)8)
 				{
 					this.speed = UnityEngine.Random.Range(1f, 1.8f);
 				}
-				if (this.state == (Character.st)0)
+				if (this.state == (int)(Character.st)0)
 				{
 					this.speed = UnityEngine.Random.Range(0.6f, 1.4f);
 				}
-				if (this.state == (Character.st)38)
+				if (this.state == (int)(Character.st)38)
 				{
 					this.speed = 1.8f;
 				}
-				if (this.state == (Character.st)39)
+				if (this.state == (int)(Character.st)39)
 				{
 					this.speed = 2.5f;
 				}
-				if (this.state == (Character.st)40)
+				if (this.state == (int)(Character.st)40)
 				{
 					this.speed = 3f;
 				}
@@ -285,207 +285,207 @@ namespace Yandere
 				{
 					this.speed *= 0.5f;
 				}
-				if (this.state == (Character.st)54)
+				if (this.state == (int)(Character.st)54)
 				{
 					this.routine = this.stateBarber();
 				}
-				if (this.state == (Character.st)55)
+				if (this.state == (int)(Character.st)55)
 				{
 					this.routine = this.stateClothes();
 				}
-				if (this.state == (Character.st)37)
+				if (this.state == (int)(Character.st)37)
 				{
 					this.routine = this.stateMensToilet();
 				}
-				if (this.state == (Character.st)38)
+				if (this.state == (int)(Character.st)38)
 				{
 					this.routine = this.stateLibrary();
 				}
-				if (this.state == (Character.st)39)
+				if (this.state == (int)(Character.st)39)
 				{
 					this.routine = this.stateCouncil();
 				}
-				if (this.state == (Character.st)40)
+				if (this.state == (int)(Character.st)40)
 				{
 					this.routine = this.stateSea();
 				}
-				if (this.state == (Character.st)30)
+				if (this.state == (int)(Character.st)30)
 				{
 					this.routine = this.stateAllSchoolMeetings();
 				}
-				if (this.state == (Character.st)31)
+				if (this.state == (int)(Character.st)31)
 				{
 					this.routine = this.statePhysicalMeasure();
 				}
-				if (this.state == (Character.st)12)
+				if (this.state == (int)(Character.st)12)
 				{
 					this.routine = this.stateGotoSchool();
 				}
 				// calcPath is called after the routine is created but before it is started. An
 				// iterator body does not run until it is started, so the path exists before the
 				// routine's first step.
-				if (this.state == (Character.st)11)
+				if (this.state == (int)(Character.st)11)
 				{
 					this.routine = this.stateGotoClassRoom();
 					this.calcPath();
 				}
-				if (this.state == (Character.st)0)
+				if (this.state == (int)(Character.st)0)
 				{
 					this.routine = this.stateFreeTime();
 				}
-				if (this.state == (Character.st)7)
+				if (this.state == (int)(Character.st)7)
 				{
 					this.routine = this.stateGotoGate();
 				}
-				if (this.state == (Character.st)16)
+				if (this.state == (int)(Character.st)16)
 				{
 					this.routine = this.stateGotoShop();
 					this.calcPath();
 				}
-				if (this.state == (Character.st)13)
+				if (this.state == (int)(Character.st)13)
 				{
 					this.routine = this.stateAfterSchool();
 					this.calcPath();
 				}
-				if (this.state == (Character.st)18)
+				if (this.state == (int)(Character.st)18)
 				{
 					this.routine = this.stateGotoToilet();
 					this.calcPath();
 				}
-				if (this.state == (Character.st)26)
+				if (this.state == (int)(Character.st)26)
 				{
 					this.routine = this.stateGotoShop2();
 					this.calcPath();
 				}
-				if (this.state == (Character.st)1)
+				if (this.state == (int)(Character.st)1)
 				{
 					this.routine = this.stateEscape();
 				}
-				if (this.state == (Character.st)2)
+				if (this.state == (int)(Character.st)2)
 				{
 					this.routine = this.stateEscape2();
 				}
-				if (this.state == (Character.st)3)
+				if (this.state == (int)(Character.st)3)
 				{
 					this.routine = this.stateGotoAccident();
 					this.calcPath();
 				}
-				if (this.state == (Character.st)4)
+				if (this.state == (int)(Character.st)4)
 				{
 					this.routine = this.stateGotoCapture();
 					this.calcPath();
 				}
-				if (this.state == (Character.st)5)
+				if (this.state == (int)(Character.st)5)
 				{
 					this.routine = this.stateLocker();
 				}
-				if (this.state == (Character.st)6)
+				if (this.state == (int)(Character.st)6)
 				{
 					this.routine = this.stateLocker2();
 				}
-				if (this.state == (Character.st)9)
+				if (this.state == (int)(Character.st)9)
 				{
 					this.routine = this.stateTennisClub();
 				}
-				if (this.state == (Character.st)10)
+				if (this.state == (int)(Character.st)10)
 				{
 					this.routine = this.stateSwimmingClub();
 				}
-				if (this.state == (Character.st)23)
+				if (this.state == (int)(Character.st)23)
 				{
 					this.routine = this.stateGameClub();
 				}
-				if (this.state == (Character.st)25)
+				if (this.state == (int)(Character.st)25)
 				{
 					this.routine = this.statekarateClub();
 				}
-				if (this.state == (Character.st)29)
+				if (this.state == (int)(Character.st)29)
 				{
 					this.routine = this.stateBaskeClub();
 				}
-				if (this.state == (Character.st)45)
+				if (this.state == (int)(Character.st)45)
 				{
 					this.routine = this.stateCookingClub();
 				}
-				if (this.state == (Character.st)43)
+				if (this.state == (int)(Character.st)43)
 				{
 					this.routine = this.stateMusicClub();
 				}
-				if (this.state == (Character.st)46)
+				if (this.state == (int)(Character.st)46)
 				{
 					this.routine = this.stateGardeningClub();
 				}
-				if (this.state == (Character.st)44)
+				if (this.state == (int)(Character.st)44)
 				{
 					this.routine = this.stateSoccerClub();
 				}
-				if (this.state == (Character.st)51)
+				if (this.state == (int)(Character.st)51)
 				{
 					this.routine = this.stateBaseBallClub();
 				}
-				if (this.state == (Character.st)21)
+				if (this.state == (int)(Character.st)21)
 				{
 					this.routine = this.stateCall();
 					this.calcPath();
 				}
-				if (this.state == (Character.st)20)
+				if (this.state == (int)(Character.st)20)
 				{
 					this.routine = this.stateFollowMe();
 					this.calcPath();
 				}
-				if (this.state == (Character.st)22)
+				if (this.state == (int)(Character.st)22)
 				{
 					this.routine = this.stateZombie();
 				}
-				if (this.state == (Character.st)36)
+				if (this.state == (int)(Character.st)36)
 				{
 					this.routine = this.stateZombie2();
 				}
-				if (this.state == (Character.st)24)
+				if (this.state == (int)(Character.st)24)
 				{
 					this.routine = this.stateHome();
 				}
-				if (this.state == (Character.st)32)
+				if (this.state == (int)(Character.st)32)
 				{
 					this.routine = this.stateHome2();
 				}
-				if (this.state == (Character.st)28)
+				if (this.state == (int)(Character.st)28)
 				{
 					this.routine = this.stateAttack();
 				}
-				if (this.state == (Character.st)34)
+				if (this.state == (int)(Character.st)34)
 				{
 					this.routine = this.stateCafe();
 				}
-				if (this.state == (Character.st)35)
+				if (this.state == (int)(Character.st)35)
 				{
 					this.routine = this.stateCafeMaid();
 				}
-				if (this.state == (Character.st)41)
+				if (this.state == (int)(Character.st)41)
 				{
 					this.routine = this.stateBad();
 				}
-				if (this.state == (Character.st)42)
+				if (this.state == (int)(Character.st)42)
 				{
 					this.routine = this.stateReimu();
 				}
-				if (this.state == (Character.st)47)
+				if (this.state == (int)(Character.st)47)
 				{
 					this.routine = this.stateBasement();
 				}
-				if (this.state == (Character.st)48)
+				if (this.state == (int)(Character.st)48)
 				{
 					this.routine = this.stateCatchBall();
 				}
-				if (this.state == (Character.st)50)
+				if (this.state == (int)(Character.st)50)
 				{
 					this.routine = this.stateCleanSchool();
 				}
-				if (this.state == (Character.st)52)
+				if (this.state == (int)(Character.st)52)
 				{
 					this.routine = this.stateShrine();
 				}
-				if (this.state == (Character.st)53)
+				if (this.state == (int)(Character.st)53)
 				{
 					this.routine = this.stateSadouClub();
 				}
@@ -495,7 +495,7 @@ namespace Yandere
 				{
 					// A student within 2 units of its own desk gains 5 inteli. Every case then
 					// moves to free time.
-					if (this.state == (Character.st)14)
+					if (this.state == (int)(Character.st)14)
 					{
 						if (this.type == 1)
 						{
@@ -507,7 +507,7 @@ namespace Yandere
 							this.pointText("+5 inteligence", Color.white);
 							this.inteli += 5f;
 						}
-						this.state = (Character.st)0;
+						this.state = (int)(Character.st)0;
 						this.routine = this.stateFreeTime();
 					}
 					// After-school choice by clubNo and cosNo. Characters with sex 1 count cosNo 2
@@ -515,7 +515,7 @@ namespace Yandere
 					// club 4. Clubs 3, 6, 7 and 8 need no outfit. A missing outfit sends the
 					// character to the locker (state 5), and an unknown clubNo sends it to free
 					// time.
-					if (this.state == (Character.st)15)
+					if (this.state == (int)(Character.st)15)
 					{
 						if (this.type == 1)
 						{
@@ -535,153 +535,153 @@ namespace Yandere
 						{
 							if (this.clubNo == 1 && this.cosNo == 2)
 							{
-								this.state = (Character.st)9;
+								this.state = (int)(Character.st)9;
 								this.routine = this.stateTennisClub();
 							}
 							else if (this.clubNo == 2 && this.cosNo == 1)
 							{
-								this.state = (Character.st)10;
+								this.state = (int)(Character.st)10;
 								this.routine = this.stateSwimmingClub();
 							}
 							else if (this.clubNo == 3)
 							{
-								this.state = (Character.st)23;
+								this.state = (int)(Character.st)23;
 								this.routine = this.stateGameClub();
 							}
 							else if (this.clubNo == 4 && this.cosNo == 2)
 							{
-								this.state = (Character.st)25;
+								this.state = (int)(Character.st)25;
 								this.routine = this.statekarateClub();
 							}
 							else if (this.clubNo == 5 && this.cosNo == 2)
 							{
-								this.state = (Character.st)29;
+								this.state = (int)(Character.st)29;
 								this.routine = this.stateBaskeClub();
 							}
 							else if (this.clubNo == 6)
 							{
-								this.state = (Character.st)46;
+								this.state = (int)(Character.st)46;
 								this.routine = this.stateGardeningClub();
 							}
 							else if (this.clubNo == 7)
 							{
-								this.state = (Character.st)43;
+								this.state = (int)(Character.st)43;
 								this.routine = this.stateMusicClub();
 							}
 							else if (this.clubNo == 8)
 							{
-								this.state = (Character.st)45;
+								this.state = (int)(Character.st)45;
 								this.routine = this.stateCookingClub();
 							}
 							else if (this.clubNo == 9 && this.cosNo == 2)
 							{
-								this.state = (Character.st)44;
+								this.state = (int)(Character.st)44;
 								this.routine = this.stateSoccerClub();
 							}
 							else if (this.clubNo == 1 && this.cosNo != 2)
 							{
-								this.state = (Character.st)5;
+								this.state = (int)(Character.st)5;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 2 && this.cosNo != 1)
 							{
-								this.state = (Character.st)5;
+								this.state = (int)(Character.st)5;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 4 && this.cosNo != 2)
 							{
-								this.state = (Character.st)5;
+								this.state = (int)(Character.st)5;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 5 && this.cosNo != 2)
 							{
-								this.state = (Character.st)5;
+								this.state = (int)(Character.st)5;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 9 && this.cosNo != 2)
 							{
-								this.state = (Character.st)5;
+								this.state = (int)(Character.st)5;
 								this.routine = this.stateLocker();
 							}
 							else
 							{
-								this.state = (Character.st)0;
+								this.state = (int)(Character.st)0;
 								this.routine = this.stateFreeTime();
 							}
 						}
 						else if (this.clubNo == 1 && this.cosNo != 5)
 						{
-							this.state = (Character.st)5;
+							this.state = (int)(Character.st)5;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 1 && this.cosNo == 5)
 						{
-							this.state = (Character.st)9;
+							this.state = (int)(Character.st)9;
 							this.routine = this.stateTennisClub();
 						}
 						else if (this.clubNo == 2 && this.cosNo != 3)
 						{
-							this.state = (Character.st)5;
+							this.state = (int)(Character.st)5;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 2 && this.cosNo == 3)
 						{
-							this.state = (Character.st)10;
+							this.state = (int)(Character.st)10;
 							this.routine = this.stateSwimmingClub();
 						}
 						else if (this.clubNo == 3)
 						{
-							this.state = (Character.st)23;
+							this.state = (int)(Character.st)23;
 							this.routine = this.stateGameClub();
 						}
 						else if (this.clubNo == 4 && this.cosNo != 11)
 						{
-							this.state = (Character.st)5;
+							this.state = (int)(Character.st)5;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 4 && this.cosNo == 11)
 						{
-							this.state = (Character.st)25;
+							this.state = (int)(Character.st)25;
 							this.routine = this.statekarateClub();
 						}
 						else if (this.clubNo == 5 && this.cosNo != 5)
 						{
-							this.state = (Character.st)5;
+							this.state = (int)(Character.st)5;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 5 && this.cosNo == 5)
 						{
-							this.state = (Character.st)29;
+							this.state = (int)(Character.st)29;
 							this.routine = this.stateBaskeClub();
 						}
 						else if (this.clubNo == 6)
 						{
-							this.state = (Character.st)46;
+							this.state = (int)(Character.st)46;
 							this.routine = this.stateGardeningClub();
 						}
 						else if (this.clubNo == 7)
 						{
-							this.state = (Character.st)43;
+							this.state = (int)(Character.st)43;
 							this.routine = this.stateMusicClub();
 						}
 						else if (this.clubNo == 8)
 						{
-							this.state = (Character.st)45;
+							this.state = (int)(Character.st)45;
 							this.routine = this.stateCookingClub();
 						}
 						else if (this.clubNo == 9 && this.cosNo != 5)
 						{
-							this.state = (Character.st)5;
+							this.state = (int)(Character.st)5;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 9 && this.cosNo == 5)
 						{
-							this.state = (Character.st)44;
+							this.state = (int)(Character.st)44;
 							this.routine = this.stateSoccerClub();
 						}
 						else
 						{
-							this.state = (Character.st)0;
+							this.state = (int)(Character.st)0;
 							this.routine = this.stateFreeTime();
 						}
 					}
@@ -689,99 +689,99 @@ namespace Yandere
 					// is checked again here. If taikuNo's club already matches the outfit, the
 					// locker is skipped. Cases with no match, including taikuNo 3, leave the
 					// locker routine in place.
-					if (this.state == (Character.st)5 && this.taikuNo != 0)
+					if (this.state == (int)(Character.st)5 && this.taikuNo != 0)
 					{
 						if (this.sex == 1)
 						{
 							if (this.taikuNo == 1 && this.cosNo == 2)
 							{
-								this.state = (Character.st)9;
+								this.state = (int)(Character.st)9;
 								this.routine = this.stateTennisClub();
 							}
 							else if (this.taikuNo == 2 && this.cosNo == 1)
 							{
-								this.state = (Character.st)10;
+								this.state = (int)(Character.st)10;
 								this.routine = this.stateSwimmingClub();
 							}
 							else if (this.taikuNo == 4 && this.cosNo == 2)
 							{
-								this.state = (Character.st)25;
+								this.state = (int)(Character.st)25;
 								this.routine = this.statekarateClub();
 							}
 							else if (this.taikuNo == 5 && this.cosNo == 2)
 							{
-								this.state = (Character.st)29;
+								this.state = (int)(Character.st)29;
 								this.routine = this.stateBaskeClub();
 							}
 							else if (this.taikuNo == 6)
 							{
-								this.state = (Character.st)46;
+								this.state = (int)(Character.st)46;
 								this.routine = this.stateGardeningClub();
 							}
 							else if (this.taikuNo == 7)
 							{
-								this.state = (Character.st)43;
+								this.state = (int)(Character.st)43;
 								this.routine = this.stateMusicClub();
 							}
 							else if (this.taikuNo == 8)
 							{
-								this.state = (Character.st)45;
+								this.state = (int)(Character.st)45;
 								this.routine = this.stateCookingClub();
 							}
 							else if (this.taikuNo == 9 && this.cosNo == 2)
 							{
-								this.state = (Character.st)44;
+								this.state = (int)(Character.st)44;
 								this.routine = this.stateSoccerClub();
 							}
 						}
 						else if (this.taikuNo == 1 && this.cosNo == 5)
 						{
-							this.state = (Character.st)9;
+							this.state = (int)(Character.st)9;
 							this.routine = this.stateTennisClub();
 						}
 						else if (this.taikuNo == 2 && this.cosNo == 3)
 						{
-							this.state = (Character.st)10;
+							this.state = (int)(Character.st)10;
 							this.routine = this.stateSwimmingClub();
 						}
 						else if (this.taikuNo == 4 && this.cosNo == 11)
 						{
-							this.state = (Character.st)25;
+							this.state = (int)(Character.st)25;
 							this.routine = this.statekarateClub();
 						}
 						else if (this.taikuNo == 5 && this.cosNo == 5)
 						{
-							this.state = (Character.st)29;
+							this.state = (int)(Character.st)29;
 							this.routine = this.stateBaskeClub();
 						}
 						else if (this.taikuNo == 6)
 						{
-							this.state = (Character.st)46;
+							this.state = (int)(Character.st)46;
 							this.routine = this.stateGardeningClub();
 						}
 						else if (this.taikuNo == 7)
 						{
-							this.state = (Character.st)43;
+							this.state = (int)(Character.st)43;
 							this.routine = this.stateMusicClub();
 						}
 						else if (this.taikuNo == 8)
 						{
-							this.state = (Character.st)45;
+							this.state = (int)(Character.st)45;
 							this.routine = this.stateCookingClub();
 						}
 						else if (this.taikuNo == 9 && this.cosNo == 5)
 						{
-							this.state = (Character.st)44;
+							this.state = (int)(Character.st)44;
 							this.routine = this.stateSoccerClub();
 						}
 					}
 					// A student (type 0) out of uniform changes at the locker (state 6) before
 					// heading for the gate. Everyone else goes straight to the gate.
-					if (this.state == (Character.st)8)
+					if (this.state == (int)(Character.st)8)
 					{
 						if (this.type == 0 && !this.isUniform(this.no))
 						{
-							this.state = (Character.st)6;
+							this.state = (int)(Character.st)6;
 							this.routine = this.stateLocker2();
 						}
 						else
@@ -790,16 +790,16 @@ namespace Yandere
 						}
 					}
 					// A state of -1 falls back to free time so that a routine always exists.
-					if (this.state == (Character.st)(-1))
+					if (this.state == (int)(Character.st)(-1))
 					{
 						Debug.Log("state is -1 error");
-						this.state = (Character.st)0;
+						this.state = (int)(Character.st)0;
 						this.routine = this.stateFreeTime();
 					}
 				}
 				else
 				{
-					if (this.state == (Character.st)14)
+					if (this.state == (int)(Character.st)14)
 					{
 						if (this.type == 1)
 						{
@@ -811,10 +811,10 @@ namespace Yandere
 							this.pointText("+5 inteligence", Color.white);
 							this.inteli += 5f;
 						}
-						this.state = (Character.st)0;
+						this.state = (int)(Character.st)0;
 						this.routine = this.stateFreeTime();
 					}
-					if (this.state == (Character.st)15)
+					if (this.state == (int)(Character.st)15)
 					{
 						if (this.type == 1)
 						{
@@ -831,247 +831,247 @@ namespace Yandere
 						{
 							if (this.clubNo == 1 && this.cosNo == 2)
 							{
-								this.state = (Character.st)9;
+								this.state = (int)(Character.st)9;
 								this.routine = this.stateTennisClub();
 							}
 							else if (this.clubNo == 2 && this.cosNo == 1)
 							{
-								this.state = (Character.st)10;
+								this.state = (int)(Character.st)10;
 								this.routine = this.stateSwimmingClub();
 							}
 							else if (this.clubNo == 3)
 							{
-								this.state = (Character.st)23;
+								this.state = (int)(Character.st)23;
 								this.routine = this.stateGameClub();
 							}
 							else if (this.clubNo == 4 && this.cosNo == 2)
 							{
-								this.state = (Character.st)25;
+								this.state = (int)(Character.st)25;
 								this.routine = this.statekarateClub();
 							}
 							else if (this.clubNo == 5 && this.cosNo == 2)
 							{
-								this.state = (Character.st)29;
+								this.state = (int)(Character.st)29;
 								this.routine = this.stateBaskeClub();
 							}
 							else if (this.clubNo == 6)
 							{
-								this.state = (Character.st)46;
+								this.state = (int)(Character.st)46;
 								this.routine = this.stateGardeningClub();
 							}
 							else if (this.clubNo == 7)
 							{
-								this.state = (Character.st)43;
+								this.state = (int)(Character.st)43;
 								this.routine = this.stateMusicClub();
 							}
 							else if (this.clubNo == 8)
 							{
-								this.state = (Character.st)45;
+								this.state = (int)(Character.st)45;
 								this.routine = this.stateCookingClub();
 							}
 							else if (this.clubNo == 9 && this.cosNo == 2)
 							{
-								this.state = (Character.st)44;
+								this.state = (int)(Character.st)44;
 								this.routine = this.stateSoccerClub();
 							}
 							else if (this.clubNo == 1 && this.cosNo != 2)
 							{
-								this.state = (Character.st)5;
+								this.state = (int)(Character.st)5;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 2 && this.cosNo != 1)
 							{
-								this.state = (Character.st)5;
+								this.state = (int)(Character.st)5;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 4 && this.cosNo != 2)
 							{
-								this.state = (Character.st)5;
+								this.state = (int)(Character.st)5;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 5 && this.cosNo != 2)
 							{
-								this.state = (Character.st)5;
+								this.state = (int)(Character.st)5;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 9 && this.cosNo != 2)
 							{
-								this.state = (Character.st)5;
+								this.state = (int)(Character.st)5;
 								this.routine = this.stateLocker();
 							}
 							else
 							{
-								this.state = (Character.st)0;
+								this.state = (int)(Character.st)0;
 								this.routine = this.stateFreeTime();
 							}
 						}
 						else if (this.clubNo == 1 && this.cosNo != 5)
 						{
-							this.state = (Character.st)5;
+							this.state = (int)(Character.st)5;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 1 && this.cosNo == 5)
 						{
-							this.state = (Character.st)9;
+							this.state = (int)(Character.st)9;
 							this.routine = this.stateTennisClub();
 						}
 						else if (this.clubNo == 2 && this.cosNo != 3)
 						{
-							this.state = (Character.st)5;
+							this.state = (int)(Character.st)5;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 2 && this.cosNo == 3)
 						{
-							this.state = (Character.st)10;
+							this.state = (int)(Character.st)10;
 							this.routine = this.stateSwimmingClub();
 						}
 						else if (this.clubNo == 3)
 						{
-							this.state = (Character.st)23;
+							this.state = (int)(Character.st)23;
 							this.routine = this.stateGameClub();
 						}
 						else if (this.clubNo == 4 && this.cosNo != 11)
 						{
-							this.state = (Character.st)5;
+							this.state = (int)(Character.st)5;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 4 && this.cosNo == 11)
 						{
-							this.state = (Character.st)25;
+							this.state = (int)(Character.st)25;
 							this.routine = this.statekarateClub();
 						}
 						else if (this.clubNo == 5 && this.cosNo != 5)
 						{
-							this.state = (Character.st)5;
+							this.state = (int)(Character.st)5;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 5 && this.cosNo == 5)
 						{
-							this.state = (Character.st)29;
+							this.state = (int)(Character.st)29;
 							this.routine = this.stateBaskeClub();
 						}
 						else if (this.clubNo == 6)
 						{
-							this.state = (Character.st)46;
+							this.state = (int)(Character.st)46;
 							this.routine = this.stateGardeningClub();
 						}
 						else if (this.clubNo == 7)
 						{
-							this.state = (Character.st)43;
+							this.state = (int)(Character.st)43;
 							this.routine = this.stateMusicClub();
 						}
 						else if (this.clubNo == 8)
 						{
-							this.state = (Character.st)45;
+							this.state = (int)(Character.st)45;
 							this.routine = this.stateCookingClub();
 						}
 						else if (this.clubNo == 9 && this.cosNo != 5)
 						{
-							this.state = (Character.st)5;
+							this.state = (int)(Character.st)5;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 9 && this.cosNo == 5)
 						{
-							this.state = (Character.st)44;
+							this.state = (int)(Character.st)44;
 							this.routine = this.stateSoccerClub();
 						}
 						else
 						{
-							this.state = (Character.st)0;
+							this.state = (int)(Character.st)0;
 							this.routine = this.stateFreeTime();
 						}
 					}
-					if (this.state == (Character.st)5 && this.taikuNo != 0)
+					if (this.state == (int)(Character.st)5 && this.taikuNo != 0)
 					{
 						if (this.sex == 1)
 						{
 							if (this.taikuNo == 1 && this.cosNo == 2)
 							{
-								this.state = (Character.st)9;
+								this.state = (int)(Character.st)9;
 								this.routine = this.stateTennisClub();
 							}
 							else if (this.taikuNo == 2 && this.cosNo == 1)
 							{
-								this.state = (Character.st)10;
+								this.state = (int)(Character.st)10;
 								this.routine = this.stateSwimmingClub();
 							}
 							else if (this.taikuNo == 4 && this.cosNo == 2)
 							{
-								this.state = (Character.st)25;
+								this.state = (int)(Character.st)25;
 								this.routine = this.statekarateClub();
 							}
 							else if (this.taikuNo == 5 && this.cosNo == 2)
 							{
-								this.state = (Character.st)29;
+								this.state = (int)(Character.st)29;
 								this.routine = this.stateBaskeClub();
 							}
 							else if (this.taikuNo == 6)
 							{
-								this.state = (Character.st)46;
+								this.state = (int)(Character.st)46;
 								this.routine = this.stateGardeningClub();
 							}
 							else if (this.taikuNo == 7)
 							{
-								this.state = (Character.st)43;
+								this.state = (int)(Character.st)43;
 								this.routine = this.stateMusicClub();
 							}
 							else if (this.taikuNo == 8)
 							{
-								this.state = (Character.st)45;
+								this.state = (int)(Character.st)45;
 								this.routine = this.stateCookingClub();
 							}
 							else if (this.taikuNo == 9 && this.cosNo == 2)
 							{
-								this.state = (Character.st)44;
+								this.state = (int)(Character.st)44;
 								this.routine = this.stateSoccerClub();
 							}
 						}
 						else if (this.taikuNo == 1 && this.cosNo == 5)
 						{
-							this.state = (Character.st)9;
+							this.state = (int)(Character.st)9;
 							this.routine = this.stateTennisClub();
 						}
 						else if (this.taikuNo == 2 && this.cosNo == 3)
 						{
-							this.state = (Character.st)10;
+							this.state = (int)(Character.st)10;
 							this.routine = this.stateSwimmingClub();
 						}
 						else if (this.taikuNo == 4 && this.cosNo == 11)
 						{
-							this.state = (Character.st)25;
+							this.state = (int)(Character.st)25;
 							this.routine = this.statekarateClub();
 						}
 						else if (this.taikuNo == 5 && this.cosNo == 5)
 						{
-							this.state = (Character.st)29;
+							this.state = (int)(Character.st)29;
 							this.routine = this.stateBaskeClub();
 						}
 						else if (this.taikuNo == 6)
 						{
-							this.state = (Character.st)46;
+							this.state = (int)(Character.st)46;
 							this.routine = this.stateGardeningClub();
 						}
 						else if (this.taikuNo == 7)
 						{
-							this.state = (Character.st)43;
+							this.state = (int)(Character.st)43;
 							this.routine = this.stateMusicClub();
 						}
 						else if (this.taikuNo == 8)
 						{
-							this.state = (Character.st)45;
+							this.state = (int)(Character.st)45;
 							this.routine = this.stateCookingClub();
 						}
 						else if (this.taikuNo == 9 && this.cosNo == 5)
 						{
-							this.state = (Character.st)44;
+							this.state = (int)(Character.st)44;
 							this.routine = this.stateSoccerClub();
 						}
 					}
-					if (this.state == (Character.st)8)
+					if (this.state == (int)(Character.st)8)
 					{
 						if (this.type == 0 && !this.isUniform(this.no))
 						{
-							this.state = (Character.st)6;
+							this.state = (int)(Character.st)6;
 							this.routine = this.stateLocker2();
 						}
 						else
@@ -1079,10 +1079,10 @@ namespace Yandere
 							this.routine = this.stateGotoGate2();
 						}
 					}
-					if (this.state == (Character.st)(-1))
+					if (this.state == (int)(Character.st)(-1))
 					{
 						Debug.Log("state is -1 error");
-						this.state = (Character.st)0;
+						this.state = (int)(Character.st)0;
 						this.routine = this.stateFreeTime();
 					}
 				}

@@ -24,13 +24,13 @@ namespace Yandere
 				if(holdItem != null){
 					// Both held items are dropped and their slots cleared before rendering is
 					// disabled, so nothing stays attached to a hidden body.
-					ItemDrop((holdItem!=null));
+					ItemDrop();
 					isItemHave=-1;
 					holdItem=null;
 				}
 
 				if(holdItem2 != null){
-					ItemDrop((holdItem2!=null));
+					ItemDrop2();
 					isItemHave2=-1;
 					holdItem2=null;
 				}
@@ -208,13 +208,13 @@ namespace Yandere
 			if(isExit){
 				setupNPC2(no,true);
 				if(holdItem != null){
-					ItemDrop((holdItem!=null));
+					ItemDrop();
 					isItemHave=-1;
 					holdItem=null;
 				}
 
 				if(holdItem2 != null){
-					ItemDrop((holdItem2!=null));
+					ItemDrop2();
 					isItemHave2=-1;
 					holdItem2=null;
 				}
@@ -592,7 +592,7 @@ namespace Yandere
                             itemEquipRightHand(holdItem);
 
 					}else{
-						ItemDrop((holdItem != null));
+						ItemDrop();
 						holdItem = null;
 						holdItem = main.cookingFood;
                             itemEquipRightHand(holdItem);

@@ -172,7 +172,7 @@ namespace Yandere
     }
 
     // 生徒下校用の空腹関連
-    IEnumerator gakuenHungry ()
+    IEnumerator stateGotoShop2 ()
     {
         if (this.holdItem != null && this.isFoods (this.holdItem)) {
             yield return this.eatFood ();

@@ -233,6 +233,7 @@ namespace Yandere
         private Vector3 goalBias;
         private RaycastHit hit;
         private int playerNo = 2;
+        // バイク
         public GameObject Mobile;
         public CharacterController MobileCC;
         private Rigidbody MobileRb;
@@ -276,6 +277,7 @@ namespace Yandere
         public float timerFast;
         private float timerFast2;
         private Camera mainCamera;
+        // TPS
         private Transform cameraTransform;
         private RectTransform BaloonRectTransform;
         private int lookableNearestNo;

@@ -202,7 +202,7 @@ namespace Yandere
             state = 0;
         }
 
-        public IEnumerator goDojo()
+        public IEnumerator stateSadouClub()
         {
             // Character 62 uses a fixed spot and faces 180 degrees; others line up 0.9 units apart
             // along -x by mySadohNo.
@@ -245,7 +245,7 @@ namespace Yandere
             }
         }
 
-        public IEnumerator randomPitcherBall()
+        public IEnumerator stateBaseBallClub()
         {
             // Only the assigned pitcher runs this; the counters are reset when it starts.
             if (no != main.pitcherNo) yield break;

@@ -6,7 +6,7 @@ namespace Yandere
 {
 	public partial class Character : MonoBehaviour
 	{
-		IEnumerator StateWait()
+		IEnumerator stateFreeTime()
 		{
 			// Being in the basement overrides every other rule.
 			if (inBasement)

@@ -12,7 +12,7 @@ namespace Yandere
         /// uniform. When type &gt; 0 it returns at once with state 0. When the student is already
         /// in uniform it returns at once with state 8, the same state the full change ends with.
         /// </summary>
-        private IEnumerator TaskNearCostumeChange()
+        private IEnumerator stateLocker2()
         {
             if (type > 0)
             {
@@ -145,7 +145,7 @@ namespace Yandere
         /// state. Class numbers (taikuNo) and club numbers (clubNo) share one state table: 1→9,
         /// 2→10, 3→23, 4→25, 5→29, 6→46, 7→43, 8→45, 9→44.
         /// </summary>
-        private IEnumerator TaskAroundCostumeChange()
+        private IEnumerator stateLocker()
         {
             if (type > 0)
             {

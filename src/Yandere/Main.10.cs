@@ -690,7 +690,7 @@ namespace Yandere {
 			audioSource2.Stop();
 		}
 
-		int getMyClassNo(int no2) {
+		public int getMyClassNo(int no2) {
 			// Type 5 is checked first and always gets 7. Teacher slots are checked before the
 			// student ranges, so each of the first six teachers maps to its own class even if its
 			// index falls inside a student block.
@@ -735,7 +735,7 @@ namespace Yandere {
 			return 6;
 		}
 
-		GameObject getMyDesk(int no) { //教壇の場所
+		public GameObject getMyDesk(int no) { //教壇の場所
 			// Staff types take fixed spots first, then the six teachers take their podiums.
 			// Everyone else uses studentChair by index, and null is returned when there is no
 			// entry.

@@ -395,7 +395,7 @@ namespace Yandere
 		/// Searches direct children only, by exact name; the first match wins. A missing child logs
 		/// a warning and changes nothing.
 		/// </summary>
-		private void SetActive (GameObject parent, string name, bool b)
+		private static void SetActive (GameObject parent, string name, bool b)
 		{
 			foreach (Transform tr in parent.transform) {
 				if (tr.name == name) {

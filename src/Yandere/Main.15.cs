@@ -162,7 +162,7 @@ namespace Yandere
 				Guid guid = System.Guid.NewGuid();
 				uuid = guid.ToString();
 				ZombieSpawn=1;
-				BloodOk=false;
+				BloodOK=false;
 				axis=0;
 				playCount=0;
 				rotateSpeed=1f;
@@ -645,7 +645,7 @@ namespace Yandere
 													cha2.originalTask2 = new OriginalTask2 ();
 												}
 
-												chcc [2].showTalkText (Main.fnames [cha2.fNameNo] + Main.lnames [cha2.lNameNo] + "を要請\nただし二回は呼び出せませんでした");
+												chcc [2].showTalkText (Main.fnames [cha2.fname] + Main.lnames [cha2.lname] + "を要請\nただし二回は呼び出せませんでした");
 												cha2.anim.SetTrigger ("Shopping");
 											} else if (rets [5] == "1") {
 												cha2.webCallState = "1";
@@ -658,7 +658,7 @@ namespace Yandere
 												cha2.speed *= 2;
 												cha2.isDaihyo = true;
 
-												chcc [2].showTalkText (Main.fnames [cha2.fNameNo] + Main.lnames [cha2.lNameNo] + "を要請\n確かに代表なら！");
+												chcc [2].showTalkText (Main.fnames [cha2.fname] + Main.lnames [cha2.lname] + "を要請\n確かに代表なら！");
 												cha2.anim.SetTrigger ("Shopping");
 											} else if (rets [5] == "2") {
 												Character cha3 = rets.Length > 7 ? getCh (rets [7]) : null;
@@ -671,12 +671,12 @@ namespace Yandere
 														cha2.originalTask2 = new OriginalTask2 ();
 													}
 
-													chcc [2].showTalkText (Main.fnames [cha2.fNameNo] + Main.lnames [cha2.lNameNo] + "を要請\n" + Main.fnames [cha3.fNameNo] + Main.lnames [cha3.lNameNo] + "を追跡する");
+													chcc [2].showTalkText (Main.fnames [cha2.fname] + Main.lnames [cha2.lname] + "を要請\n" + Main.fnames [cha3.fname] + Main.lnames [cha3.lname] + "を追跡する");
 													cha2.anim.SetTrigger ("Shopping");
 
 												} else {
 													cha2.webCallState = "2";
-													chcc [2].showTalkText (Main.fnames [cha2.fNameNo] + Main.lnames [cha2.lNameNo] + "を要請\n誤りながら存在しない人物を追跡する");
+													chcc [2].showTalkText (Main.fnames [cha2.fname] + Main.lnames [cha2.lname] + "を要請\n誤りながら存在しない人物を追跡する");
 													cha2.anim.SetTrigger ("Shopping");
 												}
 											} else if (rets [5] == "19") {
@@ -690,7 +690,7 @@ namespace Yandere
 												cha2.speed *= 0.75f;
 												cha2.isDaihyo = true;
 
-												chcc [2].showTalkText (Main.fnames [cha2.fNameNo] + Main.lnames [cha2.lNameNo] + "を要請\nマイペースだが助けに来てくれるだろう");
+												chcc [2].showTalkText (Main.fnames [cha2.fname] + Main.lnames [cha2.lname] + "を要請\nマイペースだが助けに来てくれるだろう");
 												cha2.anim.SetTrigger ("Shopping");
 											} else {
 												cha2.webCallState = "0";
@@ -701,7 +701,7 @@ namespace Yandere
 													cha2.originalTask2 = new OriginalTask2 ();
 												}
 
-												chcc [2].showTalkText (Main.fnames [cha2.fNameNo] + Main.lnames [cha2.lNameNo] + "を要請\n殺意がなければ正しく任務に取り組んでくれるだろう");
+												chcc [2].showTalkText (Main.fnames [cha2.fname] + Main.lnames [cha2.lname] + "を要請\n殺意がなければ正しく任務に取り組んでくれるだろう");
 												cha2.anim.SetTrigger ("Shopping");
 											}
 										}

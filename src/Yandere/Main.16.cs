@@ -113,22 +113,6 @@ namespace Yandere
             }
         }
 
-        public IEnumerator CheckTimeOut(WWW www,float timeout){
-            var time = Time.time;
-            while (!www.isDone)
-            {
-                if (Time.time - time < timeout)
-                {
-                    yield return null;
-                }
-                else
-                {
-                    Debug.Log("webApi error:TimeOut");
-                    break;
-                }
-            }
-            yield return null;
-        }
         public IEnumerator ChatViewUpdate() {
             string url = "http://share-server.example/share.cgi?act=chat&no="+env1.chatRoomNo;
 

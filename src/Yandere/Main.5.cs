@@ -141,7 +141,7 @@ namespace Yandere
 
         public IEnumerator FireSystem()
         {
-            wait(1);
+            yield return wait(1);
 
             Debug.Log("not use");
 
@@ -176,7 +176,7 @@ namespace Yandere
 
             GameObject Arrow = Instantiate(Resources.Load("Arrow"), new Vector3(-150, 100, -350), Quaternion.Euler(80, 0, 0)) as GameObject;
 
-            wait(lifeTimer);
+            yield return wait(lifeTimer);
 
             if (Arrow)
             {

@@ -132,7 +132,7 @@ namespace Yandere
                         GameObject.Find("/Canvas/SetupMenu/Button58/Text").GetComponent<Text>().text = "髪物理\n开";
                     }
                 }
-                if (env1.axis == 0) {
+                if (axis == 0) {
                     GameObject.Find("/Canvas/SetupMenu/Button25/Text").GetComponent<Text>().text = "面板1";
                 } else {
                     GameObject.Find("/Canvas/SetupMenu/Button25/Text").GetComponent<Text>().text = "面板2";

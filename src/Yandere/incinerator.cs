@@ -71,7 +71,7 @@ namespace Yandere {
 								}else{
 									Main.chcc[i].playSound(main.se28);
 								}
-								Main.chcc[i].noBloodkill(transform.forward,10);
+								Main.chcc[i].noBloodkill(transform.forward,10,0);
 								// Index 2 is the player, so burning it ends the game.
 								if(i==2){Main.isGameOver=true;main.playBGM(main.se20);}
 							}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace Yandere
+{
+	/// <summary>A marker of a pick-up the player stands at (itemGetter).</summary>
+	public class buy : MonoBehaviour { }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the Unity engine (headless, no rendering): Mathf, float math helpers.
+using System;
+
+namespace UnityEngine
+{
+	public static class Mathf
+	{
+		public const float PI = (float)Math.PI;
+		public const float Deg2Rad = PI / 180f;
+		public const float Rad2Deg = 180f / PI;
+		public static float Tan(float f) => (float)Math.Tan(f);
+		public static float Sqrt(float f) => (float)Math.Sqrt(f);
+		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
+		public static float Abs(float f) => Math.Abs(f);
+		public static float Min(float a, float b) => a < b ? a : b;
+		public static int Min(int a, int b) => a < b ? a : b;
+		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
+		public static float Clamp01(float v) => v < 0f ? 0f : v > 1f ? 1f : v;
+		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+	}
+}

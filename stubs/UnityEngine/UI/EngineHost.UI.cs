@@ -1,0 +1,63 @@
+// Stand-in for the Unity engine (headless, no rendering): the host's UI hooks (tap an object, type into an InputField, read a Text).
+using System;
+using System.Linq;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+	public static partial class EngineHost
+	{
+		/// <summary>Taps an active object: pointer down, up and click go to its EventTrigger entries and pointer handlers,
+		/// then its Button is pressed if interactable. False if nothing handled it.</summary>
+		public static bool Tap(GameObject go)
+		{
+			if (!go || !go.activeInHierarchy) return false;
+			var live = go.components.Where(c => c && (!(c is Behaviour b) || b.enabled)).ToArray();
+			var data = new PointerEventData();
+			bool handled = false;
+			foreach (var type in new[] { EventTriggerType.PointerDown, EventTriggerType.PointerUp, EventTriggerType.PointerClick })
+				foreach (var c in live)
+				{
+					if (c is EventTrigger t)
+						foreach (var e in t.triggers.Where(e => e.eventID == type).ToArray()) { handled = true; Guard(() => e.callback.Invoke(data)); }
+					if (type == EventTriggerType.PointerDown && c is IPointerDownHandler d) { handled = true; Guard(() => d.OnPointerDown(data)); }
+					if (type == EventTriggerType.PointerUp && c is IPointerUpHandler u) { handled = true; Guard(() => u.OnPointerUp(data)); }
+					if (type == EventTriggerType.PointerClick && c is IPointerClickHandler k) { handled = true; Guard(() => k.OnPointerClick(data)); }
+				}
+			foreach (var c in live)
+				if (c is Button btn && btn.interactable) { handled = true; Guard(() => btn.onClick.Invoke()); }
+			return handled;
+		}
+
+		/// <summary>Puts text into the InputField on the object (onValueChanged, then onEndEdit). False if it has none.</summary>
+		public static bool Type(GameObject go, string text)
+		{
+			var f = go ? go.components.OfType<InputField>().FirstOrDefault(c => c) : null;
+			if (f == null) return false;
+			Guard(() => f.text = text);
+			Guard(() => f.onEndEdit.Invoke(f.text));
+			return true;
+		}
+
+		/// <summary>The text of the Text on the object or the first one under it (inactive included); null if none.</summary>
+		public static string ReadText(GameObject go)
+		{
+			if (!go) return null;
+			var t = go.components.OfType<Text>().FirstOrDefault(c => c);
+			if (t != null) return t.text;
+			foreach (Transform ch in go.transform)
+			{
+				string s = ReadText(ch.gameObject);
+				if (s != null) return s;
+			}
+			return null;
+		}
+
+		// A handler that throws is logged and the rest go on, as the engine's event system does.
+		static void Guard(Action a)
+		{
+			try { a(); } catch (Exception e) { Debug.LogException(e); }
+		}
+	}
+}
