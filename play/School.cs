@@ -2,22 +2,73 @@
 // "Main" with the game's Main component, the camera with its audio sources, the references that the
 // scene hands in as blank placeholders), and reads the start's input commands.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Yandere;
 
-public static class School
+public static partial class School
 {
 	public const string SceneName = "School";
 
 	public static void Start()
 	{
 		EngineHost.RegisterSceneLoader(SceneName, Load);
+		EngineHost.AssetLoaded = Fill;
 		EngineHost.LoadScene(SceneName);
 		EngineHost.RunFrames(1);
 	}
+
+	// The panels of the scene's canvas; Main's Awake switches them by name among the canvas's children.
+	static readonly string[] Panels = { "TopMenu", "SetupMenu", "Move", "Game", "Mission", "Kakunin", "SmartPhone", "Chat", "Ghost", "Kuji", "LOADING", "Talk" };
+
+	// How many entries the scene hands in for each array that the code indexes.
+	static readonly Dictionary<string, int> Sizes = new Dictionary<string, int>
+	{
+		{ "points", 24 }, { "gameItems", 42 }, { "myHome", 20 }, { "LockItems", 100 }, { "armBands", 4 }, { "costuneMaterials", 54 },
+		{ "faceMaterials", 13 }, { "hairMaterials", 13 }, { "NakahairMaterials", 13 }, { "maleCos", 13 }, { "maleHairFace", 13 },
+		{ "hair01", 13 }, { "hair02", 13 }, { "hair03", 13 }, { "hair04", 13 }, { "hair05", 13 }, { "hair06", 13 }, { "hair07", 13 },
+		{ "hair08", 13 }, { "hair09", 13 }, { "hair10", 13 }, { "hair11", 13 }, { "maleHair02", 5 }, { "maleHair03", 5 },
+		{ "naokoMaterials", 6 }, { "snowMaterials", 1 }, { "maleMesh", 8 }, { "humanoidMeshes", 14 }, { "humanoidMeshes2", 14 },
+		{ "wayPoints", 29 }, { "libChairs", 26 }, { "CouncilChairs", 4 }, { "SeaChairs", 4 },
+	};
+
+	// Objects whose names the code tells apart.
+	static readonly Dictionary<string, string[]> Names = new Dictionary<string, string[]>
+	{
+		{ "mensToilets", new[] { "wct", "toilet02", "wct", "toilet02" } },
+	};
+
+	// The parts of a character model that the code looks up by name.
+	static readonly string[] ModelParts = ("Hips Spine Neck Head Hair Hair2 LeftUpLeg LeftLeg RightUpLeg RightLeg LeftArm LeftForeArm RightArm RightForeArm RightHand LeftHand RightGrip LeftGrip RightFoot LeftFoot Wrist_R Wrist_L " +
+		"Root_M Spine1_M Head_M joint_Torso joint_HipMaster joint_Head joint_Neck gravity characterUI StatusText StatusTextOutline " +
+		"characterUI/FukidasiImage FukidasiText WarnImage SmileImage NamidaImage HeartParticle f02_h_Merged m01_schoolwear_000_h U_Char U_Char_0 " +
+		"writing_implements01_pen chalk01_white eyebrow_b_Left eyebrow_b_Right megane megane2 megane3 megane4 RIK LIK").Split(' ');
+
+	// A model from Resources gets the parts that its asset would hold.
+	static void Fill(string path, UnityEngine.Object asset)
+	{
+		if (!(asset is GameObject model)) return;
+		if (path.StartsWith("Yandere/")) foreach (string part in ModelParts) model.transform.Find(part);
+		if (path.StartsWith("hairs/")) { model.transform.Find("Hair"); model.transform.Find("Hair2"); }
+		// Body and hair meshes carry two materials (costume or hair, and face).
+		foreach (string mesh in new[] { "f02_h_Merged", "m01_schoolwear_000_h", "U_Char", "U_Char_0", "Hair", "Hair2" })
+		{
+			Transform t = Child(model.transform, mesh);
+			if (t != null) t.gameObject.AddComponent<SkinnedMeshRenderer>().sharedMaterials = new[] { new Material(), new Material() };
+		}
+	}
+
+	static Transform Child(Transform parent, string name)
+	{
+		foreach (Transform t in parent) if (t.name == name) return t;
+		return null;
+	}
+
+	// The game's own scripts that the scene hands in (the rest it finds or makes itself).
+	static readonly HashSet<string> HandedScripts = new HashSet<string> { "UnityAdsScript", "Joypad", "Joystick" };
 
 	static void Load()
 	{
@@ -25,41 +76,57 @@ public static class School
 		cam.tag = "MainCamera";
 		cam.AddComponent<AudioSource>();
 		cam.AddComponent<AudioSource>();
-		GameObject main = new GameObject("Main");
-		main.SetActive(false);
-		HandIn(main.AddComponent<Main>());
-		main.AddComponent<trump>();
-		main.SetActive(true);
+		foreach (string panel in Panels) GameObject.Find("/Canvas/" + panel);
+		GameObject.Find("マトリックス").AddComponent<Matrix>();
+		Make<Main2>("Main2").gameObject.SetActive(true);
+		Main main = Make<Main>("Main");
+		main.gameObject.AddComponent<trump>();
+		main.gameObject.SetActive(true);
+		LoadParts();
 	}
 
-	// Fills each scene reference that the code reads and never assigns with a blank placeholder.
-	static void HandIn(MonoBehaviour script)
+	// The scene's other parts, made in School.Parts.cs.
+	static partial void LoadParts();
+
+	// A scene object with its script, whose references are handed in before its Awake runs.
+	static T Make<T>(string name) where T : MonoBehaviour
 	{
-		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		T script = go.AddComponent<T>();
+		HandIn(script, go.transform);
+		return script;
+	}
+
+	// Fills each scene reference that is still empty with a blank placeholder under the holder.
+	static void HandIn(MonoBehaviour script, Transform holder)
+	{
+		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static))
 		{
-			if (f.GetValue(script) != null) continue;
 			Type t = f.FieldType;
+			Type e = t.IsArray ? t.GetElementType() : t;
+			if (f.IsLiteral || f.GetValue(script) != null || e.Assembly != typeof(GameObject).Assembly && !HandedScripts.Contains(e.Name)) continue;
 			if (t.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(t.GetElementType()))
 			{
-				Array a = Array.CreateInstance(t.GetElementType(), Sizes.TryGetValue(f.Name, out int n) ? n : 0);
-				for (int i = 0; i < a.Length; i++) a.SetValue(Blank(t.GetElementType(), f.Name + i), i);
+				Names.TryGetValue(f.Name, out string[] names);
+				Array a = Array.CreateInstance(t.GetElementType(), names != null ? names.Length : Sizes.TryGetValue(f.Name, out int n) ? n : 0);
+				for (int i = 0; i < a.Length; i++) a.SetValue(Blank(t.GetElementType(), holder, f.Name + "/" + (names != null ? names[i] : f.Name + i)), i);
 				f.SetValue(script, a);
 			}
 			else if (typeof(UnityEngine.Object).IsAssignableFrom(t))
 			{
-				f.SetValue(script, Blank(t, f.Name));
+				f.SetValue(script, Blank(t, holder, f.Name));
 			}
 		}
 	}
 
-	static readonly System.Collections.Generic.Dictionary<string, int> Sizes = new System.Collections.Generic.Dictionary<string, int>();
-
-	static UnityEngine.Object Blank(Type t, string name)
+	static UnityEngine.Object Blank(Type t, Transform holder, string path)
 	{
-		if (t == typeof(GameObject)) return new GameObject(name);
-		if (typeof(Component).IsAssignableFrom(t)) return new GameObject(name).GetComponent(t);
+		if (t == typeof(GameObject)) return holder.Find(path).gameObject;
+		if (t == typeof(Transform)) return holder.Find(path);
+		if (typeof(Component).IsAssignableFrom(t)) return holder.Find(path).gameObject.GetComponent(t);
 		UnityEngine.Object o = (UnityEngine.Object)Activator.CreateInstance(t);
-		o.name = name;
+		o.name = path;
 		return o;
 	}
 

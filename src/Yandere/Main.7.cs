@@ -16,6 +16,8 @@ namespace Yandere
         /// </summary>
         private void setButton()
         {
+            // The buttons that review mode hides are reached through the canvas's transform,
+            // which also finds inactive children, so that a second call can still label them.
             var ca = GameObject.Find("/Canvas/Game");
 
             if (ca)
@@ -147,23 +149,23 @@ namespace Yandere
                 // state.
                 if (BloodOk == true)
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button13/Text")
+                    var C = canvas.transform.Find("SetupMenu/Button13/Text").gameObject
                     .GetComponent<Text>().text = TL("血液正常");
 
                     if (AMenu.is_review())
                     {
-                        GameObject.Find("/Canvas/SetupMenu/Button13").SetActive(false);
+                        canvas.transform.Find("SetupMenu/Button13").gameObject.SetActive(false);
                         BloodOk = false;
                     }
                 }
                 else
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button13/Text")
+                    var C = canvas.transform.Find("SetupMenu/Button13/Text").gameObject
                     .GetComponent<Text>().text = TL("血液不正常");
 
                     if (AMenu.is_review())
                     {
-                        GameObject.Find("/Canvas/SetupMenu/Button13").SetActive(false);
+                        canvas.transform.Find("SetupMenu/Button13").gameObject.SetActive(false);
                     }
                 }
 
@@ -171,22 +173,22 @@ namespace Yandere
                 // env1.BloodOK2.
                 if (env1.BloodOK2 == true)
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button37/Text")
+                    var C = canvas.transform.Find("SetupMenu/Button37/Text").gameObject
                     .GetComponent<Text>().text = TL("血衣\n正常");
                     if (AMenu.is_review())
                     {
-                        GameObject.Find("/Canvas/SetupMenu/Button37").SetActive(false);
+                        canvas.transform.Find("SetupMenu/Button37").gameObject.SetActive(false);
                         env1.BloodOK2 = false;
                     }
                 }
                 else
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button37/Text")
+                    var C = canvas.transform.Find("SetupMenu/Button37/Text").gameObject
                     .GetComponent<Text>().text = TL("血衣\n不正常");
 
                     if (AMenu.is_review())
                     {
-                        GameObject.Find("/Canvas/SetupMenu/Button37").SetActive(false);
+                        canvas.transform.Find("SetupMenu/Button37").gameObject.SetActive(false);
                     }
                 }
 
@@ -205,7 +207,7 @@ namespace Yandere
                 // button is hidden separately after this chain.
                 if (ZombieSpawn == 1)
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button21/Text");
+                    var C = canvas.transform.Find("SetupMenu/Button21/Text").gameObject;
                     C.GetComponent<Text>().text = "僵尸 1/h";
                     
                     if (AMenu.is_review())
@@ -216,7 +218,7 @@ namespace Yandere
                 }
                 else if (ZombieSpawn == 2)
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button21/Text");
+                    var C = canvas.transform.Find("SetupMenu/Button21/Text").gameObject;
                     C.GetComponent<Text>().text = "僵尸 2/h";
                     
                     if (AMenu.is_review())
@@ -227,7 +229,7 @@ namespace Yandere
                 }
                 else if (ZombieSpawn == 3)
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button21/Text");
+                    var C = canvas.transform.Find("SetupMenu/Button21/Text").gameObject;
                     C.GetComponent<Text>().text = "僵尸 3/h";
                     
                     if (AMenu.is_review())
@@ -238,7 +240,7 @@ namespace Yandere
                 }
                 else if (ZombieSpawn == 4)
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button21/Text");
+                    var C = canvas.transform.Find("SetupMenu/Button21/Text").gameObject;
                     C.GetComponent<Text>().text = "僵尸 4/h";
                     
                     if (AMenu.is_review())
@@ -249,7 +251,7 @@ namespace Yandere
                 }
                 else if (ZombieSpawn == 0)
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button21/Text");
+                    var C = canvas.transform.Find("SetupMenu/Button21/Text").gameObject;
                     C.GetComponent<Text>().text = "僵尸 0/h";
                     
                     if (AMenu.is_review())
@@ -262,7 +264,7 @@ namespace Yandere
                 // This runs for every ZombieSpawn value, including ones the chain above has no
                 // label for. During review it hides Button21 and resets the spawn rate to 0, so
                 // the rate is always 0 under review.
-                B = GameObject.Find("/Canvas/SetupMenu/Button21");
+                B = canvas.transform.Find("SetupMenu/Button21").gameObject;
                 if (AMenu.is_review())
                 {
                     B.SetActive(false);
@@ -382,19 +384,19 @@ namespace Yandere
                 {
                     if (AMenu.is_review())
                     {
-                        B = GameObject.Find("/Canvas/SetupMenu/Button49");
+                        B = canvas.transform.Find("SetupMenu/Button49").gameObject;
                         B.SetActive(false);
                         env1.polMax = 0;
                     }
                     else
                     {
-                        GameObject.Find("/Canvas/SetupMenu/Button49/Text")
+                        canvas.transform.Find("SetupMenu/Button49/Text").gameObject
                         .GetComponent<Text>().text = "保安 " + env1.polMax;
                     }
                 }
                 else
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button49/Text");
+                    var C = canvas.transform.Find("SetupMenu/Button49/Text").gameObject;
                     C.GetComponent<Text>().text = "保安 " + env1.polMax + "人";
 
                     if (AMenu.is_review())
@@ -410,19 +412,19 @@ namespace Yandere
                 {
                     if (AMenu.is_review())
                     {
-                        B = GameObject.Find("/Canvas/SetupMenu/Button50");
+                        B = canvas.transform.Find("SetupMenu/Button50").gameObject;
                         B.SetActive(false);
                         env1.ghostMax = 0;
                     }
                     else
                     {
-                        GameObject.Find("/Canvas/SetupMenu/Button50/Text")
+                        canvas.transform.Find("SetupMenu/Button50/Text").gameObject
                         .GetComponent<Text>().text = "幽灵 " + env1.ghostMax;
                     }
                 }
                 else
                 {
-                    var C = GameObject.Find("/Canvas/SetupMenu/Button50/Text");
+                    var C = canvas.transform.Find("SetupMenu/Button50/Text").gameObject;
                     C.GetComponent<Text>().text = "幽霊 " + env1.ghostMax + "人";
 
                     if (AMenu.is_review())
@@ -707,19 +709,19 @@ namespace Yandere
                 // mode the button stays visible, and noZombie is only read, never changed.
                 if (English) {
                     if (AMenu.is_review()) {
-                        B = GameObject.Find("/Canvas/SetupMenu/Button57");
+                        B = canvas.transform.Find("SetupMenu/Button57").gameObject;
                         B.SetActive(false);
                         noZombie = true;
                     } else if (noZombie) {
-                        GameObject.Find("/Canvas/SetupMenu/Button57/Text").GetComponent<Text>().text = "僵尸 关闭";
+                        canvas.transform.Find("SetupMenu/Button57/Text").gameObject.GetComponent<Text>().text = "僵尸 关闭";
                     } else {
-                        GameObject.Find("/Canvas/SetupMenu/Button57/Text").GetComponent<Text>().text = "僵尸 打开";
+                        canvas.transform.Find("SetupMenu/Button57/Text").gameObject.GetComponent<Text>().text = "僵尸 打开";
                     }
                 } else {
                     if (noZombie == true) {
-                        GameObject.Find("/Canvas/SetupMenu/Button57/Text").GetComponent<Text>().text = "ゾンビなし";
+                        canvas.transform.Find("SetupMenu/Button57/Text").gameObject.GetComponent<Text>().text = "ゾンビなし";
                     } else {
-                        GameObject.Find("/Canvas/SetupMenu/Button57/Text").GetComponent<Text>().text = "ゾンビあり";
+                        canvas.transform.Find("SetupMenu/Button57/Text").gameObject.GetComponent<Text>().text = "ゾンビあり";
                     }
                 }
 
@@ -887,29 +889,29 @@ namespace Yandere
                 // to the last branch.
                 if (env1.sex == 0 && env1.model == 0)
                 {
-                    GameObject.Find("/Canvas/TopMenu/Button18/Text")
+                    canvas.transform.Find("TopMenu/Button18/Text").gameObject
                     .GetComponent<Text>().text = "女孩1";
                 }
                 else if (env1.sex == 0 && env1.model == 1)
                 {
-                    GameObject.Find("/Canvas/TopMenu/Button18/Text")
+                    canvas.transform.Find("TopMenu/Button18/Text").gameObject
                     .GetComponent<Text>().text = "女孩2";
                 }
                 else if (env1.sex == 0 && env1.model == 2)
                 {
-                    GameObject.Find("/Canvas/TopMenu/Button18/Text")
+                    canvas.transform.Find("TopMenu/Button18/Text").gameObject
                     .GetComponent<Text>().text = "奈绪子";
                 }
                 else if (env1.sex == 0 && env1.model == 3)
                 {
-                    GameObject.Find("/Canvas/TopMenu/Button18/Text")
+                    canvas.transform.Find("TopMenu/Button18/Text").gameObject
                     .GetComponent<Text>().text = "樱子";
                 }
                 else
                 {
-                    var C = GameObject.Find("/Canvas/TopMenu/Button18/Text")
+                    var C = canvas.transform.Find("TopMenu/Button18/Text").gameObject
                     .GetComponent<Text>().text = "男孩";
-                    var Menu = GameObject.Find("/Canvas/TopMenu/Button18");
+                    var Menu = canvas.transform.Find("TopMenu/Button18").gameObject;
                     // During review the character button is hidden only when the last branch was
                     // taken. The four named selections keep it visible.
                     if (AMenu.is_review())

@@ -19,6 +19,8 @@ namespace UnityEngine
 				return prefs;
 			}
 		}
+		// Read again from the file at the next use, as a new run does.
+		internal static void Unload() { prefs = null; }
 		public static string GetString(string key, string defaultValue) => Prefs.TryGetValue(key, out string v) ? v : defaultValue;
 		public static void SetString(string key, string value) { Prefs[key] = value; Save(); }
 		public static void Save()

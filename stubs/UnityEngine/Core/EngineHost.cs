@@ -314,6 +314,7 @@ namespace UnityEngine
 			invokes.Clear();
 			doomed.Clear();
 			Resources.assets.Clear();
+			PlayerPrefs.Unload();
 			pendingScene = null;
 			activeScene = "";
 			QuitRequested = false;
