@@ -42,10 +42,10 @@ public static partial class School
 	};
 
 	// The parts of a character model that the code looks up by name.
-	static readonly string[] ModelParts = ("Hips Spine Neck Head Hair Hair2 LeftUpLeg LeftLeg RightUpLeg RightLeg LeftArm LeftForeArm RightArm RightForeArm RightHand LeftHand RightGrip LeftGrip RightFoot LeftFoot Wrist_R Wrist_L " +
+	static readonly string[] ModelParts = ("Hips Spine Neck Head Hair Hair2 Hip_L Knee_L Hip_R Knee_R Shoulder_L Elbow_L Shoulder_R Elbow_R LeftUpLeg LeftLeg RightUpLeg RightLeg LeftArm LeftForeArm RightArm RightForeArm RightHand LeftHand RightGrip LeftGrip RightFoot LeftFoot Wrist_R Wrist_L " +
 		"Root_M Spine1_M Head_M joint_Torso joint_HipMaster joint_Head joint_Neck gravity characterUI StatusText StatusTextOutline " +
 		"characterUI/FukidasiImage FukidasiText WarnImage SmileImage NamidaImage HeartParticle f02_h_Merged m01_schoolwear_000_h U_Char U_Char_0 " +
-		"writing_implements01_pen chalk01_white eyebrow_b_Left eyebrow_b_Right megane megane2 megane3 megane4 RIK LIK").Split(' ');
+		"writing_implements01_pen chalk01_white eyebrow_b_Left eyebrow_b_Right Head/megane Head/megane2 Head/megane3 Head/megane4 RIK LIK Naoko_Maid").Split(' ');
 
 	// A model from Resources gets the parts that its asset would hold.
 	static void Fill(string path, UnityEngine.Object asset)
@@ -78,20 +78,46 @@ public static partial class School
 		cam.AddComponent<AudioSource>();
 		foreach (string panel in Panels) GameObject.Find("/Canvas/" + panel);
 		GameObject.Find("マトリックス").AddComponent<Matrix>();
+		// The café's chairs (two of each type) and dishes, the lights, a classroom clock and the houses, found by tag.
+		for (int i = 0; i < 4; i++) Tagged("/Cafe/Chair" + i, "CafeChair").AddComponent<chair>().type = i % 2;
+		for (int i = 0; i < 2; i++) { Tagged("/Cafe/Food/food" + i, "CafeFood"); Tagged("/Cafe/Food3/fastfood" + i, "CafeFood3"); }
+		for (int i = 0; i < 2; i++) Tagged("/Lights/Light" + i, "LIGHT").AddComponent<Light>();
+		for (int i = 0; i < 6; i++)
+		{
+			GameObject room = new GameObject("CLASSROOM2");
+			room.transform.SetParent(GameObject.Find("/CLASSROOMS").transform, false);
+			room.transform.Find("clock01/long");
+			room.transform.Find("clock01/short");
+		}
+		for (int i = 0; i < 20; i++) Tagged("/Town/House" + i, "House").AddComponent<house>();
 		Make<Main2>("Main2").gameObject.SetActive(true);
 		Main main = Make<Main>("Main");
 		main.gameObject.AddComponent<trump>();
 		main.gameObject.SetActive(true);
+		for (int i = 4; i <= 7; i++) Make<OneRoom>("OneRooms/OneRoomM" + i).gameObject.SetActive(true);
 		LoadParts();
+		LoadOnline();
+		LoadMenus();
+		LoadWorld();
 	}
 
-	// The scene's other parts, made in School.Parts.cs.
+	// The scene's other parts, each made in its own file.
 	static partial void LoadParts();
+	static partial void LoadOnline();
+	static partial void LoadMenus();
+	static partial void LoadWorld();
+
+	static GameObject Tagged(string path, string tag)
+	{
+		GameObject go = GameObject.Find(path);
+		go.tag = tag;
+		return go;
+	}
 
 	// A scene object with its script, whose references are handed in before its Awake runs.
 	static T Make<T>(string name) where T : MonoBehaviour
 	{
-		GameObject go = new GameObject(name);
+		GameObject go = GameObject.Find("/" + name);
 		go.SetActive(false);
 		T script = go.AddComponent<T>();
 		HandIn(script, go.transform);

@@ -16,16 +16,19 @@ namespace UnityEngine
 			var rbs = new Rigidbody[cols.Count];
 			var centers = new Vector3[cols.Count];
 			var reach = new float[cols.Count];
+			var listens = new bool[cols.Count];
 			for (int i = 0; i < cols.Count; i++)
 			{
 				for (var t = cols[i].transform; t != null && rbs[i] == null; t = t.parent) bodies.TryGetValue(t, out rbs[i]);
 				centers[i] = cols[i].Center;
 				reach[i] = cols[i].Reach;
+				listens[i] = Listens(cols[i].gameObject) || rbs[i] != null && Listens(rbs[i].gameObject);
 			}
 			var now = new Dictionary<(Collider, Collider), bool>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
 				{
+					if (!listens[i] && !listens[j]) continue;
 					Collider a = cols[i], b = cols[j];
 					Rigidbody ra = rbs[i], rb = rbs[j];
 					bool trig = a.isTrigger || b.isTrigger;
@@ -39,6 +42,26 @@ namespace UnityEngine
 			foreach (var p in contacts)
 				if (!now.ContainsKey(p.Key) && p.Key.Item1 != null && p.Key.Item2 != null) Send(p.Key.Item1, p.Key.Item2, p.Value, "Exit");
 			contacts = now;
+		}
+
+		// A pair whose objects have no trigger or collision message handler sends nothing, so it is not tested.
+		static readonly Dictionary<System.Type, bool> handlers = new Dictionary<System.Type, bool>();
+		static bool Listens(GameObject go)
+		{
+			foreach (Component c in go.components)
+			{
+				if (!(c is MonoBehaviour)) continue;
+				System.Type t = c.GetType();
+				if (!handlers.TryGetValue(t, out bool h))
+				{
+					foreach (string m in new[] { "OnTriggerEnter", "OnTriggerStay", "OnTriggerExit", "OnCollisionEnter", "OnCollisionStay", "OnCollisionExit" })
+						for (System.Type b = t; b != null && !h; b = b.BaseType)
+							h = b.GetMethod(m, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly) != null;
+					handlers[t] = h;
+				}
+				if (h) return true;
+			}
+			return false;
 		}
 
 		// Alternating projections between two convex shapes meet when they overlap.

@@ -63,6 +63,10 @@ namespace UnityEngine
 		{
 			hit = default;
 			d = d.normalized;
+			// A shape whose bounding sphere lies off the swept segment can't be hit.
+			Vector3 mid = Center;
+			float along = Mathf.Clamp(Vector3.Dot(mid - o, d), 0f, max == float.PositiveInfinity ? float.MaxValue : max);
+			if ((o + d * along - mid).magnitude > Reach + rad + 1e-3f) return false;
 			Vector3 n = Vector3.up;
 			float t = 0f;
 			for (int i = 0; i < 128 && t <= max; i++)
@@ -240,13 +244,18 @@ namespace UnityEngine
 		internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 		public static void IgnoreCollision(Collider a, Collider b, bool ignore = true) { if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); } else { ignored.Remove((a, b)); ignored.Remove((b, a)); } }
 		// Enabled components of type T on active scene objects of the layers in mask.
+		// The live components of the frame, found again when the frame or the number of objects changes.
+		static readonly Dictionary<(System.Type, int), (int, int, System.Collections.IList)> live = new Dictionary<(System.Type, int), (int, int, System.Collections.IList)>();
 		internal static List<T> Live<T>(int mask) where T : Component
 		{
+			if (live.TryGetValue((typeof(T), mask), out var e) && e.Item1 == Time.frameCount && e.Item2 == EngineHost.objects.Count)
+				return ((List<T>)e.Item3).FindAll(k => !k.destroyed);
 			var l = new List<T>();
+			live[(typeof(T), mask)] = (Time.frameCount, EngineHost.objects.Count, l);
 			foreach (GameObject go in EngineHost.objects)
 				if ((mask & (1 << go.layer)) != 0 && go.activeInHierarchy)
 					foreach (Component c in go.components) if (c is T k && !k.destroyed && (!(k is Collider col) || col.enabled)) l.Add(k);
-			return l;
+			return new List<T>(l);
 		}
 		static RaycastHit[] CastAll(Vector3 o, Vector3 d, float max, float rad, int mask)
 		{
@@ -255,14 +264,21 @@ namespace UnityEngine
 			hits.Sort((a, b) => a.distance.CompareTo(b.distance));
 			return hits.ToArray();
 		}
-		static bool First(RaycastHit[] hits, out RaycastHit hit) { hit = hits.Length > 0 ? hits[0] : default; return hits.Length > 0; }
+		static bool First(Vector3 o, Vector3 d, float max, float rad, int mask, out RaycastHit hit)
+		{
+			hit = default;
+			bool any = false;
+			foreach (var c in Live<Collider>(mask))
+				if (c.Cast(o, d, any ? hit.distance : max, rad, out var h) && (!any || h.distance < hit.distance)) { hit = h; any = true; }
+			return any;
+		}
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(origin, direction, out _, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => First(CastAll(origin, direction, maxDistance, 0f, layerMask), out hitInfo);
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => First(origin, direction, maxDistance, 0f, layerMask, out hitInfo);
 		public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(ray.origin, ray.direction, out _, maxDistance, layerMask);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => CastAll(origin, direction, maxDistance, 0f, layerMask);
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => CastAll(ray.origin, ray.direction, maxDistance, 0f, layerMask);
-		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => First(CastAll(origin, direction, maxDistance, radius, layerMask), out hitInfo);
+		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => First(origin, direction, maxDistance, radius, layerMask, out hitInfo);
 		public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) => SphereCast(ray.origin, radius, ray.direction, out hitInfo, maxDistance, layerMask);
 		public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers) => Linecast(start, end, out _, layerMask);
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers) => Raycast(start, end - start, out hitInfo, (end - start).magnitude, layerMask);
