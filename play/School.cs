@@ -99,6 +99,9 @@ public static partial class School
 		LoadOnline();
 		LoadMenus();
 		LoadWorld();
+		LoadAds();
+		LoadAction();
+		LoadTalk();
 	}
 
 	// The scene's other parts, each made in its own file.
@@ -106,6 +109,9 @@ public static partial class School
 	static partial void LoadOnline();
 	static partial void LoadMenus();
 	static partial void LoadWorld();
+	static partial void LoadAds();
+	static partial void LoadAction();
+	static partial void LoadTalk();
 
 	static GameObject Tagged(string path, string tag)
 	{
