@@ -45,7 +45,7 @@ public static partial class School
 	static readonly string[] ModelParts = ("Hips Spine Neck Head Hair Hair2 Hip_L Knee_L Hip_R Knee_R Shoulder_L Elbow_L Shoulder_R Elbow_R LeftUpLeg LeftLeg RightUpLeg RightLeg LeftArm LeftForeArm RightArm RightForeArm RightHand LeftHand RightGrip LeftGrip RightFoot LeftFoot Wrist_R Wrist_L " +
 		"Root_M Spine1_M Head_M joint_Torso joint_HipMaster joint_Head joint_Neck gravity characterUI StatusText StatusTextOutline " +
 		"characterUI/FukidasiImage FukidasiText WarnImage SmileImage NamidaImage HeartParticle f02_h_Merged m01_schoolwear_000_h U_Char U_Char_0 " +
-		"writing_implements01_pen chalk01_white eyebrow_b_Left eyebrow_b_Right Head/megane Head/megane2 Head/megane3 Head/megane4 RIK LIK Naoko_Maid").Split(' ');
+		"writing_implements01_pen chalk01_white eyebrow_b_Left eyebrow_b_Right Head/megane Head/megane2 Head/megane3 Head/megane4 Head_M/megane Head_M/megane2 Head_M/megane3 Head_M/megane4 RIK LIK Naoko_Maid").Split(' ');
 
 	// A model from Resources gets the parts that its asset would hold.
 	static void Fill(string path, UnityEngine.Object asset)
@@ -102,6 +102,8 @@ public static partial class School
 		LoadAds();
 		LoadAction();
 		LoadTalk();
+		LoadGames();
+		LoadParts2();
 	}
 
 	// The scene's other parts, each made in its own file.
@@ -112,6 +114,8 @@ public static partial class School
 	static partial void LoadAds();
 	static partial void LoadAction();
 	static partial void LoadTalk();
+	static partial void LoadGames();
+	static partial void LoadParts2();
 
 	static GameObject Tagged(string path, string tag)
 	{
@@ -168,6 +172,8 @@ public static partial class School
 		string[] w = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return true;
 		string arg = w.Length > 1 ? w[1] : "";
+		// A tapped or shown path runs to the end of the line, since the scene's names hold spaces ("Button (1)").
+		string path = line.Trim().Substring(w[0].Length).Trim();
 		string rest = w.Length > 2 ? w[2] : "";
 		switch (w[0])
 		{
@@ -184,8 +190,8 @@ public static partial class School
 				break;
 			case "click":
 			{
-				GameObject go = EngineHost.FindAny(arg);
-				if (go == null || !go.activeInHierarchy || !EngineHost.Tap(go)) output.WriteLine("cannot tap " + arg);
+				GameObject go = EngineHost.FindAny(path);
+				if (go == null || !go.activeInHierarchy || !EngineHost.Tap(go)) output.WriteLine("cannot tap " + path);
 				break;
 			}
 			case "type":
@@ -196,8 +202,8 @@ public static partial class School
 			}
 			case "show":
 			{
-				GameObject go = EngineHost.FindAny(arg);
-				output.WriteLine(arg + ": " + (go == null ? "(none)" : EngineHost.ReadText(go)));
+				GameObject go = EngineHost.FindAny(path);
+				output.WriteLine(path + ": " + (go == null ? "(none)" : EngineHost.ReadText(go)));
 				return true;
 			}
 			default:

@@ -132,7 +132,7 @@ namespace Yandere
         {
             yield return new WaitForSeconds(delay);
 
-            var ball = Instantiate(Main.ball);
+            var ball = Instantiate(this.ball);
             ball.transform.position = base.transform.position;
             ball.transform.rotation = base.transform.rotation;
             ball.gameObject.SetActive(true);
@@ -152,7 +152,7 @@ namespace Yandere
         {
             yield return new WaitForSeconds(delay);
 
-            var ball = Instantiate(Main.ball2);
+            var ball = Instantiate(this.ball2);
             // The serve spawns 1.25 ahead and 0.25 to the right so the ball does not start inside
             // this character's collider.
             ball.transform.position = base.transform.position + transform.forward * 1.25f + transform.right * 0.25f;

@@ -34,6 +34,13 @@ namespace Yandere
                 ax = ay = 0f;
             }
 
+            // A student talking to the manual player opens the player's talk window.
+            if (no == playerNo && !Main.Auto)
+            {
+                main.talkWindow.SetActive(true);
+                PanelImage.enabled = true;
+            }
+
             LookAtNow(no2);
             lookTarget = no2;
             LookAtTarget(no2);
@@ -433,6 +440,7 @@ namespace Yandere
                 showTalkText(string.Empty);
                 isConfess = false;
                 freeze = false;
+                if (no == playerNo) main.talkWindow.SetActive(false);
                 // The player under manual control keeps its current state; only characters driven
                 // by AI go on to errands for a held ticket.
                 if (no == playerNo && !Main.Auto)
@@ -478,6 +486,7 @@ namespace Yandere
                 Main.chcc[no2].showTalkText(string.Empty);
                 Main.chcc[no2].isConfess = false;
                 Main.chcc[no2].freeze = false;
+                if (no2 == playerNo) main.talkWindow.SetActive(false);
                 // This tests the caller's no rather than no2, so whether the ticket errands run
                 // depends on who calls this, not on who is being released.
                 if (no == playerNo && !Main.Auto)

@@ -218,6 +218,15 @@ namespace Yandere
 			}
 		}
 
+		// The bat swing, the throw of the held ball, the serve of a new tennis ball, the sand shovel and the box vault:
+		// their bodies are the iterators ea, eb, ec, ef and eh below (what started them on the player's action is lost;
+		// they are reached by name, as a message reaches them).
+		IEnumerator batSwing() { return new ea { owner = this }; }
+		IEnumerator throwBall(float delay) { return new eb { owner = this, delay = delay }; }
+		IEnumerator serveBall(float delay) { return new ec { owner = this, delay = delay }; }
+		IEnumerator shovelSand() { return new ef { owner = this }; }
+		IEnumerator vaultBox() { return new eh { owner = this }; }
+
 		/// <summary>
 		/// Swings the bat for 1.3 seconds and sets stateBaseBall to 2 when it starts.
 		/// </summary>

@@ -886,7 +886,7 @@ namespace Yandere
 
 			}
 
-			SetActive (canvas, "任务", true);
+			SetActive (canvas, "Mission", true);
 			GameObject c = GameObject.Find ("/Canvas/Mission/ScrollView/Content"); 
 
 			// i steps through the triples directly, so the mission index is i / 3.

@@ -790,6 +790,16 @@ namespace Yandere
 			yield return StartCoroutine(CheckTimeOut(www, 5.0f));
 			if (www.error == null) {
 				string[]strs = www.text.Replace("\r\n","\n").Split('\n');
+				// act=pos answers the room's other players, one "name:uniqueStr<>x,y,z,rotY,sex,hairNo,cosNo,megane,isItemHave,speed" a line: each is shown by a ghost.
+				for (int i = 0; i < strs.Length && i < netGhost.Length; i++) {
+					string[] v = strs[i].Split(new[] { "<>" }, StringSplitOptions.None);
+					if (v.Length < 2 || netGhost[i] == null) continue;
+					string[] p = v[1].Split(',');
+					netGhost[i].transform.position = new Vector3(float.Parse(p[0]), float.Parse(p[1]), float.Parse(p[2]));
+					netGhost[i].transform.rotation = Quaternion.Euler(0f, float.Parse(p[3]), 0f);
+					netGhostName[i].text = netGhostName2[i].text = v[0].Split(':')[0];
+					netGhostIsItemHave[i] = int.Parse(p[8]);
+				}
 			} else {
 				Debug.Log("webApi error:"+www.error);
 			}

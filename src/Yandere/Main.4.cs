@@ -243,9 +243,9 @@ namespace Yandere
 			if (a == 6 && b >= 0) { // missgune
 				if (!chcc [b].isDead && !chcc[b].isExit && !chcc [b].isRocked && !chcc [b].isIced && chcc [b].type < 50) {
 					if (English)
-						addTimeline (reimuNo, b, "来这里");
+						addTimeline (playerNo, b, "来这里");
 					else
-						addTimeline (reimuNo, b, "来て");
+						addTimeline (playerNo, b, "来て");
 					
 					if (English)
 						addTimeline (b, 2, "我来啦");
@@ -266,9 +266,9 @@ namespace Yandere
 
 					// reimu
 					if (English)
-						chcc [reimuNo].showMessage (getName (b) + "\"我来啦\"");
+						chcc [playerNo].showMessage (getName (b) + "\"我来啦\"");
 					else
-						chcc [reimuNo].showMessage (getName (b) + "「今から行きます」");
+						chcc [playerNo].showMessage (getName (b) + "「今から行きます」");
 					return;
 				}
 				return;
@@ -302,7 +302,7 @@ namespace Yandere
 					for (int i = 0; i < ch.Count; i++) {
 						if (ch [i] == null)
 							continue;
-						if (i != reimuNo && env1.email [i] == 1) {
+						if (i != playerNo && env1.email [i] == 1) {
 							cnt--;
 							if (cnt <= 0)
 								break;
@@ -348,12 +348,12 @@ namespace Yandere
 					}
 				}
 				if (b == 3) {
-					showTimeline (reimuNo);
+					showTimeline (playerNo);
 				}
 				if (b == 4) {
 					pause = false;
 					allWindowFalse ();
-					chcc [reimuNo].messageWindow = true;
+					chcc [playerNo].messageWindow = true;
 					SmartPhoneFrame.enabled = true;
 				}
 			}
@@ -720,6 +720,7 @@ namespace Yandere
 					// hatNo 0 means no hat. Values 1..hats.Length pick hats[hatNo - 1].
 					if(chcc[reimuNo].hatNo>=(hats.Length+1))
 						chcc[reimuNo].hatNo=0;
+					env1.hatNo=chcc[reimuNo].hatNo;
 					// Every known hat, and the helmet, is destroyed first, so only one hat is ever
 					// worn.
 					GameObject gameObject = FindDeep (ch [reimuNo], "Soldier_helmet");
@@ -1298,10 +1299,10 @@ namespace Yandere
 				if (b == 51) { // chat
 					if (env1.chatOnOff) {
 						env1.chatOnOff = false;
-						GameObject.Find("/Canvas/Game/Button8").SetActive(false);
+						canvas.transform.Find("Game/Button8").gameObject.SetActive(false);
 					} else {
 						env1.chatOnOff = true;
-						GameObject.Find("/Canvas/Game/Button8").SetActive(true);
+						canvas.transform.Find("Game/Button8").gameObject.SetActive(true);
 					}
 					setButton ();
 					envSave ();

@@ -28,8 +28,8 @@ namespace Yandere
 			// TopMenu is also not switched on here; it is relabeled only when it is already
 			// active.
 			if(GameObject.Find("/Canvas/TopMenu/")){
-				GameObject.Find("/Canvas/TopMenu/Button4/Text").GetComponent<Text>().text = "<< 服装";
-				GameObject.Find("/Canvas/TopMenu/Button15/Text").GetComponent<Text>().text = "服装 >>";
+				canvas.transform.Find("TopMenu/Button4/Text").gameObject.GetComponent<Text>().text = "<< 服装";
+				canvas.transform.Find("TopMenu/Button15/Text").gameObject.GetComponent<Text>().text = "服装 >>";
 				GameObject.Find("/Canvas/TopMenu/Button5/Text").GetComponent<Text>().text = "髪色";
 				GameObject.Find("/Canvas/TopMenu/Button6/Text").GetComponent<Text>().text = "<< 髪型";
 				GameObject.Find("/Canvas/TopMenu/Button7/Text").GetComponent<Text>().text = "髪型 >>";
@@ -38,19 +38,19 @@ namespace Yandere
 				GameObject.Find("/Canvas/TopMenu/Button12/Text").GetComponent<Text>().text = "(B)New Game\n(ゾンビなし)";
 				GameObject.Find("/Canvas/TopMenu/Button19/Text").GetComponent<Text>().text = "帽子";
 
-				// The hidden buttons are labeled above first. Once a button is inactive,
-				// GameObject.Find can no longer reach it or its Text child.
+				// The buttons that review mode hides are reached through the canvas's transform,
+				// which also finds inactive children, so that a language switch can relabel them.
 				if(AMenu.is_review()){
-					GameObject.Find("/Canvas/TopMenu/Button4").SetActive(false);
-					GameObject.Find("/Canvas/TopMenu/Button15").SetActive(false);
+					canvas.transform.Find("TopMenu/Button4").gameObject.SetActive(false);
+					canvas.transform.Find("TopMenu/Button15").gameObject.SetActive(false);
 				}
 			}
 
 			if(GameObject.Find("/Canvas/SetupMenu/")){
 				GameObject.Find("/Canvas/SetupMenu/Button1/Text").GetComponent<Text>().text = "セーブゲーム1";
 				GameObject.Find("/Canvas/SetupMenu/Button40/Text").GetComponent<Text>().text = "セーブゲーム2";
-				GameObject.Find("/Canvas/SetupMenu/Button6/Text").GetComponent<Text>().text = "服装 >>";
-				GameObject.Find("/Canvas/SetupMenu/Button31/Text").GetComponent<Text>().text = "<< 服装";
+				canvas.transform.Find("SetupMenu/Button6/Text").gameObject.GetComponent<Text>().text = "服装 >>";
+				canvas.transform.Find("SetupMenu/Button31/Text").gameObject.GetComponent<Text>().text = "<< 服装";
 				GameObject.Find("/Canvas/SetupMenu/Button7/Text").GetComponent<Text>().text = "髪色";
 				GameObject.Find("/Canvas/SetupMenu/Button8/Text").GetComponent<Text>().text = "<< 髪型";
 				GameObject.Find("/Canvas/SetupMenu/Button9/Text").GetComponent<Text>().text = "髪型 >>";
@@ -58,14 +58,14 @@ namespace Yandere
 				GameObject.Find("/Canvas/SetupMenu/Button11/Text").GetComponent<Text>().text = "メガネ";
 				GameObject.Find("/Canvas/SetupMenu/Button18/Text").GetComponent<Text>().text = "ゲームに戻る";
 				GameObject.Find("/Canvas/SetupMenu/Button44/Text").GetComponent<Text>().text = "全員復活";
-				GameObject.Find("/Canvas/SetupMenu/Button39/Text").GetComponent<Text>().text = "待ち時間減少(30分)";
+				canvas.transform.Find("SetupMenu/Button39/Text").gameObject.GetComponent<Text>().text = "待ち時間減少(30分)";
 				GameObject.Find("/Canvas/SetupMenu/Text (3)").GetComponent<Text>().text = "動画広告視聴で\n会話待ち時間が半分(30分)";
 				GameObject.Find("/Canvas/SetupMenu/Text (5)").GetComponent<Text>().text = "場所の移動と時間の変更は\n'moveメニュー'に移動しました";
 
 				// In review mode both SetupMenu outfit buttons are hidden.
 				if(AMenu.is_review()){
-					GameObject.Find("/Canvas/SetupMenu/Button6").SetActive(false);
-					GameObject.Find("/Canvas/SetupMenu/Button31").SetActive(false);
+					canvas.transform.Find("SetupMenu/Button6").gameObject.SetActive(false);
+					canvas.transform.Find("SetupMenu/Button31").gameObject.SetActive(false);
 				}
 			}
 
@@ -132,8 +132,8 @@ namespace Yandere
 			}
 
 			if(GameObject.Find("/Canvas/TopMenu/")){
-				GameObject.Find("/Canvas/TopMenu/Button4/Text").GetComponent<Text>().text = TL("<< 服装");
-				GameObject.Find("/Canvas/TopMenu/Button15/Text").GetComponent<Text>().text = TL("服装>>");
+				canvas.transform.Find("TopMenu/Button4/Text").gameObject.GetComponent<Text>().text = TL("<< 服装");
+				canvas.transform.Find("TopMenu/Button15/Text").gameObject.GetComponent<Text>().text = TL("服装>>");
 				GameObject.Find("/Canvas/TopMenu/Button5/Text").GetComponent<Text>().text = TL("发色");
 				GameObject.Find("/Canvas/TopMenu/Button6/Text").GetComponent<Text>().text = TL("<< 发型");
 				GameObject.Find("/Canvas/TopMenu/Button7/Text").GetComponent<Text>().text = TL("发型 >>");
@@ -144,10 +144,10 @@ namespace Yandere
 				// Review mode hides more TopMenu buttons here than in setupJapanese: Button1 and
 				// Button18 as well as the two outfit buttons.
 				if(AMenu.is_review()){
-					GameObject.Find("/Canvas/TopMenu/Button4").SetActive(false);
-					GameObject.Find("/Canvas/TopMenu/Button15").SetActive(false);
-					GameObject.Find("/Canvas/TopMenu/Button1").SetActive(false);
-					GameObject.Find("/Canvas/TopMenu/Button18").SetActive(false);
+					canvas.transform.Find("TopMenu/Button4").gameObject.SetActive(false);
+					canvas.transform.Find("TopMenu/Button15").gameObject.SetActive(false);
+					canvas.transform.Find("TopMenu/Button1").gameObject.SetActive(false);
+					canvas.transform.Find("TopMenu/Button18").gameObject.SetActive(false);
 				}
 
 				// Button19 is not among the hidden buttons, so it can still be found after the
@@ -160,25 +160,25 @@ namespace Yandere
 				GameObject.Find("/Canvas/SetupMenu/Button40/Text").GetComponent<Text>().text = TL("保存游戏2");
 				// Button31 gets no label in this language, but it is still hidden in review mode
 				// below.
-				GameObject.Find("/Canvas/SetupMenu/Button6/Text").GetComponent<Text>().text = TL("服装");
+				canvas.transform.Find("SetupMenu/Button6/Text").gameObject.GetComponent<Text>().text = TL("服装");
 				GameObject.Find("/Canvas/SetupMenu/Button7/Text").GetComponent<Text>().text = TL("发色");
 				GameObject.Find("/Canvas/SetupMenu/Button8/Text").GetComponent<Text>().text = TL("<< 发型");
 				GameObject.Find("/Canvas/SetupMenu/Button9/Text").GetComponent<Text>().text = TL("发型>>");
 				GameObject.Find("/Canvas/SetupMenu/Button10/Text").GetComponent<Text>().text = TL("眼睛颜色");
 				GameObject.Find("/Canvas/SetupMenu/Button11/Text").GetComponent<Text>().text = TL("眼镜");
 				GameObject.Find("/Canvas/SetupMenu/Button18/Text").GetComponent<Text>().text = TL("返回游戏");
-				GameObject.Find("/Canvas/SetupMenu/Button37/Text").GetComponent<Text>().text = TL("血衣\n穿上");
+				canvas.transform.Find("SetupMenu/Button37/Text").gameObject.GetComponent<Text>().text = TL("血衣\n穿上");
 				GameObject.Find("/Canvas/SetupMenu/Button44/Text").GetComponent<Text>().text = TL("所有人\n都活了下来");
-				GameObject.Find("/Canvas/SetupMenu/Button39/Text").GetComponent<Text>().text = "谈话等候\n半小时(30分钟)";
+				canvas.transform.Find("SetupMenu/Button39/Text").gameObject.GetComponent<Text>().text = "谈话等候\n半小时(30分钟)";
 				GameObject.Find("/Canvas/SetupMenu/Text (3)").GetComponent<Text>().text = "谈话需要等候半小时\n你可以观看一则视频广告(30分钟)";
 				GameObject.Find("/Canvas/SetupMenu/Text (5)").GetComponent<Text>().text = "要改变位置或者\n 移动时间请到'移动菜单'";
 
-				// Button37 is labeled above before it is hidden, because hiding it would stop Find
-				// from reaching its Text child.
+				// Button37 is reached through the canvas's transform, as in setupJapanese, so a
+				// language switch can relabel it after it is hidden.
 				if(AMenu.is_review()){
-					GameObject.Find("/Canvas/SetupMenu/Button6").SetActive(false);
-					GameObject.Find("/Canvas/SetupMenu/Button31").SetActive(false);
-					GameObject.Find("/Canvas/SetupMenu/Button37").SetActive(false);
+					canvas.transform.Find("SetupMenu/Button6").gameObject.SetActive(false);
+					canvas.transform.Find("SetupMenu/Button31").gameObject.SetActive(false);
+					canvas.transform.Find("SetupMenu/Button37").gameObject.SetActive(false);
 				}
 			}
 

@@ -27,12 +27,12 @@ namespace Yandere
                 // value hides it, even with chat on.
                 if (env1.chatOnOff == true && UImode == 0)
                 {
-                    BB = GameObject.Find("/Canvas/Game/Button8");
+                    BB = ca.transform.Find("Button8").gameObject;
                     BB.SetActive(true);
                 }
                 else
                 {
-                    BB = GameObject.Find("/Canvas/Game/Button8");
+                    BB = ca.transform.Find("Button8").gameObject;
                     BB.SetActive(false);
                 }
             }

@@ -132,6 +132,10 @@ namespace Yandere
         {
             // With delay 30 this waits 11 seconds.
             yield return new WaitForSeconds(delay - 10 - 9);
+            Character p = chcc[playerNo];
+            env1.cosNo = p.cosNo; env1.hairNo = p.hairNo; env1.hairColor = p.hairColor; env1.eyeColor = p.eyeColor; env1.megane = p.megane;
+            envSave();
+            setupHair(playerNo, p.hairNo, p.rev, p.hairColor, p.eyeColor, p.megane, p.cosNo);
         }
 
         private void SetDeskChair(Transform pa, int no2)

@@ -181,8 +181,8 @@ namespace Yandere
                     {
                         main.env1.lockItem[RewardMode - 2] = 1;
                         main.LockItems[RewardMode - 2].sprite = main.UnLockSprite;
-                        main.envSave();
                         main.setLockItems(RewardMode);
+                        main.envSave();
                     }
                     break;
                 case ShowResult.Skipped:

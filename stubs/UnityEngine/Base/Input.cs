@@ -16,7 +16,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) => GetKey(key.ToString());
 		public static bool GetKeyDown(KeyCode key) => GetKeyDown(key.ToString());
 		public static bool GetMouseButtonDown(int button) => down.Contains("mouse" + button);
-		public static Vector3 mousePosition => Vector3.zero;
+		public static Vector3 mousePosition { get; internal set; }
 		public static Gyroscope gyro { get; } = new Gyroscope();
 	}
 

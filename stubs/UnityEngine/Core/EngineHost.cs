@@ -58,10 +58,12 @@ namespace UnityEngine
 							if (!c.destroyed && (!(c is Behaviour b) || b.enabled))
 								try { c.EngineUpdate(); } catch (Exception e) { LogException(e); }
 				RunStarts();
+				RunTaps();
 				Each("Update");
 				RunRoutines(null);
 				RunInvokes();
 				Each("LateUpdate");
+				Render();
 				RunRoutines(typeof(WaitForEndOfFrame));
 				List<(Object obj, double due)> now = doomed.FindAll(d => d.due <= Time.t + 1e-6);
 				doomed.RemoveAll(d => d.due <= Time.t + 1e-6);

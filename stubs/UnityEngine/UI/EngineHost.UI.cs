@@ -10,9 +10,14 @@ namespace UnityEngine
 	{
 		/// <summary>Taps an active object: pointer down, up and click go to its EventTrigger entries and pointer handlers,
 		/// then its Button is pressed if interactable. False if nothing handled it.</summary>
-		public static bool Tap(GameObject go)
+		/// A tap between frames reaches the object in the next frame's Update phase, where the event system delivers it.
+		public static bool Tap(GameObject go) => Tap(go, !inFrame);
+		static readonly System.Collections.Generic.List<GameObject> taps = new System.Collections.Generic.List<GameObject>();
+		static void RunTaps() { GameObject[] t = taps.ToArray(); taps.Clear(); foreach (GameObject go in t) Tap(go, false); }
+		static bool Tap(GameObject go, bool later)
 		{
 			if (!go || !go.activeInHierarchy) return false;
+			Action<Action> Guard = later ? (Action<Action>)(a => { }) : EngineHost.Guard;
 			var live = go.components.Where(c => c && (!(c is Behaviour b) || b.enabled)).ToArray();
 			var data = new PointerEventData();
 			bool handled = false;
@@ -27,6 +32,10 @@ namespace UnityEngine
 				}
 			foreach (var c in live)
 				if (c is Button btn && btn.interactable) { handled = true; Guard(() => btn.onClick.Invoke()); }
+			// A tap on a scene object with a collider and no UI handler is a mouse press over it (the next frame).
+			var col = handled || !later ? null : live.OfType<Collider>().FirstOrDefault();
+			if (col != null && Camera.main != null) { Input.mousePosition = Camera.main.WorldToScreenPoint(col.Center); PressKey("mouse0"); return true; }
+			if (later && handled) taps.Add(go);
 			return handled;
 		}
 

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (headless, no rendering): Animator with its parameters and current state, legacy Animation.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -61,7 +62,12 @@ namespace UnityEngine
 			go.transform.SetParent(transform, false);
 			return go.transform;
 		}
-		internal override void EngineUpdate() => stateTime += Time.deltaTime * speed;
+		// After the animation step the IK pass: scripts on the animator's object get OnAnimatorIK.
+		internal override void EngineUpdate()
+		{
+			stateTime += Time.deltaTime * speed;
+			foreach (Component c in gameObject.components.ToArray()) if (c is MonoBehaviour m && m.enabled && m.started && !m.destroyed) EngineHost.Message(m, "OnAnimatorIK");
+		}
 	}
 
 	// Legacy animation: the clip last played runs for a second (one clip length) at speed 1.

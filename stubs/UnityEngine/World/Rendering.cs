@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (headless, no rendering): renderers, materials, shaders, textures (real blank PNG encoding), meshes, lights, cameras, render settings.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.IO.Compression;
 
@@ -169,6 +170,29 @@ namespace UnityEngine
 			float w = Screen.width * rect.width, h = Screen.height * rect.height, t = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 			float x = ((pos.x - Screen.width * rect.x) / w * 2f - 1f) * t * w / h, y = ((pos.y - Screen.height * rect.y) / h * 2f - 1f) * t;
 			return new Ray(transform.position, transform.TransformDirection(new Vector3(x, y, 1f)).normalized);
+		}
+		public Vector3 WorldToScreenPoint(Vector3 p)
+		{
+			float w = Screen.width * rect.width, h = Screen.height * rect.height, t = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+			Vector3 l = transform.InverseTransformDirection(p - transform.position);
+			return new Vector3((l.x / l.z / (t * w / h) + 1f) * 0.5f * w + Screen.width * rect.x, (l.y / l.z / t + 1f) * 0.5f * h + Screen.height * rect.y, l.z);
+		}
+	}
+
+	public static partial class EngineHost
+	{
+		// The render pass after LateUpdate: scripts on a renderer whose object lies in the main camera's view get OnWillRenderObject.
+		internal static void Render()
+		{
+			Camera cam = Camera.main;
+			if (cam == null) return;
+			foreach (GameObject go in objects.ToArray())
+				if (go.activeInHierarchy && go.components.Any(c => c is Renderer r && r.enabled && !r.destroyed))
+				{
+					Vector3 s = cam.WorldToScreenPoint(go.transform.position);
+					if (s.z > 0f && s.x >= 0f && s.x <= Screen.width && s.y >= 0f && s.y <= Screen.height)
+						foreach (Component c in go.components.ToArray()) if (c is MonoBehaviour m && m.enabled && m.started && !m.destroyed) Message(m, "OnWillRenderObject");
+				}
 		}
 	}
 

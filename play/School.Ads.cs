@@ -1,0 +1,26 @@
+// The scene loader's part for the rewarded unlocks and the Move menu's weather: the cat ears among Main's game items
+// carry their names, and the weather prefabs hold the particle systems that Main plays.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Yandere;
+
+public static partial class School
+{
+	static partial void LoadAds()
+	{
+		EngineHost.AssetLoaded -= Weather;
+		EngineHost.AssetLoaded += Weather;
+		Main main = GameObject.Find("/Main").GetComponent<Main>();
+		for (int i = 1; i <= 3; i++) main.gameItems[7 + i].name = "Neko0" + i;
+	}
+
+	static void Weather(string path, UnityEngine.Object asset)
+	{
+		if (asset is GameObject g && path.EndsWith(" Parent Mobile"))
+			foreach (string part in new[] { "RainInner", "RainOuter", "SnowInner", "SnowOuter" }) g.transform.Find(part);
+	}
+}
