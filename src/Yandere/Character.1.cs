@@ -288,8 +288,9 @@ namespace Yandere
 		public string getLname(int no2) { return no2 < 0 ? string.Empty : (Main.English ? main.lnamesE : Main.lnames)[Main.chcc[no2].lname]; }
 		public string getName(int no2) { return Main.English ? getFname(no2) + " " + getLname(no2) : getLname(no2) + getFname(no2); }
 
-		public int getMyClassNo(int no2) { return main.getMyClassNo(no2); }
-		public GameObject getMyDesk(int no2) { return main.getMyDesk(no2); }
+		// Main's own tables; a character swapped in before its Start has no main yet.
+		public int getMyClassNo(int no2) { return (main ? main : FindObjectOfType<Main>()).getMyClassNo(no2); }
+		public GameObject getMyDesk(int no2) { return (main ? main : FindObjectOfType<Main>()).getMyDesk(no2); }
 
 		public bool isFoods(GameObject ob) { return ob != null && System.Array.IndexOf(foods, ob.name) >= 0; }
 		public bool isDrink(GameObject ob) { return ob != null && (ob.name == "Cola" || ob.name == "water_bottle" || ob.name == "Milk" || ob.name == "Beer"); }

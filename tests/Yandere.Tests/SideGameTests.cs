@@ -40,9 +40,9 @@ public class SideGameTests
 				Assert.Equal(3, t.state);
 			}
 			// The lowest card leads; following, the player passes.
-			// The camera looks down on the hand, as it would follow the player, so no passer-by blocks the tap.
+			// The camera looks down on the card from close by, so no passer-by or body blocks the tap.
 			Transform card = Main.ch[2].transform.Find("myCard 0");
-			Camera.main.transform.position = card.position + Vector3.up * 2f;
+			Camera.main.transform.position = card.position + Vector3.up * 0.3f;
 			Camera.main.transform.LookAt(card);
 			Assert.True(EngineHost.Tap(card.gameObject));
 			g.Do("wait 0.1");
