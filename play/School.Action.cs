@@ -39,13 +39,12 @@ public static partial class School
 			houses[i].GetComponent<BoxCollider>().size = new Vector3(4, 3, 4);
 			houses[i].GetComponent<house>().no = i;
 		}
-		System.Action<string, Object> fill = EngineHost.AssetLoaded;
-		if (fill != fireFill) EngineHost.AssetLoaded = fireFill = (path, asset) =>
-		{
-			fill(path, asset);
-			if (path == "fire" && asset is GameObject f) { f.AddComponent<SphereCollider>().isTrigger = true; f.AddComponent<fire>(); }
-		};
+		EngineHost.AssetLoaded -= FireFill;
+		EngineHost.AssetLoaded += FireFill;
 	}
 
-	static System.Action<string, Object> fireFill;
+	static void FireFill(string path, Object asset)
+	{
+		if (path == "fire" && asset is GameObject f) { f.AddComponent<SphereCollider>().isTrigger = true; f.AddComponent<fire>(); }
+	}
 }

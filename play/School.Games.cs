@@ -12,8 +12,8 @@ public static partial class School
 		way[20].transform.position = new Vector3(90f, 0f, 0f);
 		way[21].transform.position = new Vector3(96f, 0f, -6f);
 		foreach (string b in new[] { "/ball", "/ball2" }) Ball(GameObject.Find(b));
-		System.Action<string, Object> fill = EngineHost.AssetLoaded;
-		if (fill != ballFill) EngineHost.AssetLoaded = ballFill = (p, a) => { fill(p, a); if (p == "tball") Ball((GameObject)a); };
+		EngineHost.AssetLoaded -= BallFill;
+		EngineHost.AssetLoaded += BallFill;
 		GameObject.Find("/Park/sandbox").transform.position = new Vector3(-60f, 0f, 60f);
 		GameObject gravel = GameObject.Find("/Park/sandbox/gravel");
 		gravel.AddComponent<BoxCollider>().isTrigger = true;
@@ -25,7 +25,10 @@ public static partial class School
 		horse.GetComponent<BoxCollider>().size = new Vector3(1f, 1f, 1.5f);
 	}
 
-	static System.Action<string, Object> ballFill;
+	static void BallFill(string p, Object a)
+	{
+		if (p == "tball") Ball((GameObject)a);
+	}
 
 	static void Ball(GameObject ball)
 	{

@@ -1,7 +1,6 @@
 // The scene's side-game parts: the card game's buttons (start, play the selected cards, pass), wired to trump on /Main,
 // and colliders on its hand slots; the screenshot and share buttons; the cat; small rigs
 // (chain, flail, ragdoll, turntable); the crane game; the goat.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -14,9 +13,8 @@ public static partial class School
 {
 	static partial void LoadParts()
 	{
-		// The card game's hand slots take taps (trump.selectCard casts a ray at them).
-		Action<string, UnityEngine.Object> fill = EngineHost.AssetLoaded;
-		if (fill == Fill) EngineHost.AssetLoaded = (p, a) => { fill(p, a); if (p == "trump2/CardPos") ((GameObject)a).AddComponent<BoxCollider>().size = new Vector3(0.08f, 0.1f, 0.1f); };
+		EngineHost.AssetLoaded -= CardFill;
+		EngineHost.AssetLoaded += CardFill;
 		trump cards = GameObject.Find("/Main").GetComponent<trump>();
 		GameObject.Find("/Canvas/Game/Trump/Start").GetComponent<Button>().onClick.AddListener(cards.initGame);
 		GameObject.Find("/Canvas/Game/Trump/Drop").GetComponent<Button>().onClick.AddListener(cards.dropCard);
@@ -67,5 +65,11 @@ public static partial class School
 		// The screenshot buttons send their message to /Main (the coroutines start as SendMessage starts them).
 		foreach (string m in new[] { "CaptchaScreen", "Capture", "shareScreenShot", "saveScreenShot" })
 			GameObject.Find("/Canvas/Game/Shot/" + m).GetComponent<Button>().onClick.AddListener(() => cards.gameObject.SendMessage(m));
+	}
+
+	// The card game's hand slots take taps (trump.selectCard casts a ray at them).
+	static void CardFill(string p, UnityEngine.Object a)
+	{
+		if (p == "trump2/CardPos") ((GameObject)a).AddComponent<BoxCollider>().size = new Vector3(0.08f, 0.1f, 0.1f);
 	}
 }
