@@ -90,8 +90,9 @@ public class WorldTests
 			Sample(g, 1, seen);
 			g.Do(Hour);
 			Sample(g, 3, seen);
-			// Students: gate, class, lunch at the shop or café (16, 34), cleaning, club, the locker before a sport club.
-			foreach (string club in new[] { "club1", "club2", "club4", "club5", "club9" }) Assert.Subset(seen[club], new SortedSet<int> { 5, 7, 11, 16, 50 });
+			// Students: gate, class, cleaning, club, the locker before a sport club; at lunch who is hungry goes to the shop or café (16, 34).
+			foreach (string club in new[] { "club1", "club2", "club4", "club5", "club9" }) Assert.Subset(seen[club], new SortedSet<int> { 5, 7, 11, 50 });
+			Assert.Contains(16, seen.Values.SelectMany(v => v));
 			// Clubs: tennis 9, swimming 10, games 23, karate 25, basketball 29, gardening 46, music 43, cooking 45, soccer 44.
 			int[] clubState = { 0, 9, 10, 23, 25, 29, 46, 43, 45, 44 };
 			Assert.InRange(Enumerable.Range(1, 9).Count(c => seen["club" + c].Contains(clubState[c])), 5, 9);
