@@ -253,8 +253,9 @@ namespace Yandere
 			}
 			
 			// This runs after the label is written, so during inPrecra or review the label is
-			// always blank. It overrides the text rather than skipping it.
-			if ((main && main.inPrecra) || AMenu.is_review())
+			// always blank. It overrides the text rather than skipping it. A player made by the
+			// model swap is labelled before its Start has found its text.
+			if (StatusText && ((main && main.inPrecra) || AMenu.is_review()))
 			{
 				StatusText.text = string.Empty;
 				StatusTextOutline.text = string.Empty;

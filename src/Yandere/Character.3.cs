@@ -168,7 +168,9 @@ namespace Yandere
 				// Example: with the head at y = 1.5, the balloon sits at y = 1.75 and 0.25 ahead
 				// of the body. playerHead must be set by this point.
 				Baloon.transform.position = playerHead.transform.position + Vector3.up * 0.25f + base.transform.forward * 0.25f;
-				mirrorCamera = GameObject.Find ("School/Toilet/MirrorCamera");
+				// Found through its parent: the first player has switched it off, and a player made
+				// by the model swap must still find it.
+				mirrorCamera = GameObject.Find ("School/Toilet").transform.Find ("MirrorCamera").gameObject;
 				mirrorCamera.SetActive (false);
 				if (cc != null) {
 					cc.enabled = true;

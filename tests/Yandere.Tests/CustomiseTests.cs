@@ -47,6 +47,34 @@ public class CustomiseTests
 		}
 	}
 
+	// The model and sex button (Japanese menu) makes a new player from the next prefab, which then plays;
+	// review mode hides the button once the boy is chosen.
+	[Fact]
+	public void ModelSwapMakesANewPlayer()
+	{
+		System.Globalization.CultureInfo ui = System.Globalization.CultureInfo.CurrentUICulture;
+		System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("ja-JP");
+		try
+		{
+			using (Game g = new Game())
+			{
+				g.Do("wait 3");
+				int from = g.Log.Count;
+				GameObject first = Main.ch[2];
+				g.Do("click /Canvas/TopMenu/Button18", "wait 0.5");
+				Assert.Equal(new[] { 0, 1 }, new[] { M.env1.model, M.env1.sex });
+				Assert.True(first == null);
+				Assert.StartsWith("m01_h_satosi", Main.ch[2].name);
+				Assert.False(GameObject.Find("/Canvas/TopMenu").transform.Find("Button18").gameObject.activeSelf);
+				g.Do("click /Canvas/TopMenu/Button1", "wait 3", "axis Vertical 1", "wait 1");
+				Assert.True(Main.chcc[2].cc.enabled);
+				Assert.Contains("生徒51", g.Show("/Canvas/Game/StatusText"));
+				Assert.Empty(Thrown(g, from));
+			}
+		}
+		finally { System.Globalization.CultureInfo.CurrentUICulture = ui; }
+	}
+
 	[Fact]
 	public void MoveMenuTeleportsSkipsTimeAndSetsTheWeather()
 	{
