@@ -49,8 +49,9 @@ public class SideGameTests
 			if (leading)
 			{
 				Assert.Equal(1, ((int[])F(t, "myCardSelectedNo"))[0]);
-				g.Do("click /Canvas/Game/Trump/Drop", "wait 3");
+				g.Do("click /Canvas/Game/Trump/Drop");
 				Assert.StartsWith("你 ", t.status);
+				g.Do("wait 3");
 				Assert.Equal(played + 1, (int)F(t, "sutebaTop"));
 				Assert.Equal(12, hand.Take(13).Count(c => c != 99));
 			}
