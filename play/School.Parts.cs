@@ -1,6 +1,6 @@
 // The scene's side-game parts: the card game's buttons (start, play the selected cards, pass), wired to trump on /Main,
 // and colliders on its hand slots; the screenshot and share buttons; the cat; small rigs
-// (chain, flail, ragdoll, turntable); the crane game; the goat.
+// (chain, flail, ragdoll, turntable); the spinning ride; the crane game; the goat.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -35,6 +35,10 @@ public static partial class School
 		doll.rb = doll.gameObject.AddComponent<Rigidbody>();
 		doll.force = 5f;
 		GameObject.Find("/Toys/Turntable").AddComponent<Rigidbody>().gameObject.AddComponent<rotate>();
+		// The spinning ride (Main.krutil) stands in the park, its turning axis (local z) upright.
+		GameObject ride = GameObject.Find("/Main").GetComponent<Main>().krutil;
+		ride.transform.position = new Vector3(0f, 0f, -60f);
+		ride.transform.rotation = Quaternion.Euler(-90f, 0f, 0f);
 		// The crane game: its button starts the claw's run (ToyCrawMoving, by message); a toy lies below.
 		GameObject crane = GameObject.Find("/CraneGame");
 		crane.transform.position = new Vector3(60f, -0.85f, 60f);

@@ -47,11 +47,18 @@ public static partial class School
 		"characterUI/FukidasiImage FukidasiText WarnImage SmileImage NamidaImage HeartParticle f02_h_Merged m01_schoolwear_000_h U_Char U_Char_0 " +
 		"writing_implements01_pen chalk01_white eyebrow_b_Left eyebrow_b_Right Head/megane Head/megane2 Head/megane3 Head/megane4 Head_M/megane Head_M/megane2 Head_M/megane3 Head_M/megane4 RIK LIK Naoko_Maid").Split(' ');
 
+	static readonly string[] PlayerModels = { "f02_h_tomoka", "f05_h_satomi", "m01_h_satosi", "p_Naoko", "p_Sakura" };
+
 	// A model from Resources gets the parts that its asset would hold.
 	static void Fill(string path, UnityEngine.Object asset)
 	{
 		if (!(asset is GameObject model)) return;
-		if (path.StartsWith("Yandere/")) foreach (string part in ModelParts) model.transform.Find(part);
+		if (path.StartsWith("Yandere/"))
+		{
+			foreach (string part in ModelParts) model.transform.Find(part);
+			// The player models hold the head-look and hand IK on their root, where the player's Animator is.
+			if (Array.IndexOf(PlayerModels, path.Substring(8)) >= 0) model.AddComponent<IK>();
+		}
 		if (path.StartsWith("hairs/")) { model.transform.Find("Hair"); model.transform.Find("Hair2"); }
 		// Body and hair meshes carry two materials (costume or hair, and face).
 		foreach (string mesh in new[] { "f02_h_Merged", "m01_schoolwear_000_h", "U_Char", "U_Char_0", "Hair", "Hair2" })

@@ -267,4 +267,52 @@ public class ComponentTests
 			Assert.DoesNotContain(g.Log, l => l.StartsWith("Exception"));
 		}
 	}
+	// The player's head turns (IK) to a character ahead and near, counts the look, and drops a target that went far;
+	// standing in the pool the body sinks.
+	[Fact]
+	public void PlayerLooksAtANearCharacterAhead()
+	{
+		using (Game g = new Game())
+		{
+			g.Do("wait 2", "click /Canvas/TopMenu/Button12", "wait 2");
+			Character p = Main.chcc[2], s = Main.chcc[3];
+			s.freeze = true;
+			s.transform.position = p.transform.position + p.transform.forward * 2f;
+			p.LookAtTarget(3);
+			g.Do("wait 1.5");
+			Assert.Equal(1f, p.lookWeight);
+			Assert.Equal(1, p.lookCount);
+			s.transform.position = p.transform.position + p.transform.forward * 12f;
+			g.Do("wait 0.1");
+			Assert.Equal(-1, p.lookTarget);
+			p.inWater = p.inPool = true;
+			g.Do("wait 0.05");
+			Assert.Equal(p.transform.position.y - 0.8f, p.anim.bodyPosition.y, 3);
+			Assert.DoesNotContain(g.Log, l => l.StartsWith("Exception"));
+		}
+	}
+
+	// Rain falling on a roof stops the rain round the player; falling on anything else, or with the umbrella that rain
+	// (not the sun-shower) gives, it does not.
+	[Fact]
+	public void RainOnARoofStopsTheRainIndoors()
+	{
+		using (Game g = new Game())
+		{
+			g.Do("wait 2", "click /Canvas/TopMenu/Button12", "wait 2", "click /Canvas/Game/Button10", "click /Canvas/Move/Button55", "wait 0.1");
+			Assert.True(Main.RainInner.isPlaying);
+			GameObject over = new GameObject("Tree");
+			over.AddComponent<BoxCollider>().size = new Vector3(20f, 1f, 20f);
+			over.transform.position = Main.ch[2].transform.position + Vector3.up * 5f;
+			g.Do("wait 0.1");
+			Assert.True(Main.RainInner.isPlaying);
+			over.name = "Roof";
+			g.Do("wait 0.1");
+			Assert.False(Main.RainInner.isPlaying);
+			// The rain's umbrella comes with the player's next update; rain started under it keeps falling round the player.
+			g.Do("click /Canvas/Game/Button10", "click /Canvas/Move/Button54", "wait 0.5", "click /Canvas/Game/Button10", "click /Canvas/Move/Button54", "wait 0.1");
+			Assert.NotNull(Main.chcc[2].kasa);
+			Assert.True(Main.RainInner.isPlaying);
+		}
+	}
 }

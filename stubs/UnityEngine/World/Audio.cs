@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (headless, nothing is heard): AudioSource, AudioClip, ParticleSystem.
+// Stand-in for the Unity engine (headless, nothing is heard): AudioSource, AudioClip, ParticleSystem (with a plain collision).
 namespace UnityEngine
 {
 	public class AudioClip : Object
@@ -29,6 +29,13 @@ namespace UnityEngine
 		[System.Obsolete] public float duration = 5f;
 		public void Play(bool withChildren = true) => isPlaying = true;
 		public void Stop(bool withChildren = true) => isPlaying = false;
+		// Collision: the particles fall straight down from the sky onto the playing emitter's place; the first
+		// collider they meet is reported to the scripts on the system's object.
+		internal override void EngineUpdate()
+		{
+			if (isPlaying && Physics.Raycast(transform.position + Vector3.up * 100f, Vector3.down, out RaycastHit hit, 100f))
+				gameObject.SendMessage("OnParticleCollision", hit.collider.gameObject, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 }
 
