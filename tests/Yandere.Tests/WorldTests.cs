@@ -178,7 +178,8 @@ public class WorldTests
 			Main m = FastGame(g);
 			for (int h = 0; h < 10 && m.state != 14; h++) g.Do(Hour);
 			int marks = 0, talks = 0;
-			for (int k = 0; k < 80 && (marks == 0 || talks == 0); k++)
+			Func<bool> judged = () => Enumerable.Range(0, 48).Any(i => Enumerable.Range(0, 48).Any(j => j != i && Main.chcc[i].reputation[j] != 0));
+			for (int k = 0; k < 80 && (marks == 0 || talks == 0 || !judged()); k++)
 			{
 				g.Do("wait 0.5");
 				marks += Main.chcc.Count(c => c != null && new[] { "SmileImage", "NamidaImage", "WarnImage" }.Any(n => P<SpriteRenderer>(c, n) is SpriteRenderer r && r && r.enabled));
@@ -186,7 +187,7 @@ public class WorldTests
 			}
 			Assert.True(talks > 0 && marks > 0, talks + " talks, " + marks + " marks");
 			// Evaluations between students: some now like or dislike another one.
-			Assert.Contains(Enumerable.Range(0, 48), i => Enumerable.Range(0, 48).Any(j => j != i && Main.chcc[i].reputation[j] != 0));
+			Assert.True(judged());
 			Assert.True(Clean(g));
 		}
 		finally { Main.speed4 = 1; }
