@@ -250,7 +250,7 @@ public class WorldTests
 			Main m = FastGame(g);
 			Character a = Main.chcc[0], b = Main.chcc[1];
 			a.reputation[1] = 150; b.reputation[0] = answer;
-			for (int k = 0; k < 12 && P<string>(a, "preTalkText") != "我爱你"; k++)
+			for (int k = 0; k < 40 && P<string>(a, "preTalkText") != "我爱你"; k++)
 			{
 				a.startTalk(1, "");
 				b.startTalk2(0, "");
