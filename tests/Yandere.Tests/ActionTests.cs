@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -154,9 +153,7 @@ public class ActionTests
 	[InlineData("Button12", 0)]
 	public void ZombiesSpawnOnlyInTheZombieGame(string button, int zombies)
 	{
-		CultureInfo ui = CultureInfo.CurrentUICulture;
-		CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
-		try
+		Game.InCulture("ja-JP", () =>
 		{
 			using (Game g = new Game())
 			{
@@ -168,8 +165,7 @@ public class ActionTests
 				g.Do("wait 1");
 				Assert.True(Clean(g));
 			}
-		}
-		finally { CultureInfo.CurrentUICulture = ui; }
+		});
 	}
 
 	// Walking into a house opens its room (room for even houses, room2 for odd) with items in it; walking out closes it.

@@ -52,9 +52,7 @@ public class CustomiseTests
 	[Fact]
 	public void ModelSwapMakesANewPlayer()
 	{
-		System.Globalization.CultureInfo ui = System.Globalization.CultureInfo.CurrentUICulture;
-		System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("ja-JP");
-		try
+		Game.InCulture("ja-JP", () =>
 		{
 			using (Game g = new Game())
 			{
@@ -71,8 +69,7 @@ public class CustomiseTests
 				Assert.Contains("生徒51", g.Show("/Canvas/Game/StatusText"));
 				Assert.Empty(Thrown(g, from));
 			}
-		}
-		finally { System.Globalization.CultureInfo.CurrentUICulture = ui; }
+		});
 	}
 
 	[Fact]

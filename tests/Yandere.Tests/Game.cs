@@ -1,6 +1,7 @@
 // Starts the game as the start does (its scene loader, its input commands), in a data folder of the test's own.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,14 @@ public sealed class Game : IDisposable
 		StringWriter w = new StringWriter();
 		School.Command("show " + path, w);
 		return w.ToString().Substring(path.Length + 2).TrimEnd();
+	}
+
+	// Runs the game in a process culture (the game picks its language from it), then restores it.
+	public static void InCulture(string name, Action a)
+	{
+		CultureInfo old = CultureInfo.CurrentUICulture;
+		CultureInfo.CurrentUICulture = new CultureInfo(name);
+		try { a(); } finally { CultureInfo.CurrentUICulture = old; }
 	}
 
 	public static T Find<T>(string path) where T : Component { return EngineHost.FindAny(path).GetComponent<T>(); }

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,13 +13,6 @@ public class MenuTests
 
 	static void Clean(Game g) { Assert.DoesNotContain(g.Log, l => l.StartsWith("Exception")); }
 
-	// Runs the game in a process culture (the game picks its language from it), then restores it.
-	static void InCulture(string name, System.Action a)
-	{
-		CultureInfo old = CultureInfo.CurrentUICulture;
-		CultureInfo.CurrentUICulture = new CultureInfo(name);
-		try { a(); } finally { CultureInfo.CurrentUICulture = old; }
-	}
 
 	static Game NewGame(string dataPath = null, string button = "Button12")
 	{
@@ -50,7 +42,7 @@ public class MenuTests
 	[InlineData("en-US", "Button12", true, "学生51 老师10")]
 	public void NewGameBringsTheCastToSchool(string culture, string button, bool noZombie, string counts)
 	{
-		InCulture(culture, () =>
+		Game.InCulture(culture, () =>
 		{
 			using (Game g = NewGame(null, button))
 			{
@@ -181,7 +173,7 @@ public class MenuTests
 	[InlineData("es-ES", "Nueva partida", "Sombrero")]
 	public void TheCultureSetsTheLabels(string culture, string newGame, string hat)
 	{
-		InCulture(culture, () =>
+		Game.InCulture(culture, () =>
 		{
 			using (Game g = new Game())
 			{
@@ -197,7 +189,7 @@ public class MenuTests
 	[Fact]
 	public void TheLanguageButtonSwitchesTheLabels()
 	{
-		InCulture("es-ES", () =>
+		Game.InCulture("es-ES", () =>
 		{
 			using (Game g = NewGame())
 			{
