@@ -1,10 +1,5 @@
 // The scene loader's part for the rewarded unlocks and the Move menu's weather: the cat ears among Main's game items
 // carry their names, and the weather prefabs hold the particle systems that Main plays, the outer rain with its collision script.
-using System;
-using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Yandere;
 

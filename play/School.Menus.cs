@@ -1,10 +1,5 @@
 // The scene loader's part for the Mission panel: its reward button, whose click the scene hands to Main.GetMissionReward,
 // and the list's node prefab, which holds its label in a child "Text" (the nodes that Awake has already made get theirs).
-using System;
-using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Yandere;

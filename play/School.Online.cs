@@ -1,10 +1,5 @@
 // The scene loader's online part: the scene's lottery opener, a button whose onClick the scene sets to Main.kujiWindow(true)
 // (the code itself never opens the Kuji window).
-using System;
-using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Yandere;

@@ -1,10 +1,6 @@
 // The scene's side-game parts: the card game's buttons (start, play the selected cards, pass), wired to trump on /Main,
 // and colliders on its hand slots; the screenshot and share buttons; the cat; small rigs
 // (chain, flail, ragdoll, turntable); the spinning ride; the crane game; the goat.
-using System.Collections.Generic;
-using System.Globalization;
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Yandere;

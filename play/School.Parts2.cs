@@ -2,7 +2,6 @@
 // a post and a block that it can hit (set aside); an eye, a cursor marker and a walker;
 // a dummy for getAttacked, a route drawer (navtest), an atlas; the sea animals' prefabs carry their fish script and body.
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using MelroNex;
