@@ -64,6 +64,48 @@ public class SideGameTests
 		}
 	}
 
+	// Each companion keeps only its strongest card, so all three go out before the player: each says its place as it
+	// does, and the game ends with the third, the companions freed.
+	[Fact]
+	public void CardGameEndsWithAFinishOrder()
+	{
+		using (Game g = new Game())
+		{
+			g.Do("wait 3", "click /Canvas/TopMenu/Button12", "wait 5");
+			trump t = Game.Find<trump>("/Main");
+			Seat(2, 3, 4, 5);
+			g.Do("click /Canvas/Game/Trump/Start");
+			for (int k = 0; k < 30 && t.state == 1; k++) g.Do("wait 1");
+			int[] hand = (int[])F(t, "myCardNo");
+			for (int p = 1; p < 4; p++)
+			{
+				hand[13 * p] = hand[13 * p + 12];
+				for (int s = 1; s <= 12; s++) hand[13 * p + s] = 99;
+			}
+			System.Collections.Generic.List<string> places = new System.Collections.Generic.List<string>();
+			for (int k = 0; k < 600 && t.state != 0; k++)
+			{
+				// The player leads its lowest card and passes when following.
+				if (t.playerNo == 0 && t.state == 3)
+				{
+					if ((int)F(t, "sutebaTop") == 0 || ((bool[])F(t, "isPass")).Count(p => p) >= 3 - (int)F(t, "finCount"))
+					{
+						((int[])F(t, "myCardSelectedNo"))[0] = 1;
+						g.Do("click /Canvas/Game/Trump/Drop");
+					}
+					else g.Do("click /Canvas/Game/Trump/Pass");
+				}
+				g.Do("wait 0.2");
+				for (int i = 3; i <= 5; i++) if (Talk(i).StartsWith("胜利! ") && !places.Contains(Talk(i))) places.Add(Talk(i));
+			}
+			Assert.Equal(new[] { "胜利! 1", "胜利! 2", "胜利! 3" }, places);
+			Assert.Equal(0, t.state);
+			Assert.Equal(0, Game.Find<Main>("/Main").MiniGameMode);
+			Assert.Equal("我们待会再一起玩吧?", Talk(3));
+			Assert.DoesNotContain(g.Log, l => l.StartsWith("Exception"));
+		}
+	}
+
 	[Fact]
 	public void ScreenshotButtonsWriteTheirFilesAndShare()
 	{
