@@ -49,12 +49,14 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>The text of the Text on the object or the first one under it (inactive included); null if none.</summary>
+		/// <summary>The text of the Text (or a world TextMesh, a speech bubble) on the object or the first one under it (inactive included); null if none.</summary>
 		public static string ReadText(GameObject go)
 		{
 			if (!go) return null;
 			var t = go.components.OfType<Text>().FirstOrDefault(c => c);
 			if (t != null) return t.text;
+			var m = go.components.OfType<TextMesh>().FirstOrDefault(c => c);
+			if (m != null) return m.text;
 			foreach (Transform ch in go.transform)
 			{
 				string s = ReadText(ch.gameObject);
