@@ -11,6 +11,9 @@ public class SideGameTests
 	static object F(object o, string n) => o.GetType().GetField(n, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 	static string Talk(int i) => ((TextMesh)F(Main.chcc[i], "fukidasi")).text;
 
+	// The player leads (and may not pass) on an empty pile, or when all the others still in have passed.
+	static bool Leading(trump t) => (int)F(t, "sutebaTop") == 0 || ((bool[])F(t, "isPass")).Count(p => p) >= 3 - (int)F(t, "finCount");
+
 	// The new game puts everyone in one crowd, where the player is pushed round; the table is laid away from it.
 	static void Seat(params int[] who) { foreach (int i in who) Main.ch[i].transform.position = new Vector3(40 + i, 0, 40); }
 
@@ -33,7 +36,7 @@ public class SideGameTests
 			for (int k = 0; k < 40 && !(t.playerNo == 0 && t.state == 3); k++) g.Do("wait 1");
 			Assert.Equal(3, t.state);
 			int played = (int)F(t, "sutebaTop");
-			bool leading = played == 0 || ((bool[])F(t, "isPass")).Count(p => p) >= 3;
+			bool leading = Leading(t);
 			if (leading)
 			{
 				g.Do("click /Canvas/Game/Trump/Pass", "wait 0.1");
@@ -88,7 +91,7 @@ public class SideGameTests
 				// The player leads its lowest card and passes when following.
 				if (t.playerNo == 0 && t.state == 3)
 				{
-					if ((int)F(t, "sutebaTop") == 0 || ((bool[])F(t, "isPass")).Count(p => p) >= 3 - (int)F(t, "finCount"))
+					if (Leading(t))
 					{
 						((int[])F(t, "myCardSelectedNo"))[0] = 1;
 						g.Do("click /Canvas/Game/Trump/Drop");
