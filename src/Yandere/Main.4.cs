@@ -381,7 +381,7 @@ namespace Yandere
 					if (pause) {
 						env1.userName = PlayerNameField.GetComponent<InputField> ().text;
 						env1.loverName = LoverNameField.GetComponent<InputField> ().text;
-						chcc [reimuNo].UpdateStatusName ();
+						chcc [playerNo].UpdateStatusName ();
 						envSave ();
 						allWindowFalse ();
 						pause = false;
@@ -432,20 +432,20 @@ namespace Yandere
 					allWindowFalse ();
 					if (iOS) {
 						if(Spanish)
-						chcc [reimuNo].showMessage (HelpSpa_iOS [UnityEngine.Random.Range (0, HelpSpa_iOS.Length)]);
+						chcc [playerNo].showMessage (HelpSpa_iOS [UnityEngine.Random.Range (0, HelpSpa_iOS.Length)]);
 						else
 						if (English)
-							chcc [reimuNo].showMessage (helpE_iOS [UnityEngine.Random.Range (0, helpE_iOS.Length)]);
+							chcc [playerNo].showMessage (helpE_iOS [UnityEngine.Random.Range (0, helpE_iOS.Length)]);
 						else
-							chcc [reimuNo].showMessage (help_iOS [UnityEngine.Random.Range (0, help_iOS.Length)]);
+							chcc [playerNo].showMessage (help_iOS [UnityEngine.Random.Range (0, help_iOS.Length)]);
 					} else {
 						if(Spanish)
-						chcc [reimuNo].showMessage (HelpSpa [UnityEngine.Random.Range (0, HelpSpa.Length)]);
+						chcc [playerNo].showMessage (HelpSpa [UnityEngine.Random.Range (0, HelpSpa.Length)]);
 						else
 						if (English)
-							chcc [reimuNo].showMessage (helpE [UnityEngine.Random.Range (0, helpE.Length)]);
+							chcc [playerNo].showMessage (helpE [UnityEngine.Random.Range (0, helpE.Length)]);
 						else
-							chcc [reimuNo].showMessage (help [UnityEngine.Random.Range (0, help.Length)]);
+							chcc [playerNo].showMessage (help [UnityEngine.Random.Range (0, help.Length)]);
 					}
 				}
 				if (b == 7) { // SmartPhone
@@ -1245,7 +1245,7 @@ namespace Yandere
 					env1.userName = PlayerNameField.GetComponent<InputField> ().text;
 					env1.loverName = LoverNameField.GetComponent<InputField> ().text;
 					envSave ();
-					chcc [reimuNo].UpdateStatusName ();
+					chcc [playerNo].UpdateStatusName ();
 				}
 				
 				if (b == 21) { // ZombieSpawn
@@ -1545,7 +1545,7 @@ namespace Yandere
 					if (whether2)
 						Destroy (whether2);
 					// The effect is parented to the player's character so it follows them.
-					whether1 = Instantiate (Resources.Load ("Rain Storm Parent Mobile"), ch[reimuNo].transform) as GameObject;
+					whether1 = Instantiate (Resources.Load ("Rain Storm Parent Mobile"), ch[playerNo].transform) as GameObject;
 					RainInner= FindDeep2 (whether1, "RainInner").GetComponent<ParticleSystem> ();
 					RainOuter= FindDeep2 (whether1, "RainOuter").GetComponent<ParticleSystem> ();
 					RainInner.Play ();
@@ -1559,7 +1559,7 @@ namespace Yandere
 						Destroy (whether1);
 					if (whether2)
 						Destroy (whether2);
-					whether1 = Instantiate (Resources.Load ("Snow Blizzard Parent Mobile"), ch[reimuNo].transform) as GameObject;
+					whether1 = Instantiate (Resources.Load ("Snow Blizzard Parent Mobile"), ch[playerNo].transform) as GameObject;
 					RainInner= FindDeep2 (whether1, "SnowInner").GetComponent<ParticleSystem> ();
 					RainOuter= FindDeep2 (whether1, "SnowOuter").GetComponent<ParticleSystem> ();
 					RainInner.Play ();

@@ -79,6 +79,8 @@ public class CustomiseTests
 		{
 			g.Do("wait 3", "click /Canvas/TopMenu/Button12", "wait 5");
 			int from = g.Log.Count;
+			g.Do("click /Canvas/Game/Button6");
+			Assert.Contains(g.Show("/Canvas/Game/Message"), M.helpE);
 			Vector3 roof = new Vector3(12, 20, -7), pool = new Vector3(-30, 0, 4);
 			GameObject.Find("/WayPoint/way2").transform.position = roof;
 			GameObject.Find("/WayPoint/pool").transform.position = pool;
@@ -97,6 +99,7 @@ public class CustomiseTests
 
 			g.Do("click /Canvas/Game/Button10", "click /Canvas/Move/Button57", "wait 1");
 			Assert.StartsWith("Snow Blizzard Parent Mobile", M.whether1.name);
+			Assert.Same(Main.ch[2].transform, M.whether1.transform.parent);
 			Assert.True(Main.RainInner.isPlaying);
 			Assert.Equal("Custom/Snow2", M.snowMaterials[0].shader.name);
 			g.Do("click /Canvas/Game/Button10", "click /Canvas/Move/Button54", "wait 0.1");
