@@ -43,12 +43,9 @@ public class SideGameTests
 				Assert.Equal(3, t.state);
 			}
 			// The lowest card leads; following, the player passes.
-			// The camera looks down on the card from close by, so no passer-by or body blocks the tap.
-			Transform card = Main.ch[2].transform.Find("myCard 0");
-			Camera.main.transform.position = card.position + Vector3.up * 0.3f;
-			Camera.main.transform.LookAt(card);
-			Assert.True(EngineHost.Tap(card.gameObject));
-			g.Do("wait 0.1");
+			Vector3 camera = Camera.main.transform.position;
+			g.Do("click /f02_h_tomoka/myCard 0");
+			Assert.Equal(camera, Camera.main.transform.position);
 			if (leading)
 			{
 				Assert.Equal(1, ((int[])F(t, "myCardSelectedNo"))[0]);
@@ -91,11 +88,7 @@ public class SideGameTests
 				// The player leads its lowest card and passes when following.
 				if (t.playerNo == 0 && t.state == 3)
 				{
-					if (Leading(t))
-					{
-						((int[])F(t, "myCardSelectedNo"))[0] = 1;
-						g.Do("click /Canvas/Game/Trump/Drop");
-					}
+					if (Leading(t)) g.Do("click /f02_h_tomoka/myCard 0", "click /Canvas/Game/Trump/Drop");
 					else g.Do("click /Canvas/Game/Trump/Pass");
 				}
 				g.Do("wait 0.2");

@@ -13,6 +13,7 @@ namespace UnityEngine
 		/// A tap between frames reaches the object in the next frame's Update phase, where the event system delivers it.
 		public static bool Tap(GameObject go) => Tap(go, !inFrame);
 		static readonly System.Collections.Generic.List<GameObject> taps = new System.Collections.Generic.List<GameObject>();
+		static Action restoreCamera;
 		static void RunTaps() { GameObject[] t = taps.ToArray(); taps.Clear(); foreach (GameObject go in t) Tap(go, false); }
 		static bool Tap(GameObject go, bool later)
 		{
@@ -32,9 +33,24 @@ namespace UnityEngine
 				}
 			foreach (var c in live)
 				if (c is Button btn && btn.interactable) { handled = true; Guard(() => btn.onClick.Invoke()); }
-			// A tap on a scene object with a collider and no UI handler is a mouse press over it (the next frame).
+			// A tap on a scene object with a collider and no UI handler is a mouse press over it (the next frame), seen by
+			// the camera from just above the object, so that nothing else is in the way; the camera is put back after that frame.
 			var col = handled || !later ? null : live.OfType<Collider>().FirstOrDefault();
-			if (col != null && Camera.main != null) { Input.mousePosition = Camera.main.WorldToScreenPoint(col.Center); PressKey("mouse0"); return true; }
+			if (col != null && Camera.main != null)
+			{
+				Transform cam = Camera.main.transform;
+				if (restoreCamera == null)
+				{
+					Vector3 p = cam.localPosition;
+					Quaternion r = cam.localRotation;
+					restoreCamera = () => { if (cam) { cam.localPosition = p; cam.localRotation = r; } };
+				}
+				cam.position = col.Center + Vector3.up * (col.Reach + 0.2f);
+				cam.LookAt(col.Center, Vector3.forward);
+				Input.mousePosition = Camera.main.WorldToScreenPoint(col.Center);
+				PressKey("mouse0");
+				return true;
+			}
 			if (later && handled) taps.Add(go);
 			return handled;
 		}
