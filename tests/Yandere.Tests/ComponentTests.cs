@@ -256,7 +256,6 @@ public class ComponentTests
 			Transform cam = Camera.main.transform;
 			c.transform.position = cam.position + cam.forward * 5f;
 			g.Do("wait 0.1");
-			Transform body = c.transform.Find("f02_h_Merged");
 			Assert.True(c.isRendere);
 			c.transform.position = cam.position - cam.forward * 5f;
 			g.Do("wait 0.1");

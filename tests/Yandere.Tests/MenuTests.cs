@@ -13,7 +13,6 @@ public class MenuTests
 
 	static void Clean(Game g) { Assert.DoesNotContain(g.Log, l => l.StartsWith("Exception")); }
 
-
 	static Game NewGame(string dataPath = null, string button = "Button12")
 	{
 		return new Game(dataPath).Do("wait 2", "click /Canvas/TopMenu/" + button, "wait 4");

@@ -36,9 +36,10 @@ namespace UnityEngine
 			// A tap on a scene object with a collider and no UI handler is a mouse press over it (the next frame), seen by
 			// the camera from just above the object, so that nothing else is in the way; the camera is put back after that frame.
 			var col = handled || !later ? null : live.OfType<Collider>().FirstOrDefault();
-			if (col != null && Camera.main != null)
+			Camera camera = col != null ? Camera.main : null;
+			if (camera != null)
 			{
-				Transform cam = Camera.main.transform;
+				Transform cam = camera.transform;
 				if (restoreCamera == null)
 				{
 					Vector3 p = cam.localPosition;
@@ -47,7 +48,7 @@ namespace UnityEngine
 				}
 				cam.position = col.Center + Vector3.up * (col.Reach + 0.2f);
 				cam.LookAt(col.Center, Vector3.forward);
-				Input.mousePosition = Camera.main.WorldToScreenPoint(col.Center);
+				Input.mousePosition = camera.WorldToScreenPoint(col.Center);
 				PressKey("mouse0");
 				return true;
 			}
