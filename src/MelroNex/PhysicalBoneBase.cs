@@ -249,7 +249,7 @@ namespace MelroNex {
 						Vector3 cMotion = pBPos - bonePos ;
 						Vector3 cNorm = (Vector3.Dot(cMotion, cn) / (cn.magnitude * cn.magnitude)) * cn;
 						
-						pBPos = bonePos + Vector3.Lerp(Vector3.zero , cMotion - cNorm , 1-(friction.magnitude/nariseisa.magnitude)) + cNorm ;
+						pBPos = bonePos + Vector3.Lerp(Vector3.zero , cMotion - cNorm , 1-(friction.magnitude/(mass * nariseisa.magnitude))) + cNorm ;
 						pBPos = (pBPos - tPos).normalized * bLength + tPos;
 					}
 				}
