@@ -109,7 +109,7 @@ namespace Yandere
                     no3 = Random.Range(0, 127) % 5;
                     if (no3 == no2 || Main.chcc[no3].freeze)
                     {
-                        wait = false;
+                        Main.chcc[no2].wait = false;
                         yield break;
                     }
                 }
@@ -209,7 +209,7 @@ namespace Yandere
                 if ((transform.position - Main.ch[no2].transform.position).sqrMagnitude >= 5)
                 {
                     if (no == 2)
-                        Main.chcc[no2].StartCoroutine(Main.chcc[no2].Jump(no));
+                        Main.chcc[no2].StartCoroutine(Main.chcc[no2].Jump(0));
                     isJump = false;
                     yield break;
                 }
@@ -294,7 +294,7 @@ namespace Yandere
                 yield break;
 
             // 0.25秒経過で・・・
-            while (timer > 0.0f)
+            while (once)
             {
                 // 0.25秒が経過しているなら・・・
                 if (once && timer <= 0)
