@@ -156,18 +156,18 @@ namespace Yandere
                     if (transform.position.y > -0.514f || transform.position.y < -0.514f)
                         MobileCC.transform.position = new Vector3(MobileCC.transform.position.x, -0.514f, MobileCC.transform.position.z);
                 }
-                // Each check stands alone, not as an else-if chain. Vehicles 2 and 4 take a
-                // forward step here only when z is below -210; vehicle 4 also has its own move
-                // further down.
+                // The checks form an else-if chain, so at most one forward step is taken per
+                // frame. Vehicles 2 and 4 take a forward step here only when z is below -210;
+                // vehicle 4 also has its own move further down.
                 if (mobileNo <= 1 || transform.position.z < -210.0f)
                     MobileCC.Move(transform.forward * 2 * speed * Time.deltaTime);
-                if (mobileNo == 3 || transform.position.z < -210.0f)
+                else if (mobileNo == 3 || transform.position.z < -210.0f)
                     MobileCC.Move(transform.forward * 2 * speed * Time.deltaTime);
-                if (mobileNo == 5 || transform.position.z < -210.0f)
+                else if (mobileNo == 5 || transform.position.z < -210.0f)
                     MobileCC.Move(transform.forward * 2 * speed * Time.deltaTime);
-                if (mobileNo == 6 || transform.position.z < -210.0f)
+                else if (mobileNo == 6 || transform.position.z < -210.0f)
                     MobileCC.Move(transform.forward * 2 * speed * Time.deltaTime);
-                if (mobileNo == 7 || transform.position.z < -210.0f)
+                else if (mobileNo == 7 || transform.position.z < -210.0f)
                     MobileCC.Move(transform.forward * 2 * speed * Time.deltaTime);
 
                 // Every vehicle except 2 and 4 is pulled down by 1 unit per second so it keeps
