@@ -473,7 +473,7 @@ namespace Yandere
 				{
 					return;
 				}
-				if (holdItem.GetComponent<weapon>().bullets <= 0)
+				if ((bool)holdItem && holdItem.GetComponent<weapon>().bullets <= 0)
 				{
 					return;
 				}
@@ -491,14 +491,14 @@ namespace Yandere
 				{
 					vector2 = (gunTarget.position - gunfire.position).normalized;
 				}
-				if (holdItem.name == "RocketLauncher")
+				if ((bool)holdItem && holdItem.name == "RocketLauncher")
 				{
 					GameObject gameObject = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Rocket"), gunfire.position, gunfire.rotation);
 					gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
 					gameObject.GetComponent<Rocket>().fw = vector2;
 					gameObject.GetComponent<Rocket>().owner = no;
 				}
-				else if (holdItem.name == "Shotgun")
+				else if ((bool)holdItem && holdItem.name == "Shotgun")
 				{
 					// Four pellets per shot, each with a wider sideways spread (±0.35) than
 					// vertical or depth (±0.2); all share the same direction vector2, so spread
@@ -518,7 +518,7 @@ namespace Yandere
 						cartridge(gunfire);
 					}
 				}
-				else if (holdItem.name == "UZI")
+				else if ((bool)holdItem && holdItem.name == "UZI")
 				{
 					GameObject gameObject3 = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Bullet"), gunfire.position + vector, gunfire.rotation);
 					gameObject3.name = gameObject3.name.Replace("(Clone)", string.Empty);
@@ -529,7 +529,7 @@ namespace Yandere
 					component2.speed = 30f;
 					cartridge(gunfire);
 				}
-				else if (holdItem.name == "Pistol")
+				else if ((bool)holdItem && holdItem.name == "Pistol")
 				{
 					GameObject gameObject4 = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Bullet"), gunfire.position, gunfire.rotation);
 					gameObject4.name = gameObject4.name.Replace("(Clone)", string.Empty);
@@ -540,7 +540,7 @@ namespace Yandere
 					component3.speed = 25f;
 					cartridge(gunfire);
 				}
-				else if (holdItem.name == "Revolver")
+				else if ((bool)holdItem && holdItem.name == "Revolver")
 				{
 					GameObject gameObject5 = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Bullet"), gunfire.position, gunfire.rotation);
 					gameObject5.name = gameObject5.name.Replace("(Clone)", string.Empty);
@@ -550,14 +550,14 @@ namespace Yandere
 					component4.damage = 45f;
 					component4.speed = 30f;
 				}
-				else if (holdItem.name == "flamegun")
+				else if ((bool)holdItem && holdItem.name == "flamegun")
 				{
 					GameObject gameObject6 = UnityEngine.Object.Instantiate((GameObject)Resources.Load("FireBullet"), gunfire.position, gunfire.rotation);
 					gameObject6.name = gameObject6.name.Replace("(Clone)", string.Empty);
 					gameObject6.GetComponent<FireBullet>().fw = vector2;
 					gameObject6.GetComponent<FireBullet>().owner = no;
 				}
-				else if (holdItem.name == "Mk98")
+				else if ((bool)holdItem && holdItem.name == "Mk98")
 				{
 					GameObject gameObject7 = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Bullet"), gunfire.position, gunfire.rotation);
 					gameObject7.name = gameObject7.name.Replace("(Clone)", string.Empty);
@@ -581,7 +581,10 @@ namespace Yandere
 				}
 				// Both counters drop by one per trigger pull even for the shotgun, whose four
 				// pellets cost a single round.
-				holdItem.GetComponent<weapon>().bullets--;
+				if ((bool)holdItem)
+				{
+					holdItem.GetComponent<weapon>().bullets--;
+				}
 				reload--;
 				GameObject gameObject9 = UnityEngine.Object.Instantiate(ps3, gunfire.position + vector2 * 1f, Quaternion.identity);
 				UnityEngine.Object.Destroy(gameObject9, 0.6f);
