@@ -224,6 +224,8 @@ namespace Yandere
 					Main.ch[lover].transform.localPosition = new Vector3(0.306f, -0.215f, -0.59f);
 					Main.ch[lover].transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
 					Main.chcc[lover].anim.SetBool("SitDown", true);
+					Main.chcc[lover].isSitdown = true;
+					Main.chcc[lover].StopAllCoroutines();
 				}
 			}
 			if (no == 4)
