@@ -372,7 +372,7 @@ namespace Yandere
                 // drops a little after a kind remark and rises sharply after a rude one.
                 float num3 = Random.Range(5, 15);
                 emotion -= 3f;
-                Main.chcc[talkingNo].sendEval(no, no2, num3);
+                Main.chcc[talkingNo].sendEval(no2, no, num3);
             }
             else if (num > 1000)
             {
@@ -398,7 +398,7 @@ namespace Yandere
 
                 float num4 = Random.Range(5, 15);
                 emotion += 20f;
-                Main.chcc[talkingNo].sendEval(no, no2, -num4);
+                Main.chcc[talkingNo].sendEval(no2, no, -num4);
             }
             else
             {

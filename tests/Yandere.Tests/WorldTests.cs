@@ -193,6 +193,32 @@ public class WorldTests
 		finally { Main.speed4 = 1; }
 	}
 
+	// A kind remark in a talk cheers the listener: it answers with a thank-you and gains 5 to 15 emotion.
+	[Fact]
+	public void KindRemarkCheersTheListener()
+	{
+		using (Game g = new Game())
+		try
+		{
+			FastGame(g);
+			Character a = Main.chcc[0], b = Main.chcc[1];
+			float before = 0;
+			for (int k = 0; k < 40 && !a.good2E.Contains(P<string>(a, "preTalkText")); k++)
+			{
+				a.reputation[1] = b.reputation[0] = 100;
+				before = b.emotion;
+				a.startTalk(1, "");
+				b.startTalk2(0, "");
+				g.Do("wait 1.2");
+			}
+			Assert.Contains(P<string>(a, "preTalkText"), a.good2E);
+			Assert.Contains(P<string>(b, "preTalkText"), a.goodE);
+			Assert.InRange(b.emotion - before, 4f, 16f);
+			Assert.True(Clean(g));
+		}
+		finally { Main.speed4 = 1; }
+	}
+
 	static T P<T>(object o, string n) { return (T)o.GetType().GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(o); }
 
 	// Saturday and Sunday run the holiday timetable: at 7:00 students go to their club, the bookstore, bowling, the arcade or town.
