@@ -139,6 +139,7 @@ namespace Yandere
 					}
 					// Fixed 0.7 s, not scaled by Main.speed4, so the release stays in time with
 					// the kick or swing animation.
+					int throwTarget = targetNo;
 					yield return new WaitForSeconds (0.7f);
 					// Detach and turn on physics before aiming, or AddForce would act on a
 					// kinematic child of this character.
@@ -148,7 +149,7 @@ namespace Yandere
 					holdItem.GetComponent<SphereCollider> ().isTrigger = false;
 					// Aims 1 unit above the target's root position, toward the body rather than
 					// the feet.
-					Quaternion rot = Quaternion.LookRotation ((Main.ch [targetNo].transform.position + Vector3.up * 1f) - holdItem.transform.position);
+					Quaternion rot = Quaternion.LookRotation ((Main.ch [throwTarget].transform.position + Vector3.up * 1f) - holdItem.transform.position);
 					holdItem.transform.rotation = rot;
 					// ball2 is given who threw it and a 5 s timer.
 					holdItem.GetComponent<ball2> ().owner = no;
@@ -165,7 +166,7 @@ namespace Yandere
 					} else {
 						showTalkText ("いくよー");
 					}
-					LookAtNow (targetNo);
+					LookAtNow (throwTarget);
 					yield return new WaitForSeconds(UnityEngine.Random.Range(1f, 3f)/Main.speed4);
 				}
 				// Reset runs even when nothing was held, so the attack always ends with state 0
