@@ -577,8 +577,8 @@ namespace Yandere
                 yield break;
             }
 
-            // The reservation keeps other guests off this chair. Every exit path below sets it
-            // back to -1.
+            // The reservation keeps other guests off this chair. Every exit path below that still
+            // holds it sets it back to -1.
             chairScript.reserveNo = no;
 
             cafeState = 1;
@@ -630,7 +630,8 @@ namespace Yandere
             {
                 if (chairScript.reserveNo != no)
                 {
-                    chairScript.reserveNo = -1;
+                    state = 0;
+                    newGoalTanomu = true;
 
                     cafeState = 0;
                     cafeOrder = string.Empty;
