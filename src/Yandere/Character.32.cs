@@ -578,6 +578,7 @@ namespace Yandere
                                 {
                                     anim.SetBool("SitDown", true);
                                     yield return new WaitForSeconds(Random.Range(60.0f, 100.0f) / Main.speed4);
+                                    anim.SetBool("SitDown", false);
                                 }
 
                                 isSitdown = false;
