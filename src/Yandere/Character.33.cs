@@ -62,7 +62,7 @@ public partial class Character : MonoBehaviour {
 		}
 		goal = null;
 		if (type != Student.Type.玉城) {
-			getEscapePos (4f);
+			goalPos = getEscapePos (4f);
 		} else {
 			getEscapeGoalPos ();
 		}
@@ -245,6 +245,7 @@ public partial class Character : MonoBehaviour {
 				goal = null;
 				goalPos = getEscapePos (6f);
 				goalNo = -1;
+				lastTargetNo = -1;
 				calcPath ();
 				isGoal = isGoal2 = false;
 				while (!isGoal && !isGoal2) {
