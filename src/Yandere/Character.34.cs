@@ -253,7 +253,7 @@ namespace Yandere
                                     yield return null;
                                 }
 
-                                float dis2 = Vector3.Distance(transform.position, Main.chcc[no2].transform.position);
+                                float dis2 = Main.chcc[no2] != null ? Vector3.Distance(transform.position, Main.chcc[no2].transform.position) : float.MaxValue;
                                 if (isGoal && Main.chcc[no2] != null && dis2 < 3)
                                 {
                                     // The claim is checked again on arrival because another
