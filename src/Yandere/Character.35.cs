@@ -383,7 +383,7 @@ namespace Yandere
                                 calcPath();
                             }
                         }
-                        else
+                        else if (zombieno2 == -1)
                         {
                             // With no new target, the zombie follows its master if a path exists,
                             // at full zombiespeed, before it falls back to wandering.
@@ -559,6 +559,12 @@ namespace Yandere
 
                         zombieno = -1;
                         speed = 0f;
+                        isGoal = true;
+                    }
+
+                    if (zombieno != -1 && (Main.chcc[zombieno].type >= 50 || Main.chcc[zombieno].isDead))
+                    {
+                        zombieno = -1;
                         isGoal = true;
                     }
 
