@@ -369,17 +369,17 @@ namespace Yandere
 							// speed until something stops it.
 							this.body.useGravity = false;
 							this.body.isKinematic = false;
-							if (this.owner.gameObject.GetComponent<SphereCollider>())
+							if (this.item.GetComponent<SphereCollider>())
 							{
 								this.item.GetComponent<SphereCollider>().isTrigger = false;
 							}
-							else if (this.owner.gameObject.GetComponent<BoxCollider>())
+							else if (this.item.GetComponent<BoxCollider>())
 							{
-								this.owner.gameObject.GetComponent<BoxCollider>().isTrigger = false;
+								this.item.GetComponent<BoxCollider>().isTrigger = false;
 							}
-							else if (this.owner.gameObject.GetComponent<CapsuleCollider>())
+							else if (this.item.GetComponent<CapsuleCollider>())
 							{
-								this.owner.gameObject.GetComponent<CapsuleCollider>().isTrigger = false;
+								this.item.GetComponent<CapsuleCollider>().isTrigger = false;
 							}
 							// Launch speed is 10 times power: 10 for most balls and 5 for "bball".
 							// The timer depends on the ball's name.
@@ -526,17 +526,17 @@ namespace Yandere
 					{
 						this.body.useGravity = false;
 						this.body.isKinematic = false;
-						if (this.owner.gameObject.GetComponent<SphereCollider>())
+						if (this.ball.GetComponent<SphereCollider>())
 						{
 							this.ball.GetComponent<SphereCollider>().isTrigger = false;
 						}
-						else if (this.owner.gameObject.GetComponent<BoxCollider>())
+						else if (this.ball.GetComponent<BoxCollider>())
 						{
-							this.owner.gameObject.GetComponent<BoxCollider>().isTrigger = false;
+							this.ball.GetComponent<BoxCollider>().isTrigger = false;
 						}
-						else if (this.owner.gameObject.GetComponent<CapsuleCollider>())
+						else if (this.ball.GetComponent<CapsuleCollider>())
 						{
-							this.owner.gameObject.GetComponent<CapsuleCollider>().isTrigger = false;
+							this.ball.GetComponent<CapsuleCollider>().isTrigger = false;
 						}
 						ball2 component = this.ball.GetComponent<ball2>();
 						component.owner = this.owner.no;
