@@ -887,7 +887,8 @@ namespace Yandere
 					// If the seat now carries another character's number, the visit stops.
 					if (seat != null && seat.reserveNo != bcn.no)
 					{
-						seat.reserveNo = -1;
+						bcn.state = 0;
+						bcn.newGoalTanomu = true;
 						bcn.cafeState = 0;
 						bcn.cafeOrder = string.Empty;
 						bcn.cafeTargeted = -1;
