@@ -1020,7 +1020,8 @@ namespace Yandere
 					return false;
 				}
 				if (seat != null && seat.reserveNo != self.no) {
-					seat.reserveNo = -1;
+					self.state = 0;
+					self.newGoalTanomu = true;
 					self.cafeState = 0;
 					self.cafeOrder = string.Empty;
 					self.cafeTargeted = -1;
