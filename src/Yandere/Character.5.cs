@@ -190,9 +190,11 @@ namespace Yandere
                         }
                         pointText("干掉", Color.red);
                         kill(forward, attackpower, 0f);
-                        // This index is unchecked, so a negative no2 throws here after kill() has
-                        // already run.
-                        Main.chcc[no2].emotion += 10f;
+                        // Only a real attacker index gains emotion from the kill.
+                        if (no2 >= 0)
+                        {
+                            Main.chcc[no2].emotion += 10f;
+                        }
                         // If the victim is the player, the game ends.
                         if (no == playerNo)
                         {
