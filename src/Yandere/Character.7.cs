@@ -245,10 +245,15 @@ namespace Yandere
 				door.transform.localPosition=Vector3.zero;
 				goal=null;
 				goalPos=nurse4.transform.position;
-				calcPath();
-				isGoal=isGoal2=false;
-				while(!isGoal)
-					yield return null;
+				while(true)
+				{
+					calcPath();
+					isGoal=isGoal2=false;
+					while(!isGoal && !isGoal2)
+						yield return null;
+					if(isGoal)break;
+					yield return new WaitForSeconds(5.0f/Main.speed4+1.0f);
+				}
 				showTalkText(string.Empty);
 				transform.position=goalPos;
 				personalSpace();
@@ -269,10 +274,15 @@ namespace Yandere
 				goal=null;
 				goalPos=nurse2.transform.position;
 				speed=0.6f;
-				calcPath();
-				isGoal=isGoal2=false;
-				while(!isGoal)
-					yield return null;
+				while(true)
+				{
+					calcPath();
+					isGoal=isGoal2=false;
+					while(!isGoal && !isGoal2)
+						yield return null;
+					if(isGoal)break;
+					yield return new WaitForSeconds(5.0f/Main.speed4+1.0f);
+				}
 				if(Main.English)showTalkText("我的身高\n增加了吗?");
                 else showTalkText("背伸びたかな？");
                 for(int i=0;i<Main.ch.Count;i++)
@@ -302,10 +312,15 @@ namespace Yandere
 				goal=null;
 				goalPos=nurse3.transform.position;
 				speed=0.6f;
-				calcPath();
-				isGoal=isGoal2=false;
-				while(!isGoal)
-					yield return null;
+				while(true)
+				{
+					calcPath();
+					isGoal=isGoal2=false;
+					while(!isGoal && !isGoal2)
+						yield return null;
+					if(isGoal)break;
+					yield return new WaitForSeconds(5.0f/Main.speed4+1.0f);
+				}
 				showTalkText("・・・");
 				transform.rotation=nurse3.transform.rotation;
 				transform.position=nurse3.transform.position;
@@ -344,13 +359,18 @@ namespace Yandere
 				goal=null;
 				locker=GameObject.Find("/SCHOOL_ALL/lockers/locker"+(no+1));
 				goalPos=locker.transform.position+locker.transform.forward*0.5f;
-				calcPath();
 				anim.SetBool("SitDown",false);
 				anim.SetBool("SitDown2",false);
-				isGoal=isGoal2=false;
 				speed=2.0f;
-				while(!isGoal)
-					yield return null;
+				while(true)
+				{
+					calcPath();
+					isGoal=isGoal2=false;
+					while(!isGoal && !isGoal2)
+						yield return null;
+					if(isGoal)break;
+					yield return new WaitForSeconds(5.0f/Main.speed4+1.0f);
+				}
 				LookAtNow(locker);
 				door=GameObject.Find("/SCHOOL_ALL/lockers/locker"+(no+1)+"/door");
 				door.transform.localRotation=Quaternion.Euler(new Vector3(0.0f,90.0f,0.0f));
@@ -377,11 +397,16 @@ namespace Yandere
 				Main.mesure2=-2;
 				goal=null;
 				goalPos=nurse.transform.position;
-				calcPath();
-				isGoal=isGoal2=false;
 				speed=2.5f;
-				while(!isGoal)
-					yield return null;
+				while(true)
+				{
+					calcPath();
+					isGoal=isGoal2=false;
+					while(!isGoal && !isGoal2)
+						yield return null;
+					if(isGoal)break;
+					yield return new WaitForSeconds(5.0f/Main.speed4+1.0f);
+				}
 				if(Main.English)showTalkText("开始身体\n测量!");
                 else showTalkText("身体測定\nはじめるわよ");
 				transform.position=goalPos;
