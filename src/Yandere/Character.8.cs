@@ -465,7 +465,7 @@ namespace Yandere
                                     goalPos = getEscapePos(.6f);
                                     calcPath();
                                     isGoal = isGoal2 = false;
-                                    while (!isGoal)
+                                    while (!isGoal && !isGoal2)
                                     {
                                         if (Main.chcc[i].cafeState == 0)
                                             break;
