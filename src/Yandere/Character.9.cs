@@ -269,8 +269,19 @@ namespace Yandere
 			goalBias = Vector3.zero;
 			calcPath ();
 			isGoal = (isGoal2 = false);
-			while (!isGoal) {
+			while (!isGoal && !isGoal2) {
 				yield return null;
+			}
+			if (!isGoal) {
+				if (Main.Toilet01 == no) {
+					Main.Toilet01 = -1;
+				}
+				if (Main.Toilet02 == no) {
+					Main.Toilet02 = -1;
+				}
+				state = 0;
+				newGoalTanomu = true;
+				yield break;
 			}
 			if (urine < 80f) {
 				state = 0;
@@ -505,7 +516,7 @@ namespace Yandere
 								anim.SetBool ("SitDown", true);
 								isSitdown = true;
 							}
-							if (urine > 20f) {
+							if (urine >= 20f) {
 								yield return new WaitForSeconds (3f);
 								pointText ("-" + urine.ToString ("0"), Color.white);
 								urine = 0f;
