@@ -478,9 +478,8 @@ namespace Yandere
                 Main.chcc[no2].armBand.enabled = true;
             }
             // Types 50, 0x31 and 0x38 use the rig with "joint_" bone names. This branch is chosen
-            // from this instance's type, while the fallbacks inside test the type of character
-            // no2.
-            if (((this.type == 50) || (this.type == 0x31)) || (this.type == 0x38))
+            // from the type of character no2, as are the fallbacks inside.
+            if (((Main.chcc[no2].type == 50) || (Main.chcc[no2].type == 0x31)) || (Main.chcc[no2].type == 0x38))
             {
                 // The torso being unset marks this rig as not yet resolved, and the joint_Torso
                 // check means the rig is actually loaded. After one successful pass playerTorso is
@@ -491,7 +490,7 @@ namespace Yandere
                     // already set.
                     if ((Main.chcc[no2].anim == null) && (Main.chcc[no2].mecanim != null))
                     {
-                        Main.chcc[no2].anim = this.mecanim.GetComponent<Animator>();
+                        Main.chcc[no2].anim = Main.chcc[no2].mecanim.GetComponent<Animator>();
                     }
                     // The mecanim search runs in a fixed order and the first name found wins. Type
                     // 50 tries ZomOyaji_noRag, ZomOyaji_rag, ZomOyaji_nohead and then zomOyaji,
@@ -534,7 +533,7 @@ namespace Yandere
                     Main.chcc[no2].playerNeck = FindDeep(Main.ch[no2], "joint_Neck");
                 }
             }
-            else if (((this.type != 0x2d) && (this.type != 0x2f)) && (((this.type != 0x34) && (this.type != 0x35)) && (this.type != 0x36)))
+            else if (((Main.chcc[no2].type != 0x2d) && (Main.chcc[no2].type != 0x2f)) && (((Main.chcc[no2].type != 0x34) && (Main.chcc[no2].type != 0x35)) && (Main.chcc[no2].type != 0x36)))
             {
                 // This rig is recognised by a bone named "Hips". Having playerHipmaster set marks
                 // it as done, so the block runs once.
@@ -542,7 +541,7 @@ namespace Yandere
                 {
                     if ((Main.chcc[no2].anim == null) && (Main.chcc[no2].mecanim != null))
                     {
-                        Main.chcc[no2].anim = this.mecanim.GetComponent<Animator>();
+                        Main.chcc[no2].anim = Main.chcc[no2].mecanim.GetComponent<Animator>();
                     }
                     // Type 0x30 tries its furyo objects before the generic student models, rag
                     // version first.
@@ -615,9 +614,9 @@ namespace Yandere
                 }
                 if (Main.chcc[no2].Fukidasi == null)
                 {
-                    // Fukidasi is looked up under this instance's Baloon. The FukidasiImage below
+                    // Fukidasi is looked up under no2's Baloon. The FukidasiImage below
                     // is found from no2's root instead.
-                    Main.chcc[no2].Fukidasi = FindDeep(this.Baloon, "FukidasiImage");
+                    Main.chcc[no2].Fukidasi = FindDeep(Main.chcc[no2].Baloon, "FukidasiImage");
                 }
                 if (Main.chcc[no2].FukidasiImage == null)
                 {
