@@ -73,6 +73,7 @@ namespace Yandere
         {
             freeze = true;
             anim.SetTrigger("damage");
+            while (!isAnime("damage")) yield return null;
             while (isAnime("damage")) yield return null;
 
             splash(parts);
@@ -342,7 +343,15 @@ namespace Yandere
             anim.SetBool("SitDown", false);
             anim.SetBool("SitDown2", false);
 
-            while (!isGoal) yield return null;
+            while (!isGoal)
+            {
+                if (isGoal2)
+                {
+                    calcPath();
+                    isGoal = isGoal2 = false;
+                }
+                yield return null;
+            }
 
             Vector3 vx = goalPos;
             int tempState = state;
