@@ -89,6 +89,16 @@ namespace Yandere
                 {
                     LookAtNow(locker);//now目線
                     GameObject lockerDoor = GameObject.Find("/SCHOOL_ALL/lockers/locker" + (no + 1) + "/door");
+                    if (sex == 1)
+                    {
+                        if (no == 2) lockerDoor = GameObject.Find("/SCHOOL_ALL/Menslockers/locker" + (1) + "/door");
+                        else if (no == 7) lockerDoor = GameObject.Find("/SCHOOL_ALL/Menslockers/locker" + (2) + "/door");
+                        else if (no == 14) lockerDoor = GameObject.Find("/SCHOOL_ALL/Menslockers/locker" + (3) + "/door");
+                        else if (no == 22) lockerDoor = GameObject.Find("/SCHOOL_ALL/Menslockers/locker" + (4) + "/door");
+                        else if (no == 30) lockerDoor = GameObject.Find("/SCHOOL_ALL/Menslockers/locker" + (5) + "/door");
+                        else if (no == 45) lockerDoor = GameObject.Find("/SCHOOL_ALL/Menslockers/locker" + (6) + "/door");
+                        else lockerDoor = GameObject.Find("/SCHOOL_ALL/Menslockers/locker" + (7) + "/door");
+                    }
                     // Opens the door by turning it 90° about Y and shifting it to the open offset.
                     // Closing resets it to zero position and identity rotation, so the door's
                     // closed pose must be its identity local transform.
@@ -381,9 +391,9 @@ namespace Yandere
                     {
                         if (taikuNo != 0)
                         {
-                            // Activities 3, 6, 7 and 8 need only the uniform, so no costume number
-                            // is set here.
-                            if (taikuNo == 3 || taikuNo == 6 || taikuNo == 7 || taikuNo == 8)
+                            // Activities 3, 6, 7 and 8 and class 10 need only the uniform, so no
+                            // costume number is set here.
+                            if (taikuNo == 3 || taikuNo == 6 || taikuNo == 7 || taikuNo == 8 || taikuNo == 10)
                             {
                                 //制服に着替えて戻る
                                 if (Main.English)
@@ -399,6 +409,7 @@ namespace Yandere
                                 if (taikuNo == 6) { state = 46; }
                                 if (taikuNo == 7) { state = 43; }
                                 if (taikuNo == 8) { state = 45; }
+                                if (taikuNo == 10) { state = 53; }
                             }
                         }
                         else
@@ -561,7 +572,7 @@ namespace Yandere
                     }
                     if (sex == 0)
                     {
-                        if (taikuNo == 3 || taikuNo == 6 || taikuNo == 7 || taikuNo == 8)
+                        if (taikuNo == 3 || taikuNo == 6 || taikuNo == 7 || taikuNo == 8 || taikuNo == 10)
                         {
                             //制服に着替えて戻る
                             if (Main.English)
@@ -577,6 +588,7 @@ namespace Yandere
                             if (taikuNo == 6) { state = 46; }
                             if (taikuNo == 7) { state = 43; }
                             if (taikuNo == 8) { state = 45; }
+                            if (taikuNo == 10) { state = 53; }
                         }
                     }
                     // Club uniform for girls applies only when there is no class.
