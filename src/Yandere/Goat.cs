@@ -70,6 +70,7 @@ public class Goat : MonoBehaviour {
 			}
 			if(state==2 && esa==null){
 				state=0;
+				speed=1;
 			}
 			//移動処理
 			if(state==2 && esa!=null){
