@@ -209,11 +209,13 @@ namespace Yandere{
 				obj2=Instantiate(	Resources.Load ("Yandere/zomOyaji"), Vector3.zero, Quaternion.identity,obj.transform) as GameObject;
 				obj.transform.position=SpawnZ.transform.position;
 				obj2.transform.localPosition=Vector3.zero;
+				obj2.transform.localRotation=Quaternion.identity;
 			}else if(type==54){
 				obj = Instantiate(Resources.Load("Yandere/npc"), SpawnZ.transform.position, SpawnZ.transform.rotation) as GameObject;
 				obj2=Instantiate(	Resources.Load ("Yandere/zgirl_noRag"), Vector3.zero, Quaternion.identity,obj.transform) as GameObject;
 				obj.transform.position=SpawnZ.transform.position;
 				obj2.transform.localPosition=Vector3.zero;
+				obj2.transform.localRotation=Quaternion.identity;
 			}else if(chIndex==playerNo){
 				if(env1.sex==0 && env1.model==0)//man01
 					obj = Instantiate(pf2, GameObject.Find("/WayPoint/TopMenu").transform.position,  GameObject.Find("/WayPoint/TopMenu").transform.rotation);
@@ -231,11 +233,13 @@ namespace Yandere{
 				                  	Spawn2.transform.position + Vector3.right*chIndex*0.4f, Spawn2.transform.rotation) as GameObject;
 				obj2=Instantiate(	Resources.Load ("Yandere/m01_h_noRag"), Vector3.zero, Quaternion.identity,obj.transform) as GameObject;
 				obj2.transform.localPosition=Vector3.zero;
+				obj2.transform.localRotation=Quaternion.identity;
 			}else{
 				obj = Instantiate(	Resources.Load("Yandere/npc"),
 				                  	Spawn2.transform.position + Vector3.right*chIndex*0.4f,Spawn2.transform.rotation) as GameObject;
 				obj2=Instantiate(	Resources.Load ("Yandere/f02_h_noRag"), Vector3.zero, Quaternion.identity,obj.transform) as GameObject;
 				obj2.transform.localPosition=Vector3.zero;
+				obj2.transform.localRotation=Quaternion.identity;
 			}
 			obj.name=obj.name.Replace("(Clone)", string.Empty);
 			if(obj2!=null)obj2.name=obj2.name.Replace("(Clone)", string.Empty);
