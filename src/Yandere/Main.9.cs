@@ -555,7 +555,8 @@ namespace Yandere
             }
             // Snapshot of the final hairNo after all the overrides above.
             for (int index = 0; index < chcc.Count; ++index)
-                chcc[index].hairUndoNo = chcc[index].hairNo;
+                if (chcc[index] != null)
+                    chcc[index].hairUndoNo = chcc[index].hairNo;
             loadComplete3 = true;
             SetActive(canvas, "LOADING", false);    // 読み込み中画像の非表示
             AdFlag = true;
