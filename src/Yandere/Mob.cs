@@ -92,7 +92,7 @@ namespace Yandere {
         IEnumerator stateSakura() {
             while (true) {
                 goalNo = -1;
-                goal = Main.ch[lookTarget];
+                goal = Main.ch[lookTarget < 0 ? 2 : lookTarget];
                 if (goal != null) {
                     calcPath();
                     isGoal = isGoal2 = false;
@@ -131,6 +131,7 @@ namespace Yandere {
                 return;
             }
             // Keeps index inside the corner list after a repath returns fewer corners.
+            if (path.corners.Length == 0) return;
             if (index > path.corners.Length - 1) index = path.corners.Length - 1;
             if (index < 0) index = 0;
             p1 = transform.position;
@@ -210,6 +211,7 @@ namespace Yandere {
         /// </summary>
         bool lookable(int no2, float maxDis) {
             if (no2 < 0) return false;
+            if (Main.ch[no2] == null) return false;
             float dis = getDistance(no2);
             float dot = getDot(no2);
             RaycastHit hit;
@@ -291,6 +293,7 @@ namespace Yandere {
 
         void OnAnimatorIK() {
             if (lookTarget != -1) {
+                if (Main.ch[lookTarget] == null) return;
                 // No head tracking when the target is 2 m or more above or below.
                 if (Main.ch[lookTarget].transform.position.y >= transform.position.y + 2) return;
                 if (Main.ch[lookTarget].transform.position.y <= transform.position.y - 2) return;
