@@ -10,6 +10,7 @@ namespace Yandere {
         float timer;
         GameObject ps;
         bool firstFlag;
+        bool exploded;
         Main main;
         CarAI carAI;
 
@@ -62,6 +63,8 @@ namespace Yandere {
         /// impact point.
         /// </summary>
         public void Explore() {
+            if (exploded) return;
+            exploded = true;
             Destroy(this.gameObject);
             GameObject bom = (GameObject)Instantiate((GameObject)Resources.Load("Explosion"), transform.position, Quaternion.identity);
             bom.transform.localScale = new Vector3(5, 5, 5);

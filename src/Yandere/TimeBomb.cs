@@ -11,6 +11,7 @@ namespace Yandere
 	{
 		public bool trigger;
 		float timer = 5f;
+		bool exploded;
 
 		protected virtual void Update()
 		{
@@ -21,6 +22,8 @@ namespace Yandere
 
 		public void Explore()
 		{
+			if (exploded) return;
+			exploded = true;
 			Main main = GameObject.Find("/Main").GetComponent<Main>();
 			Destroy(gameObject);
 			GameObject bom = (GameObject)Instantiate((GameObject)Resources.Load("Explosion"), transform.position, Quaternion.identity);
