@@ -12,6 +12,11 @@ namespace Yandere {
 			timer = 0.2f;
 		}
 
+		void FixedUpdate () {
+			if (timer <= 0) {timer = 0.2f;}
+			timer -= Time.deltaTime;
+		}
+
 		private float distMin;
 
 		private float timer;
@@ -69,10 +74,8 @@ namespace Yandere {
 			if(Main.ch==null){return;}
 			if(Main.chcc[2]==null){return;}
 
-			// Throttled to one check every 0.2 seconds across all colliders, not per collider.
-			timer -= Time.deltaTime;
+			// Throttled to one physics step every 0.2 seconds, in which every collider is checked.
 			if (timer > 0) {return;}
-			timer = 0.2f;
 
 			// The current target is kept until OnTriggerExit clears it, so the first match wins.
 			if(Main.chcc [2].pickupItem != -1){return;}
