@@ -61,7 +61,7 @@ namespace Yandere {
 				
 				if (type == 0) {
 					flag = false;
-					StartCoroutine(upMagic(cc.no));
+					main.StartCoroutine(upMagic(cc.no));
 				
 				} else if (type == 1) {
 					flag = false;
