@@ -580,7 +580,7 @@ namespace Yandere
                                 // together.
                                 for (int t = i; t < i + dropCount; t++)
                                 {
-                                    if (CardPower(myCardNo[t]) != CardPower(myCardNo[i]))
+                                    if (t > 12 || CardPower(myCardNo[t]) != CardPower(myCardNo[i]))
                                     {
                                         x = 1;
                                         break;
@@ -610,8 +610,14 @@ namespace Yandere
                 if (myCardSelectedNo[i] == 1)
                 {
                     //同じ数が何枚あるか
+                    int limit = 4, passNo = 0;
+                    for (int t = 0; t < playerMax; t++)
+                    {
+                        if (isPass[t]) passNo++;
+                    }
+                    if (sutebaTop != 0 && passNo < playerMax - finCount - 1) limit = dropCount;
                     dropCount = 0;
-                    for (int j = i; j < i + 4; j++)
+                    for (int j = i; j < i + 4 && dropCount < limit; j++)
                     {
                         if (myCardSelectedNo[j] == 1 && CardPower(myCardNo[j]) == CardPower(myCardNo[i]))
                         {
@@ -620,6 +626,7 @@ namespace Yandere
 
                         }
                     }
+                    for (int j = 0; j <= 12; j++) myCardSelectedNo[j] = 0;
                     //捨て場に
                     if (zanCard(playerNo) == dropCount)
                     {
@@ -664,7 +671,7 @@ namespace Yandere
         {
             for (int j = start; j <= end; ++j)
             {
-                for (int i = start; i < j; ++i)
+                for (int i = start; i < end - (j - start); ++i)
                 {
                     if (CardPower(myCardNo[i]) > CardPower(myCardNo[i + 1]))
                     {
@@ -783,7 +790,7 @@ namespace Yandere
                 // slots j to j+k-1.
                 for (int l = 0; l < k; l++)
                 {
-                    if (CardPower(myCardNo[j]) != CardPower(myCardNo[j + l]))
+                    if (j + l > playerNo * 13 + 12 || CardPower(myCardNo[j]) != CardPower(myCardNo[j + l]))
                     {
                         dropFlg = 1;
                         break;

@@ -35,6 +35,12 @@ public class SideGameTests
 			Assert.Equal(new[] { 2, 3, 4, 5 }, t.member);
 			for (int k = 0; k < 40 && !(t.playerNo == 0 && t.state == 3); k++) g.Do("wait 1");
 			Assert.Equal(3, t.state);
+			// Each hand stays sorted by strength (the two lowest ranks strongest), its empty slots last.
+			for (int p = 0; p < 4; p++)
+			{
+				int[] power = hand.Skip(13 * p).Take(13).Select(c => c / 4 <= 1 ? c / 4 + 13 : c / 4).ToArray();
+				Assert.Equal(power.OrderBy(x => x), power);
+			}
 			int played = (int)F(t, "sutebaTop");
 			bool leading = Leading(t);
 			if (leading)
