@@ -144,7 +144,7 @@ public class AMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every frame, so any of these objects that is enabled again gets hidden on melronex
+    /// Runs every frame, so any of these objects that is enabled again gets hidden on the next
     /// frame.
     /// </summary>
     public void Update()

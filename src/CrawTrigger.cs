@@ -39,7 +39,7 @@ public class CrawTrigger : MonoBehaviour {
 
     /// <summary>
     /// The stage blocks are separate ifs in rising order, so one frame can end one stage and start
-    /// melronex. Stage 4 handing over to 5 also lifts in that same frame.
+    /// the next. Stage 4 handing over to 5 also lifts in that same frame.
     /// </summary>
     public System.Collections.IEnumerator ToyCrawMoving()
     {

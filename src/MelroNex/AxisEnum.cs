@@ -3,7 +3,7 @@ namespace MelroNex
     public enum AxisEnum
     {
         /// <summary>
-        /// Each axis has an even value and its reverse melronex odd one, so value / 2 gives the
+        /// Each axis has an even value and its reverse the next odd one, so value / 2 gives the
         /// axis and value % 2 the direction.
         /// </summary>
         x = 0,

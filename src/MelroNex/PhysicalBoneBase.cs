@@ -340,7 +340,7 @@ namespace MelroNex {
 					}
 				}
 
-				// tmpBPos keeps the old tip for melronex sub-step's velocity.
+				// tmpBPos keeps the old tip for the next sub-step's velocity.
 				tmpBPos = bonePos ;
 				bonePos = pBPos ;
 			}
@@ -355,7 +355,7 @@ namespace MelroNex {
 			Quaternion q = Quaternion.FromToRotation(transform.TransformDirection( boneAxis ) , bonePos - pos );
 			transform.rotation = q * transform.rotation ;
 
-			// Stored in scaled space, so melronex frame's sub-steps interpolate from here.
+			// Stored in scaled space, so the next frame's sub-steps interpolate from here.
 			prevPosition = pos ;
 			prevRotation = transform.rotation ;
 		}

@@ -956,7 +956,7 @@ namespace Yandere
                 {
                     if (zomMaster >= 0 && goalNo != zomMaster)
                     {
-                        // Already next to the master, so it skips straight to melronex idle cycle.
+                        // Already next to the master, so it skips straight to the next idle cycle.
                         // isGoal stays true.
                         if (Vector3.Distance(transform.position, Main.ch[zomMaster].transform.position) < 2)
                         {

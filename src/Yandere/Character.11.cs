@@ -602,7 +602,7 @@ namespace Yandere
                     if (flag14)
                     {
                         // The player is parented first and the nearby characters next. The flag is
-                        // set last, so the boarding check does not repeat on melronex tick.
+                        // set last, so the boarding check does not repeat on the next tick.
                         base.transform.SetParent(this.main.krutil.transform);
                         this.rideNearHuman(this.main.krutil);
                         this.main.inKrutil = true;
@@ -839,7 +839,7 @@ namespace Yandere
                                             this.anim.SetBool("Swim", true);
                                             // Swimming scales speed by 0.4 on every frame it
                                             // applies. For example, speed 5 becomes 2 and swimming
-                                            // drops out on melronex frame unless input raises
+                                            // drops out on the next frame unless input raises
                                             // speed again.
                                             this.speed *= 0.4f;
                                             swimming = true;

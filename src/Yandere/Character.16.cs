@@ -328,7 +328,7 @@ namespace Yandere
 			if (Main.chcc[no].mecanim == null)
 			{
 				// FindDeep2 is tried first, and FindDeep is the fallback. If neither finds the
-				// part, melronex line throws.
+				// part, the next line throws.
 				gameObject = this.FindDeep2(Main.ch[no], this.dragPart);
 				if (gameObject == null)
 				{

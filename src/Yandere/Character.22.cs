@@ -41,7 +41,7 @@ public partial class Character : MonoBehaviour {
 						, Vector3.zero
 						, Quaternion.identity, transform) as GameObject;
 				// Every branch compares cc.mecanim.name with exact prefab names. Dropping the
-				// "(Clone)" suffix lets melronex call find this model again.
+				// "(Clone)" suffix lets the next call find this model again.
 				child.name = child.name.Replace("(Clone)", string.Empty);
 				child.transform.localPosition = Vector3.zero;
 				child.transform.localRotation = Quaternion.identity;
@@ -72,7 +72,7 @@ public partial class Character : MonoBehaviour {
 				child.name = child.name.Replace("(Clone)", string.Empty);
 				child.transform.localPosition = Vector3.zero;
 				child.transform.localRotation = Quaternion.identity;
-				// The prefab root must carry an Animator, or melronex line throws.
+				// The prefab root must carry an Animator, or the next line throws.
 				cc.anim = child.GetComponent<Animator>();
 				cc.anim.enabled = true;
 				cc.mecanim = child;

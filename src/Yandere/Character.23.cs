@@ -169,7 +169,7 @@ namespace Yandere{
 			dist2 = Vector3.Distance (ball.transform.position, legPos);
 			if (dist2 < 0.8f && passed == false) {
 				// 300 of 1000 rolls pass to character 2, but character 2 never takes this branch.
-				// passed is set only here, so only this pass makes melronex turn a wander.
+				// passed is set only here, so only this pass makes the next turn a wander.
 				if (no != 2 && Random.Range (0, 1000) < 300) {
 					LookAtNow (2);
 					isCrouch = false;
@@ -579,7 +579,7 @@ namespace Yandere{
 				break;
 			}
 			int rnd = Random.Range (0, 10000);
-			// Rolls 0 to 1000 throw (about 10%). Each of melronex three bands is 1500 wide (about
+			// Rolls 0 to 1000 throw (about 10%). Each of the next three bands is 1500 wide (about
 			// 15% each) for punch, Kick2 and Kick. The remaining 45% wander within 2 units.
 			if (rnd <= 1000) {
 				anim.SetTrigger ("Nage");

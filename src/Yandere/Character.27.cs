@@ -496,7 +496,7 @@ namespace Yandere
                         }
 
                         // At most one matching menu entry is handled, and then the loop moves on
-                        // to melronex character.
+                        // to the next character.
                         break;
                     }
                 }
@@ -998,7 +998,7 @@ namespace Yandere
                         }
                     }
 
-                    // This frees the shop for melronex waiting character.
+                    // This frees the shop for the next waiting character.
                     main.clothes = -1;
 
                     break;

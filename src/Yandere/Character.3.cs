@@ -51,7 +51,7 @@ namespace Yandere
 			main = GameObject.Find ("/Main").GetComponent<Main> ();
 			main2 = GameObject.Find ("/Main2").GetComponent<Main2> ();
 			isMobile = (inPool = false);
-			// Needs a camera tagged MainCamera; otherwise melronex line throws.
+			// Needs a camera tagged MainCamera; otherwise the next line throws.
 			mainCamera = Camera.main;
 			cameraTransform = mainCamera.transform;
 			useLOD = 0;

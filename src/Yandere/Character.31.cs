@@ -217,7 +217,7 @@ namespace Yandere {
                     return Suspend(null, 10);
                 }
                 // With no goal, or a goal whose name lacks "sofa", this ends before eating and the
-                // food is still in holdItem. Melronex run of case 0 then eats it through eatFood
+                // food is still in holdItem. The next run of case 0 then eats it through eatFood
                 // instead of buying again.
                 if (!amh.goal || amh.goal.name.IndexOf("sofa") < 0) {
                     return Finish();
@@ -261,7 +261,7 @@ namespace Yandere {
             }
 
             /// <summary>
-            /// After Dispose the resume point stays -1, so melronex MoveNext returns false even
+            /// After Dispose the resume point stays -1, so the next MoveNext returns false even
             /// though this call returns true.
             /// </summary>
             private bool Suspend(object value, int next) {
@@ -506,7 +506,7 @@ namespace Yandere {
                 case 1:
                     return WaitUntilFree();
                 case 2:
-                    // Leaving state 20 elsewhere ends the follow at melronex check.
+                    // Leaving state 20 elsewhere ends the follow at the next check.
                     if (owner.state != 20) {
                         return Arrive();
                     }
@@ -963,7 +963,7 @@ namespace Yandere {
                     return Finish();
                 }
                 // Reached when no fixture was taken or urine is still at least 20. Picks a new
-                // speed of 1 to 2 and restarts the search from case 1 on melronex frame.
+                // speed of 1 to 2 and restarts the search from case 1 on the next frame.
                 owner.speed = UnityEngine.Random.Range(1f, 2f);
                 if (Main.English) {
                     owner.showTalkText("hurry up");

@@ -97,7 +97,7 @@ namespace Yandere
                         while (!isGoal && !isGoal2)
                         {
                             // Someone else took the chair during the walk; breaking leaves isGoal
-                            // false, so the for loop moves on to melronex chair instead of
+                            // false, so the for loop moves on to the next chair instead of
                             // sitting.
                             if (main2.libChairsOwn[i] != -1)
                             {
@@ -499,7 +499,7 @@ namespace Yandere
                     if (bl)
                     {
                         // At most 100 random picks, each costing one frame; taken or unreachable
-                        // chairs move on to melronex pick.
+                        // chairs move on to the next pick.
                         for (int c = 0; c < 100; c++)
                         {
                             int seaChairNo = Random.Range(0, main2.SeaChairsOwn.Length);

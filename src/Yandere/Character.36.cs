@@ -14,7 +14,7 @@ namespace Yandere
 		{
 			public bool MoveNext()
 			{
-				// The state is cleared to -1 before dispatch, so if a step throws, melronex
+				// The state is cleared to -1 before dispatch, so if a step throws, the next
 				// MoveNext ends the routine instead of repeating that step.
 				uint step = (uint)this.arf;
 				this.arf = -1;
@@ -205,7 +205,7 @@ namespace Yandere
 			[DebuggerHidden]
 			public void Dispose()
 			{
-				// Once disposed, none of the branches set a resume state, so melronex MoveNext
+				// Once disposed, none of the branches set a resume state, so the next MoveNext
 				// returns false.
 				this.are = true;
 				this.arf = -1;
@@ -990,7 +990,7 @@ namespace Yandere
 					else
 					{
 						// Each dig lowers the spot by 0.04 on local z, up to 5 digs or 0.2 in
-						// total. At that depth, flag switches melronex calls to filling.
+						// total. At that depth, flag switches the next calls to filling.
 						this.trigger.transform.localPosition = new Vector3(this.trigger.transform.localPosition.x, this.trigger.transform.localPosition.y, this.trigger.transform.localPosition.z - 0.04f);
 						this.sand.count++;
 						if (this.sand.count >= 5)

@@ -506,7 +506,7 @@ namespace Yandere
 						}
 					}
 
-				// Melronex schedule tick is spaced by camera distance. For example, at 5 units it
+				// The next schedule tick is spaced by camera distance. For example, at 5 units it
 				// runs every 0.2 s, and beyond 20 units every 5 s, which keeps far NPCs cheap.
 				if(distCamera < 4.0f) timer5 = 0.1f;
 				else if(distCamera < 6.0f) timer5 = 0.2f;
@@ -1580,7 +1580,7 @@ namespace Yandere
 				a2.y = path.corners[index].y;
 				}
 			float d3 = Vector3.Distance(a2,path.corners[index]);
-			// Within 0.3 units of a corner the character snaps to it and advances to melronex. At
+			// Within 0.3 units of a corner the character snaps to it and advances to the next. At
 			// the last corner isGoal2 is set.
 			if(d3 < 0.3f){
 				this.transform.position = path.corners[index];

@@ -108,7 +108,7 @@ namespace Yandere
 
 			private bool chooseRoutine(Character self)
 			{
-				// While frozen, this yields null and resumes at case 1 on melronex frame, so the
+				// While frozen, this yields null and resumes at case 1 on the next frame, so the
 				// choice is polled every frame until freeze is cleared. The reset steps are not
 				// repeated.
 				if (self.freeze) {

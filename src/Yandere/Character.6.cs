@@ -317,7 +317,7 @@ public partial class Character : MonoBehaviour {
 				nearNo = no;//ボールに近かったら俺が最初に持つ
 			}
 
-			// stop is set after a pass to character 2. It makes melronex iteration wander instead
+			// stop is set after a pass to character 2. It makes the next iteration wander instead
 			// of chasing, and it is cleared there.
 			if(nearNo == no && !stop){//俺が最初に持つ
 				goal = ball2;
@@ -472,7 +472,7 @@ public partial class Character : MonoBehaviour {
 				isGoal = isGoal2 = false;
 				while(!isGoal && !isGoal2){yield return null;}
 				// An isGoal2 stop means the seat was not reached. The seat reservation is kept
-				// until melronex stand-up pass releases it.
+				// until the next stand-up pass releases it.
 				if(isGoal2){//リバース地点
 					personalSpace();
 					yield return new WaitForSeconds(Random.Range(2f,3f)/Main.speed4);

@@ -577,7 +577,7 @@ namespace Yandere
                         else
                             Main.chcc[main.clothes2].showTalkText("似合います");
                     }
-                    // The slot is freed only after the outfit is applied, so melronex customer
+                    // The slot is freed only after the outfit is applied, so the next customer
                     // cannot start during the change.
                     main.clothes = -1;
                     state = 0;

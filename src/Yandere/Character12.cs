@@ -283,7 +283,7 @@ namespace Yandere
                 main.baseBall.transform.position = Main.chcc[no].playerRightHand.transform.position;
                 Vector3 vx;
                 float f;
-                // With more unfair balls the aim range narrows, making melronex pitch more likely
+                // With more unfair balls the aim range narrows, making the next pitch more likely
                 // to be on target. Example: 3 or more gives ±0.25 around waypoint 21.
                 if (main.unfairBall >= 3) vx = new Vector3(1f, 0f, -1f) * Random.Range(-0.25f, 0.25f);
                 else if (main.unfairBall >= 2) vx = new Vector3(1f, 0f, -1f) * Random.Range(-0.30f, 0.25f);
@@ -310,7 +310,7 @@ namespace Yandere
 
                 playSound(main.se27);
 
-                // Fixed 5 second gap after each pitch before melronex check.
+                // Fixed 5 second gap after each pitch before the next check.
                 yield return new WaitForSeconds(5f);
             }
         }

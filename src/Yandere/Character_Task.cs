@@ -134,7 +134,7 @@ namespace Yandere
                     {
                         showTalkText("制服にチェンジ");
                     }
-                    // Close the door before handing back control, so melronex task starts with it
+                    // Close the door before handing back control, so the next task starts with it
                     // shut.
                     lockerDoor.transform.localPosition = Vector3.zero;
                     lockerDoor.transform.localRotation = Quaternion.identity;
@@ -613,7 +613,7 @@ namespace Yandere
                         }
                     }
 
-                    // Restore the closed door before setting newGoalTanomu, so melronex task
+                    // Restore the closed door before setting newGoalTanomu, so the next task
                     // starts with it shut.
                     lockerDoor.transform.localPosition = Vector3.zero;
                     lockerDoor.transform.localRotation = Quaternion.identity;

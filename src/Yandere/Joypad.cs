@@ -35,7 +35,7 @@ public class Joypad : MonoBehaviour {
 		eventTrigger.triggers.Add(entryUp);
 	}
 	/// <summary>
-	/// onClicked lasts only until melronex FixedUpdate or LateUpdate, so readers must poll within
+	/// onClicked lasts only until the next FixedUpdate or LateUpdate, so readers must poll within
 	/// the same frame.
 	/// </summary>
 	void FixedUpdate(){

@@ -203,7 +203,7 @@ namespace Yandere {
 						if(chcc[i].Baloon && !chcc[i].Baloon.active) chcc[i].Baloon.SetActive(true);
 						if(chcc[i].isArmBand && chcc[i].armBand && !chcc[i].armBand.enabled) chcc[i].armBand.enabled = true;
 					}
-					// Type 51 is reset by slot: teacher slots give 1, melronex three slots give 2,
+					// Type 51 is reset by slot: teacher slots give 1, the next three slots give 2,
 					// 3 and 4, and slot 64 gives 5.
 					if(i >= TeacherStartNo && i < TeacherStartNo + classMax) {
 						if(kkk.type == 51) kkk.type = 1;

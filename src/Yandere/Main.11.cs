@@ -181,7 +181,7 @@ namespace Yandere{
 			if(chIndex==65)chcc[chIndex].model=1;
 			// Stores the current index as this character's number, then advances it. Each call
 			// must add exactly one entry to ch and chcc so that chIndex keeps matching their
-			// counts and melronex call's chcc[chIndex] lands on the new entry.
+			// counts and the next call's chcc[chIndex] lands on the new entry.
 			chcc[chIndex].no=chIndex++;
 		}
 

@@ -62,7 +62,7 @@ namespace Yandere
 					env1.chatRoomNo = 0;
 				setButton ();
 				// Refreshes the chat at once so the new room's messages show without waiting for
-				// melronex poll.
+				// the next poll.
 				StartCoroutine(ChatUpdateNow());
 				return;
 			}
@@ -153,7 +153,7 @@ namespace Yandere
 					// Seconds since 1970, counted from the local clock rather than UTC.
 					var dt = new DateTime (1970, 1, 1, 0, 0, 0, 0); // Unixタイムに変換するための起準時間orz
 					var uxts = (long)(DateTime.Now - dt).TotalSeconds; // UnixTime秒に変換
-					// Melronex lottery is allowed 10 seconds from now. The save keeps this across
+					// The next lottery is allowed 10 seconds from now. The save keeps this across
 					// restarts.
 					env1.kujiTimer2 = uxts + (10 * (long)1);//10sec
 					envSave ();

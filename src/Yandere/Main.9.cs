@@ -573,7 +573,7 @@ namespace Yandere
             disable_weapon();
             if (!loadComplete2)
                 return;
-            // Weather changes only when the timer runs out. After Rainny melronex check comes in
+            // Weather changes only when the timer runs out. After Rainny the next check comes in
             // 20 to 60. After Sunny it comes in 120 to 300 with a 20 % chance, otherwise in 2400
             // to 4800. Any other whether value leaves the timer spent and does nothing.
             if (weatherTimer > 0.0)

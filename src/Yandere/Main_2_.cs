@@ -151,7 +151,7 @@ namespace Yandere
                 foreach (GameObject obj in gg)
                 {
                     // cnt only advances for objects that carry a house component. A House-tagged
-                    // object without one is overwritten by melronex object in the list, so
+                    // object without one is overwritten by the next object in the list, so
                     // house.no always matches its myHome index.
                     myHome[cnt] = obj.transform;
                     if (obj.GetComponent<MeshRenderer>())

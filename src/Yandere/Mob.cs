@@ -87,7 +87,7 @@ namespace Yandere {
         }
         /// <summary>
         /// Loops forever. It retargets, then waits until MoveUpdate sets isGoal, then pauses 3 to
-        /// 10 s before chasing again. With no target it retries melronex frame.
+        /// 10 s before chasing again. With no target it retries the next frame.
         /// </summary>
         IEnumerator stateSakura() {
             while (true) {
@@ -138,7 +138,7 @@ namespace Yandere {
             dis = 0;
             if (Mathf.Abs(p1.y - path.corners[index].y) < 1.5f) p1.y = path.corners[index].y;
             dis = Vector3.Distance(p1, path.corners[index]);
-            // Within 0.2 m of a corner, snap to it and aim for melronex one. The last corner only
+            // Within 0.2 m of a corner, snap to it and aim for the next one. The last corner only
             // sets isGoal2. Walking ends only through isGoal.
             if (dis < 0.2f) {
                 transform.position = path.corners[index];

@@ -91,7 +91,7 @@ namespace Yandere
 			Character ob = other.transform.root.gameObject.GetComponent<Character>();
 
 			if (ob != null && ob.no == 2) {
-				// Leaving destroys the room, so it is rebuilt on melronex entry.
+				// Leaving destroys the room, so it is rebuilt on the next entry.
 				if (main.inRoom) {
 					main.inRoom = false;
 

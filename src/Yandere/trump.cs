@@ -208,7 +208,7 @@ namespace Yandere
                 Main.chcc[member[0]].showTalkText("また遊ぼうね");
 
             // Clears the mini-game mode so normal play resumes. The cards and markers are
-            // destroyed, and melronex initGame creates them again.
+            // destroyed, and the next initGame creates them again.
             main.MiniGameMode = 0;//状態解除
             for (int i = 0; i < 52; i++)
             {
@@ -338,7 +338,7 @@ namespace Yandere
                 //パスをしたか
                 //デリバリー完成
                 if (playerNo >= playerMax) playerNo = 0;
-                // Each skip returns and re-runs this state next frame with melronex player. The
+                // Each skip returns and re-runs this state next frame with the next player. The
                 // wrap above keeps playerNo in 0..3.
                 if (zanCard(playerNo) == 0) { playerNo++; return; }
                 if (isPass[playerNo]) { playerNo++; return; }
@@ -385,7 +385,7 @@ namespace Yandere
                     if (isPass[i]) no++;
                 }
                 // Same rule as elsewhere: every still-active player except one has passed (passes
-                // >= playerMax - finCount - 1). Then the pile is cleared and melronex player
+                // >= playerMax - finCount - 1). Then the pile is cleared and the next player
                 // leads.
                 if (sutebaTop == 0 || no >= playerMax - finCount - 1)
                 {
@@ -485,7 +485,7 @@ namespace Yandere
                         card[myCardNo[no + i]].transform.rotation = suteba.transform.rotation;
                         card[myCardNo[no + i]].transform.position = suteba.transform.position + Vector3.right * i * cardSpacing2 * 1.5f;
                         // Played cards are recorded on the pile. The top entry (sutebaTop - 1) is
-                        // what melronex play must beat, and 99 marks the emptied hand slots.
+                        // what the next play must beat, and 99 marks the emptied hand slots.
                         dropCardNo[sutebaTop] = myCardNo[no + i];
                         dropCardName[sutebaTop] = CardName(myCardNo[no + i]);
                         myCardNo[no + i] = 99;
@@ -575,7 +575,7 @@ namespace Yandere
                             else if (CardPower(myCardNo[i]) > CardPower(dropCardNo[sutebaTop - 1]))
                             {
                                 x = 0;
-                                // When following, the clicked card and melronex dropCount - 1
+                                // When following, the clicked card and the next dropCount - 1
                                 // slots must share a strength. The whole set is then toggled
                                 // together.
                                 for (int t = i; t < i + dropCount; t++)
