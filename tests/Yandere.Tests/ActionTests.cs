@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using Yandere;
 
-// Player control (J5), violence and game over (J7), items (J16), zombies (J17), weapons and effects (J18).
+// Player control, violence and game over, items, zombies, weapons and effects.
 public class ActionTests
 {
 	static Main NewGame(Game g, string button = "Button12")

@@ -1,4 +1,4 @@
-// Bone physics, sea animals and small components (J24, J26, J27), through the game as the start joins it.
+// Bone physics, sea animals and small components, through the game as the start joins it.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// J14 customiser, J15 Move menu, J22 ads and rewarded unlocks, through the panels' buttons.
+// The customiser, the Move menu, ads and rewarded unlocks, through the panels' buttons.
 using System;
 using System.Linq;
 using gamelib;

@@ -1,4 +1,4 @@
-// Mini-games (J25): pitching and the bat swing, the tennis serve and catch ball, the sandbox, the vaulting horse.
+// Mini-games: pitching and the bat swing, the tennis serve and catch ball, the sandbox, the vaulting horse.
 using System;
 using System.Linq;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// Side games and components (J23-J28), through the game as the start joins it.
+// Side games and components, through the game as the start joins it.
 using System;
 using System.Linq;
 using System.Reflection;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using Yandere;
 
-// J9 talk window and J10 smartphone.
+// The talk window and the smartphone.
 public class TalkTests
 {
 	// A new game with "students come to talk" on (SetupMenu Button42), the player warped (as the Move menu does) to an

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using Yandere;
 
-// The school world: clock and timetable (J3), character routines (J4), needs and eating (J6), relationships (J8).
+// The school world: clock and timetable, character routines, needs and eating, relationships.
 public class WorldTests
 {
 	static readonly string[] Hour = { "click /Canvas/Game/Button10", "click /Canvas/Move/Button16", "click /Canvas/Game/Button10" };
