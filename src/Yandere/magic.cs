@@ -43,17 +43,17 @@ namespace Yandere {
 			if (owner == -1) {return;}
 			if (Main.chcc [owner].mp < 10) {return;}
 			
-			string iRobiName = other.transform.root.name;
+			string rootName = other.transform.root.name;
 			// These root names are never affected.
-			if (iRobiName == "f02_h_tomoka"
-			    || iRobiName == "f05_h_satomi"
-			    || iRobiName == "m01_h_satosi"
-			    || iRobiName == "p_Naoko" || iRobiName == "p_Sakura"
+			if (rootName == "f02_h_tomoka"
+			    || rootName == "f05_h_satomi"
+			    || rootName == "m01_h_satosi"
+			    || rootName == "p_Naoko" || rootName == "p_Sakura"
 			    ) {
 				return;
 			}
 
-			if (iRobiName == "npc" || iRobiName == "Sakura" || iRobiName == "Naoko") {
+			if (rootName == "npc" || rootName == "Sakura" || rootName == "Naoko") {
 				Character cc = other.transform.root.GetComponent<Character> ();
 				
 				// mp is spent before any type check, so an unknown type still costs mana.
