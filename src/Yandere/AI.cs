@@ -1,8 +1,8 @@
 namespace Yandere
 {
 	/// <summary>
-	/// Another naming of the state, type and character numbers, used cast to int (Character.42; the
-	/// values are those of its twin Character.40).
+	/// Another naming of the state, type and character numbers, used cast to int (Character.FoodBuying; the
+	/// values are those of its twin Character.HungryShopTrip).
 	/// </summary>
 	public static class AI
 	{

@@ -2,7 +2,7 @@ namespace Yandere
 {
 	/// <summary>
 	/// Names for the character type and state numbers (compared with the int fields type and state).
-	/// The values are the raw numbers the twin routines use (Character.10, Character.40/41).
+	/// The values are the raw numbers the twin routines use (Character.Zombies, Character.HungryShopTrip/EscapeRepeat).
 	/// </summary>
 	public static class Student
 	{
