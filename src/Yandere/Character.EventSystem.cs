@@ -84,7 +84,7 @@ namespace Yandere
 				}
 				// Type 50 and up continues only in states 22 and 36. The seat and booking cleanup
 				// above has already run for them either way.
-				if (this.type >= 50 && this.state != (int)(Character.st)22 && this.state != (int)(Character.st)36)
+				if (this.type >= 50 && this.state != (int)st.zombie && this.state != (int)st.zombie2)
 				{
 					yield break;
 				}
@@ -144,13 +144,13 @@ namespace Yandere
 				}
 				// The pitcher role is kept only while staying in state 51, which runs
 				// stateBaseBallClub.
-				if (this.main.pitcherNo == this.no && this.state != (int)(Character.st)51)
+				if (this.main.pitcherNo == this.no && this.state != (int)st.toBaseBallClub)
 				{
 					this.anim.SetBool("Pitcher", false);
 					this.main.pitcherNo = -1;
 				}
 				this.goalBias = Vector3.zero;
-				if (this.state == (int)(Character.st)20 || this.state == (int)(Character.st)21 || this.state == (int)(Character.st)45 || this.state == (int)(Character.st)43 || this.state == (int)(Character.st)46 || this.state == (int)(Character.st)44 || this.state == (int)(Character.st)9 || this.state == (int)(Character.st)10 || this.state == (int)(Character.st)23 || this.state == (int)(Character.st)25 || this.state == (int)(Character.st)29 || this.state == (int)(Character.st)4 || this.state == (int)(Character.st)18 || this.state == (int)(Character.st)38 || this.state == (int)(Character.st)31 || this.state == (int)(Character.st)37)
+				if (this.state == (int)st.FollowMe || this.state == (int)st.Call || this.state == (int)st.toCookingClub || this.state == (int)st.toMusicClub || this.state == (int)st.toGardeningClub || this.state == (int)st.toSoccerClub || this.state == (int)st.toTennisClub || this.state == (int)st.toSwimmingClub || this.state == (int)st.toGameClub || this.state == (int)st.toKarateClub || this.state == (int)st.toBaskeClub || this.state == (int)st.gotoCapture || this.state == (int)st.actToilet || this.state == (int)st.library || this.state == (int)st.physicalMeasure || this.state == (int)st.mensToilet)
 				{
 					// Up to 100 samples look for an offset longer than 0.7. If none is found,
 					// goalBias keeps the last sample, which may be shorter.
@@ -165,7 +165,7 @@ namespace Yandere
 				}
 				// This only runs for state 0 when a goal index is set but no goal object exists.
 				// It uses a smaller radius and threshold (1 and 0.3).
-				if (this.state == (int)(Character.st)0 && this.goalNo >= 0 && this.goal == null)
+				if (this.state == (int)st.freetime && this.goalNo >= 0 && this.goal == null)
 				{
 					for (int l = 0; l < 100; l++)
 					{
@@ -183,87 +183,87 @@ namespace Yandere
 				// Each state sets a base speed, and later assignments replace earlier ones. States
 				// with no entry keep 1.
 				this.speed = 1f;
-				if (this.state == (int)(Character.st)49)
+				if (this.state == (int)st.inBox)
 				{
 					this.routine = this.stateInBox();
 				}
-				if (this.state == (int)(Character.st)11 && this.type == 0)
+				if (this.state == (int)st.gotoClassRoom && this.type == 0)
 				{
 					this.speed = 4f;
 				}
-				if (this.state == (int)(Character.st)11 && this.type == 1)
+				if (this.state == (int)st.gotoClassRoom && this.type == 1)
 				{
 					this.speed = 4.2f;
 				}
-				if (this.state == (int)(Character.st)16)
+				if (this.state == (int)st.gotoShop)
 				{
 					this.speed = UnityEngine.Random.Range(1f, 3.6f);
 				}
-				if (this.state == (int)(Character.st)26)
+				if (this.state == (int)st.gotoShop2)
 				{
 					this.speed = UnityEngine.Random.Range(0.7f, 1.8f);
 				}
-				if (this.state == (int)(Character.st)18)
+				if (this.state == (int)st.actToilet)
 				{
 					this.speed = 2f;
 				}
-				if (this.state == (int)(Character.st)37)
+				if (this.state == (int)st.mensToilet)
 				{
 					this.speed = 3f;
 				}
-				if (this.state == (int)(Character.st)3)
+				if (this.state == (int)st.gotoAccident)
 				{
 					this.speed = 4f;
 				}
-				if (this.state == (int)(Character.st)4 && this.type != 45)
+				if (this.state == (int)st.gotoCapture && this.type != 45)
 				{
 					this.speed = 4f;
 				}
-				if (this.state == (int)(Character.st)4 && this.type == 45)
+				if (this.state == (int)st.gotoCapture && this.type == 45)
 				{
 					this.speed = 1.5f;
 				}
-				if (this.state == (int)(Character.st)1)
+				if (this.state == (int)st.escape)
 				{
 					this.speed = 3.5f;
 				}
-				if (this.state == (int)(Character.st)2)
+				if (this.state == (int)st.escape2)
 				{
 					this.speed = 3.5f;
 				}
-				if (this.state == (int)(Character.st)20)
+				if (this.state == (int)st.FollowMe)
 				{
 					this.speed = 2.5f;
 				}
-				if (this.state == (int)(Character.st)21)
+				if (this.state == (int)st.Call)
 				{
 					this.speed = 2.5f;
 				}
-				if (this.state == (int)(Character.st)5)
+				if (this.state == (int)st.gotoLocker)
 				{
 					this.speed = 3.5f;
 				}
-				if (this.state == (int)(Character.st)7)
+				if (this.state == (int)st.gotoGate)
 				{
 					this.speed = UnityEngine.Random.Range(1f, 1.8f);
 				}
-				if (this.state == (int)(Character.st)8)
+				if (this.state == (int)st.gotoGate2)
 				{
 					this.speed = UnityEngine.Random.Range(1f, 1.8f);
 				}
-				if (this.state == (int)(Character.st)0)
+				if (this.state == (int)st.freetime)
 				{
 					this.speed = UnityEngine.Random.Range(0.6f, 1.4f);
 				}
-				if (this.state == (int)(Character.st)38)
+				if (this.state == (int)st.library)
 				{
 					this.speed = 1.8f;
 				}
-				if (this.state == (int)(Character.st)39)
+				if (this.state == (int)st.council)
 				{
 					this.speed = 2.5f;
 				}
-				if (this.state == (int)(Character.st)40)
+				if (this.state == (int)st.sea)
 				{
 					this.speed = 3f;
 				}
@@ -285,207 +285,207 @@ namespace Yandere
 				{
 					this.speed *= 0.5f;
 				}
-				if (this.state == (int)(Character.st)54)
+				if (this.state == (int)st.barber)
 				{
 					this.routine = this.stateBarber();
 				}
-				if (this.state == (int)(Character.st)55)
+				if (this.state == (int)st.clothes)
 				{
 					this.routine = this.stateClothes();
 				}
-				if (this.state == (int)(Character.st)37)
+				if (this.state == (int)st.mensToilet)
 				{
 					this.routine = this.stateMensToilet();
 				}
-				if (this.state == (int)(Character.st)38)
+				if (this.state == (int)st.library)
 				{
 					this.routine = this.stateLibrary();
 				}
-				if (this.state == (int)(Character.st)39)
+				if (this.state == (int)st.council)
 				{
 					this.routine = this.stateCouncil();
 				}
-				if (this.state == (int)(Character.st)40)
+				if (this.state == (int)st.sea)
 				{
 					this.routine = this.stateSea();
 				}
-				if (this.state == (int)(Character.st)30)
+				if (this.state == (int)st.allSchoolMeetings)
 				{
 					this.routine = this.stateAllSchoolMeetings();
 				}
-				if (this.state == (int)(Character.st)31)
+				if (this.state == (int)st.physicalMeasure)
 				{
 					this.routine = this.statePhysicalMeasure();
 				}
-				if (this.state == (int)(Character.st)12)
+				if (this.state == (int)st.gotoSchool)
 				{
 					this.routine = this.stateGotoSchool();
 				}
 				// calcPath is called after the routine is created but before it is started. An
 				// iterator body does not run until it is started, so the path exists before the
 				// routine's first step.
-				if (this.state == (int)(Character.st)11)
+				if (this.state == (int)st.gotoClassRoom)
 				{
 					this.routine = this.stateGotoClassRoom();
 					this.calcPath();
 				}
-				if (this.state == (int)(Character.st)0)
+				if (this.state == (int)st.freetime)
 				{
 					this.routine = this.stateFreeTime();
 				}
-				if (this.state == (int)(Character.st)7)
+				if (this.state == (int)st.gotoGate)
 				{
 					this.routine = this.stateGotoGate();
 				}
-				if (this.state == (int)(Character.st)16)
+				if (this.state == (int)st.gotoShop)
 				{
 					this.routine = this.stateGotoShop();
 					this.calcPath();
 				}
-				if (this.state == (int)(Character.st)13)
+				if (this.state == (int)st.afterSchool)
 				{
 					this.routine = this.stateAfterSchool();
 					this.calcPath();
 				}
-				if (this.state == (int)(Character.st)18)
+				if (this.state == (int)st.actToilet)
 				{
 					this.routine = this.stateGotoToilet();
 					this.calcPath();
 				}
-				if (this.state == (int)(Character.st)26)
+				if (this.state == (int)st.gotoShop2)
 				{
 					this.routine = this.stateGotoShop2();
 					this.calcPath();
 				}
-				if (this.state == (int)(Character.st)1)
+				if (this.state == (int)st.escape)
 				{
 					this.routine = this.stateEscape();
 				}
-				if (this.state == (int)(Character.st)2)
+				if (this.state == (int)st.escape2)
 				{
 					this.routine = this.stateEscape2();
 				}
-				if (this.state == (int)(Character.st)3)
+				if (this.state == (int)st.gotoAccident)
 				{
 					this.routine = this.stateGotoAccident();
 					this.calcPath();
 				}
-				if (this.state == (int)(Character.st)4)
+				if (this.state == (int)st.gotoCapture)
 				{
 					this.routine = this.stateGotoCapture();
 					this.calcPath();
 				}
-				if (this.state == (int)(Character.st)5)
+				if (this.state == (int)st.gotoLocker)
 				{
 					this.routine = this.stateLocker();
 				}
-				if (this.state == (int)(Character.st)6)
+				if (this.state == (int)st.gotoLocker2)
 				{
 					this.routine = this.stateLocker2();
 				}
-				if (this.state == (int)(Character.st)9)
+				if (this.state == (int)st.toTennisClub)
 				{
 					this.routine = this.stateTennisClub();
 				}
-				if (this.state == (int)(Character.st)10)
+				if (this.state == (int)st.toSwimmingClub)
 				{
 					this.routine = this.stateSwimmingClub();
 				}
-				if (this.state == (int)(Character.st)23)
+				if (this.state == (int)st.toGameClub)
 				{
 					this.routine = this.stateGameClub();
 				}
-				if (this.state == (int)(Character.st)25)
+				if (this.state == (int)st.toKarateClub)
 				{
 					this.routine = this.statekarateClub();
 				}
-				if (this.state == (int)(Character.st)29)
+				if (this.state == (int)st.toBaskeClub)
 				{
 					this.routine = this.stateBaskeClub();
 				}
-				if (this.state == (int)(Character.st)45)
+				if (this.state == (int)st.toCookingClub)
 				{
 					this.routine = this.stateCookingClub();
 				}
-				if (this.state == (int)(Character.st)43)
+				if (this.state == (int)st.toMusicClub)
 				{
 					this.routine = this.stateMusicClub();
 				}
-				if (this.state == (int)(Character.st)46)
+				if (this.state == (int)st.toGardeningClub)
 				{
 					this.routine = this.stateGardeningClub();
 				}
-				if (this.state == (int)(Character.st)44)
+				if (this.state == (int)st.toSoccerClub)
 				{
 					this.routine = this.stateSoccerClub();
 				}
-				if (this.state == (int)(Character.st)51)
+				if (this.state == (int)st.toBaseBallClub)
 				{
 					this.routine = this.stateBaseBallClub();
 				}
-				if (this.state == (int)(Character.st)21)
+				if (this.state == (int)st.Call)
 				{
 					this.routine = this.stateCall();
 					this.calcPath();
 				}
-				if (this.state == (int)(Character.st)20)
+				if (this.state == (int)st.FollowMe)
 				{
 					this.routine = this.stateFollowMe();
 					this.calcPath();
 				}
-				if (this.state == (int)(Character.st)22)
+				if (this.state == (int)st.zombie)
 				{
 					this.routine = this.stateZombie();
 				}
-				if (this.state == (int)(Character.st)36)
+				if (this.state == (int)st.zombie2)
 				{
 					this.routine = this.stateZombie2();
 				}
-				if (this.state == (int)(Character.st)24)
+				if (this.state == (int)st.home)
 				{
 					this.routine = this.stateHome();
 				}
-				if (this.state == (int)(Character.st)32)
+				if (this.state == (int)st.home2)
 				{
 					this.routine = this.stateHome2();
 				}
-				if (this.state == (int)(Character.st)28)
+				if (this.state == (int)st.attack)
 				{
 					this.routine = this.stateAttack();
 				}
-				if (this.state == (int)(Character.st)34)
+				if (this.state == (int)st.cafe)
 				{
 					this.routine = this.stateCafe();
 				}
-				if (this.state == (int)(Character.st)35)
+				if (this.state == (int)st.cafeMaid)
 				{
 					this.routine = this.stateCafeMaid();
 				}
-				if (this.state == (int)(Character.st)41)
+				if (this.state == (int)st.bad)
 				{
 					this.routine = this.stateBad();
 				}
-				if (this.state == (int)(Character.st)42)
+				if (this.state == (int)st.reimu)
 				{
 					this.routine = this.stateReimu();
 				}
-				if (this.state == (int)(Character.st)47)
+				if (this.state == (int)st.basement)
 				{
 					this.routine = this.stateBasement();
 				}
-				if (this.state == (int)(Character.st)48)
+				if (this.state == (int)st.catchball)
 				{
 					this.routine = this.stateCatchBall();
 				}
-				if (this.state == (int)(Character.st)50)
+				if (this.state == (int)st.cleanSchool)
 				{
 					this.routine = this.stateCleanSchool();
 				}
-				if (this.state == (int)(Character.st)52)
+				if (this.state == (int)st.shrine)
 				{
 					this.routine = this.stateShrine();
 				}
-				if (this.state == (int)(Character.st)53)
+				if (this.state == (int)st.sadouClub)
 				{
 					this.routine = this.stateSadouClub();
 				}
@@ -495,7 +495,7 @@ namespace Yandere
 				{
 					// A student within 2 units of its own desk gains 5 inteli. Every case then
 					// moves to free time.
-					if (this.state == (int)(Character.st)14)
+					if (this.state == (int)st.finStudy)
 					{
 						if (this.type == 1)
 						{
@@ -507,7 +507,7 @@ namespace Yandere
 							this.pointText("+5 inteligence", Color.white);
 							this.inteli += 5f;
 						}
-						this.state = (int)(Character.st)0;
+						this.state = (int)st.freetime;
 						this.routine = this.stateFreeTime();
 					}
 					// After-school choice by clubNo and cosNo. Characters with sex 1 count cosNo 2
@@ -515,7 +515,7 @@ namespace Yandere
 					// club 4. Clubs 3, 6, 7 and 8 need no outfit. A missing outfit sends the
 					// character to the locker (state 5), and an unknown clubNo sends it to free
 					// time.
-					if (this.state == (int)(Character.st)15)
+					if (this.state == (int)st.finStudyAll)
 					{
 						if (this.type == 1)
 						{
@@ -535,153 +535,153 @@ namespace Yandere
 						{
 							if (this.clubNo == 1 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)9;
+								this.state = (int)st.toTennisClub;
 								this.routine = this.stateTennisClub();
 							}
 							else if (this.clubNo == 2 && this.cosNo == 1)
 							{
-								this.state = (int)(Character.st)10;
+								this.state = (int)st.toSwimmingClub;
 								this.routine = this.stateSwimmingClub();
 							}
 							else if (this.clubNo == 3)
 							{
-								this.state = (int)(Character.st)23;
+								this.state = (int)st.toGameClub;
 								this.routine = this.stateGameClub();
 							}
 							else if (this.clubNo == 4 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)25;
+								this.state = (int)st.toKarateClub;
 								this.routine = this.statekarateClub();
 							}
 							else if (this.clubNo == 5 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)29;
+								this.state = (int)st.toBaskeClub;
 								this.routine = this.stateBaskeClub();
 							}
 							else if (this.clubNo == 6)
 							{
-								this.state = (int)(Character.st)46;
+								this.state = (int)st.toGardeningClub;
 								this.routine = this.stateGardeningClub();
 							}
 							else if (this.clubNo == 7)
 							{
-								this.state = (int)(Character.st)43;
+								this.state = (int)st.toMusicClub;
 								this.routine = this.stateMusicClub();
 							}
 							else if (this.clubNo == 8)
 							{
-								this.state = (int)(Character.st)45;
+								this.state = (int)st.toCookingClub;
 								this.routine = this.stateCookingClub();
 							}
 							else if (this.clubNo == 9 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)44;
+								this.state = (int)st.toSoccerClub;
 								this.routine = this.stateSoccerClub();
 							}
 							else if (this.clubNo == 1 && this.cosNo != 2)
 							{
-								this.state = (int)(Character.st)5;
+								this.state = (int)st.gotoLocker;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 2 && this.cosNo != 1)
 							{
-								this.state = (int)(Character.st)5;
+								this.state = (int)st.gotoLocker;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 4 && this.cosNo != 2)
 							{
-								this.state = (int)(Character.st)5;
+								this.state = (int)st.gotoLocker;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 5 && this.cosNo != 2)
 							{
-								this.state = (int)(Character.st)5;
+								this.state = (int)st.gotoLocker;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 9 && this.cosNo != 2)
 							{
-								this.state = (int)(Character.st)5;
+								this.state = (int)st.gotoLocker;
 								this.routine = this.stateLocker();
 							}
 							else
 							{
-								this.state = (int)(Character.st)0;
+								this.state = (int)st.freetime;
 								this.routine = this.stateFreeTime();
 							}
 						}
 						else if (this.clubNo == 1 && this.cosNo != 5)
 						{
-							this.state = (int)(Character.st)5;
+							this.state = (int)st.gotoLocker;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 1 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)9;
+							this.state = (int)st.toTennisClub;
 							this.routine = this.stateTennisClub();
 						}
 						else if (this.clubNo == 2 && this.cosNo != 3)
 						{
-							this.state = (int)(Character.st)5;
+							this.state = (int)st.gotoLocker;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 2 && this.cosNo == 3)
 						{
-							this.state = (int)(Character.st)10;
+							this.state = (int)st.toSwimmingClub;
 							this.routine = this.stateSwimmingClub();
 						}
 						else if (this.clubNo == 3)
 						{
-							this.state = (int)(Character.st)23;
+							this.state = (int)st.toGameClub;
 							this.routine = this.stateGameClub();
 						}
 						else if (this.clubNo == 4 && this.cosNo != 11)
 						{
-							this.state = (int)(Character.st)5;
+							this.state = (int)st.gotoLocker;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 4 && this.cosNo == 11)
 						{
-							this.state = (int)(Character.st)25;
+							this.state = (int)st.toKarateClub;
 							this.routine = this.statekarateClub();
 						}
 						else if (this.clubNo == 5 && this.cosNo != 5)
 						{
-							this.state = (int)(Character.st)5;
+							this.state = (int)st.gotoLocker;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 5 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)29;
+							this.state = (int)st.toBaskeClub;
 							this.routine = this.stateBaskeClub();
 						}
 						else if (this.clubNo == 6)
 						{
-							this.state = (int)(Character.st)46;
+							this.state = (int)st.toGardeningClub;
 							this.routine = this.stateGardeningClub();
 						}
 						else if (this.clubNo == 7)
 						{
-							this.state = (int)(Character.st)43;
+							this.state = (int)st.toMusicClub;
 							this.routine = this.stateMusicClub();
 						}
 						else if (this.clubNo == 8)
 						{
-							this.state = (int)(Character.st)45;
+							this.state = (int)st.toCookingClub;
 							this.routine = this.stateCookingClub();
 						}
 						else if (this.clubNo == 9 && this.cosNo != 5)
 						{
-							this.state = (int)(Character.st)5;
+							this.state = (int)st.gotoLocker;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 9 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)44;
+							this.state = (int)st.toSoccerClub;
 							this.routine = this.stateSoccerClub();
 						}
 						else
 						{
-							this.state = (int)(Character.st)0;
+							this.state = (int)st.freetime;
 							this.routine = this.stateFreeTime();
 						}
 					}
@@ -689,99 +689,99 @@ namespace Yandere
 					// is checked again here. If taikuNo's club already matches the outfit, the
 					// locker is skipped. Cases with no match, including taikuNo 3, leave the
 					// locker routine in place.
-					if (this.state == (int)(Character.st)5 && this.taikuNo != 0)
+					if (this.state == (int)st.gotoLocker && this.taikuNo != 0)
 					{
 						if (this.sex == 1)
 						{
 							if (this.taikuNo == 1 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)9;
+								this.state = (int)st.toTennisClub;
 								this.routine = this.stateTennisClub();
 							}
 							else if (this.taikuNo == 2 && this.cosNo == 1)
 							{
-								this.state = (int)(Character.st)10;
+								this.state = (int)st.toSwimmingClub;
 								this.routine = this.stateSwimmingClub();
 							}
 							else if (this.taikuNo == 4 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)25;
+								this.state = (int)st.toKarateClub;
 								this.routine = this.statekarateClub();
 							}
 							else if (this.taikuNo == 5 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)29;
+								this.state = (int)st.toBaskeClub;
 								this.routine = this.stateBaskeClub();
 							}
 							else if (this.taikuNo == 6)
 							{
-								this.state = (int)(Character.st)46;
+								this.state = (int)st.toGardeningClub;
 								this.routine = this.stateGardeningClub();
 							}
 							else if (this.taikuNo == 7)
 							{
-								this.state = (int)(Character.st)43;
+								this.state = (int)st.toMusicClub;
 								this.routine = this.stateMusicClub();
 							}
 							else if (this.taikuNo == 8)
 							{
-								this.state = (int)(Character.st)45;
+								this.state = (int)st.toCookingClub;
 								this.routine = this.stateCookingClub();
 							}
 							else if (this.taikuNo == 9 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)44;
+								this.state = (int)st.toSoccerClub;
 								this.routine = this.stateSoccerClub();
 							}
 						}
 						else if (this.taikuNo == 1 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)9;
+							this.state = (int)st.toTennisClub;
 							this.routine = this.stateTennisClub();
 						}
 						else if (this.taikuNo == 2 && this.cosNo == 3)
 						{
-							this.state = (int)(Character.st)10;
+							this.state = (int)st.toSwimmingClub;
 							this.routine = this.stateSwimmingClub();
 						}
 						else if (this.taikuNo == 4 && this.cosNo == 11)
 						{
-							this.state = (int)(Character.st)25;
+							this.state = (int)st.toKarateClub;
 							this.routine = this.statekarateClub();
 						}
 						else if (this.taikuNo == 5 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)29;
+							this.state = (int)st.toBaskeClub;
 							this.routine = this.stateBaskeClub();
 						}
 						else if (this.taikuNo == 6)
 						{
-							this.state = (int)(Character.st)46;
+							this.state = (int)st.toGardeningClub;
 							this.routine = this.stateGardeningClub();
 						}
 						else if (this.taikuNo == 7)
 						{
-							this.state = (int)(Character.st)43;
+							this.state = (int)st.toMusicClub;
 							this.routine = this.stateMusicClub();
 						}
 						else if (this.taikuNo == 8)
 						{
-							this.state = (int)(Character.st)45;
+							this.state = (int)st.toCookingClub;
 							this.routine = this.stateCookingClub();
 						}
 						else if (this.taikuNo == 9 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)44;
+							this.state = (int)st.toSoccerClub;
 							this.routine = this.stateSoccerClub();
 						}
 					}
 					// A student (type 0) out of uniform changes at the locker (state 6) before
 					// heading for the gate. Everyone else goes straight to the gate.
-					if (this.state == (int)(Character.st)8)
+					if (this.state == (int)st.gotoGate2)
 					{
 						if (this.type == 0 && !this.isUniform(this.no))
 						{
-							this.state = (int)(Character.st)6;
+							this.state = (int)st.gotoLocker2;
 							this.routine = this.stateLocker2();
 						}
 						else
@@ -793,13 +793,13 @@ namespace Yandere
 					if (this.state == (int)(Character.st)(-1))
 					{
 						Debug.Log("state is -1 error");
-						this.state = (int)(Character.st)0;
+						this.state = (int)st.freetime;
 						this.routine = this.stateFreeTime();
 					}
 				}
 				else
 				{
-					if (this.state == (int)(Character.st)14)
+					if (this.state == (int)st.finStudy)
 					{
 						if (this.type == 1)
 						{
@@ -811,10 +811,10 @@ namespace Yandere
 							this.pointText("+5 inteligence", Color.white);
 							this.inteli += 5f;
 						}
-						this.state = (int)(Character.st)0;
+						this.state = (int)st.freetime;
 						this.routine = this.stateFreeTime();
 					}
-					if (this.state == (int)(Character.st)15)
+					if (this.state == (int)st.finStudyAll)
 					{
 						if (this.type == 1)
 						{
@@ -831,247 +831,247 @@ namespace Yandere
 						{
 							if (this.clubNo == 1 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)9;
+								this.state = (int)st.toTennisClub;
 								this.routine = this.stateTennisClub();
 							}
 							else if (this.clubNo == 2 && this.cosNo == 1)
 							{
-								this.state = (int)(Character.st)10;
+								this.state = (int)st.toSwimmingClub;
 								this.routine = this.stateSwimmingClub();
 							}
 							else if (this.clubNo == 3)
 							{
-								this.state = (int)(Character.st)23;
+								this.state = (int)st.toGameClub;
 								this.routine = this.stateGameClub();
 							}
 							else if (this.clubNo == 4 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)25;
+								this.state = (int)st.toKarateClub;
 								this.routine = this.statekarateClub();
 							}
 							else if (this.clubNo == 5 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)29;
+								this.state = (int)st.toBaskeClub;
 								this.routine = this.stateBaskeClub();
 							}
 							else if (this.clubNo == 6)
 							{
-								this.state = (int)(Character.st)46;
+								this.state = (int)st.toGardeningClub;
 								this.routine = this.stateGardeningClub();
 							}
 							else if (this.clubNo == 7)
 							{
-								this.state = (int)(Character.st)43;
+								this.state = (int)st.toMusicClub;
 								this.routine = this.stateMusicClub();
 							}
 							else if (this.clubNo == 8)
 							{
-								this.state = (int)(Character.st)45;
+								this.state = (int)st.toCookingClub;
 								this.routine = this.stateCookingClub();
 							}
 							else if (this.clubNo == 9 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)44;
+								this.state = (int)st.toSoccerClub;
 								this.routine = this.stateSoccerClub();
 							}
 							else if (this.clubNo == 1 && this.cosNo != 2)
 							{
-								this.state = (int)(Character.st)5;
+								this.state = (int)st.gotoLocker;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 2 && this.cosNo != 1)
 							{
-								this.state = (int)(Character.st)5;
+								this.state = (int)st.gotoLocker;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 4 && this.cosNo != 2)
 							{
-								this.state = (int)(Character.st)5;
+								this.state = (int)st.gotoLocker;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 5 && this.cosNo != 2)
 							{
-								this.state = (int)(Character.st)5;
+								this.state = (int)st.gotoLocker;
 								this.routine = this.stateLocker();
 							}
 							else if (this.clubNo == 9 && this.cosNo != 2)
 							{
-								this.state = (int)(Character.st)5;
+								this.state = (int)st.gotoLocker;
 								this.routine = this.stateLocker();
 							}
 							else
 							{
-								this.state = (int)(Character.st)0;
+								this.state = (int)st.freetime;
 								this.routine = this.stateFreeTime();
 							}
 						}
 						else if (this.clubNo == 1 && this.cosNo != 5)
 						{
-							this.state = (int)(Character.st)5;
+							this.state = (int)st.gotoLocker;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 1 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)9;
+							this.state = (int)st.toTennisClub;
 							this.routine = this.stateTennisClub();
 						}
 						else if (this.clubNo == 2 && this.cosNo != 3)
 						{
-							this.state = (int)(Character.st)5;
+							this.state = (int)st.gotoLocker;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 2 && this.cosNo == 3)
 						{
-							this.state = (int)(Character.st)10;
+							this.state = (int)st.toSwimmingClub;
 							this.routine = this.stateSwimmingClub();
 						}
 						else if (this.clubNo == 3)
 						{
-							this.state = (int)(Character.st)23;
+							this.state = (int)st.toGameClub;
 							this.routine = this.stateGameClub();
 						}
 						else if (this.clubNo == 4 && this.cosNo != 11)
 						{
-							this.state = (int)(Character.st)5;
+							this.state = (int)st.gotoLocker;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 4 && this.cosNo == 11)
 						{
-							this.state = (int)(Character.st)25;
+							this.state = (int)st.toKarateClub;
 							this.routine = this.statekarateClub();
 						}
 						else if (this.clubNo == 5 && this.cosNo != 5)
 						{
-							this.state = (int)(Character.st)5;
+							this.state = (int)st.gotoLocker;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 5 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)29;
+							this.state = (int)st.toBaskeClub;
 							this.routine = this.stateBaskeClub();
 						}
 						else if (this.clubNo == 6)
 						{
-							this.state = (int)(Character.st)46;
+							this.state = (int)st.toGardeningClub;
 							this.routine = this.stateGardeningClub();
 						}
 						else if (this.clubNo == 7)
 						{
-							this.state = (int)(Character.st)43;
+							this.state = (int)st.toMusicClub;
 							this.routine = this.stateMusicClub();
 						}
 						else if (this.clubNo == 8)
 						{
-							this.state = (int)(Character.st)45;
+							this.state = (int)st.toCookingClub;
 							this.routine = this.stateCookingClub();
 						}
 						else if (this.clubNo == 9 && this.cosNo != 5)
 						{
-							this.state = (int)(Character.st)5;
+							this.state = (int)st.gotoLocker;
 							this.routine = this.stateLocker();
 						}
 						else if (this.clubNo == 9 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)44;
+							this.state = (int)st.toSoccerClub;
 							this.routine = this.stateSoccerClub();
 						}
 						else
 						{
-							this.state = (int)(Character.st)0;
+							this.state = (int)st.freetime;
 							this.routine = this.stateFreeTime();
 						}
 					}
-					if (this.state == (int)(Character.st)5 && this.taikuNo != 0)
+					if (this.state == (int)st.gotoLocker && this.taikuNo != 0)
 					{
 						if (this.sex == 1)
 						{
 							if (this.taikuNo == 1 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)9;
+								this.state = (int)st.toTennisClub;
 								this.routine = this.stateTennisClub();
 							}
 							else if (this.taikuNo == 2 && this.cosNo == 1)
 							{
-								this.state = (int)(Character.st)10;
+								this.state = (int)st.toSwimmingClub;
 								this.routine = this.stateSwimmingClub();
 							}
 							else if (this.taikuNo == 4 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)25;
+								this.state = (int)st.toKarateClub;
 								this.routine = this.statekarateClub();
 							}
 							else if (this.taikuNo == 5 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)29;
+								this.state = (int)st.toBaskeClub;
 								this.routine = this.stateBaskeClub();
 							}
 							else if (this.taikuNo == 6)
 							{
-								this.state = (int)(Character.st)46;
+								this.state = (int)st.toGardeningClub;
 								this.routine = this.stateGardeningClub();
 							}
 							else if (this.taikuNo == 7)
 							{
-								this.state = (int)(Character.st)43;
+								this.state = (int)st.toMusicClub;
 								this.routine = this.stateMusicClub();
 							}
 							else if (this.taikuNo == 8)
 							{
-								this.state = (int)(Character.st)45;
+								this.state = (int)st.toCookingClub;
 								this.routine = this.stateCookingClub();
 							}
 							else if (this.taikuNo == 9 && this.cosNo == 2)
 							{
-								this.state = (int)(Character.st)44;
+								this.state = (int)st.toSoccerClub;
 								this.routine = this.stateSoccerClub();
 							}
 						}
 						else if (this.taikuNo == 1 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)9;
+							this.state = (int)st.toTennisClub;
 							this.routine = this.stateTennisClub();
 						}
 						else if (this.taikuNo == 2 && this.cosNo == 3)
 						{
-							this.state = (int)(Character.st)10;
+							this.state = (int)st.toSwimmingClub;
 							this.routine = this.stateSwimmingClub();
 						}
 						else if (this.taikuNo == 4 && this.cosNo == 11)
 						{
-							this.state = (int)(Character.st)25;
+							this.state = (int)st.toKarateClub;
 							this.routine = this.statekarateClub();
 						}
 						else if (this.taikuNo == 5 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)29;
+							this.state = (int)st.toBaskeClub;
 							this.routine = this.stateBaskeClub();
 						}
 						else if (this.taikuNo == 6)
 						{
-							this.state = (int)(Character.st)46;
+							this.state = (int)st.toGardeningClub;
 							this.routine = this.stateGardeningClub();
 						}
 						else if (this.taikuNo == 7)
 						{
-							this.state = (int)(Character.st)43;
+							this.state = (int)st.toMusicClub;
 							this.routine = this.stateMusicClub();
 						}
 						else if (this.taikuNo == 8)
 						{
-							this.state = (int)(Character.st)45;
+							this.state = (int)st.toCookingClub;
 							this.routine = this.stateCookingClub();
 						}
 						else if (this.taikuNo == 9 && this.cosNo == 5)
 						{
-							this.state = (int)(Character.st)44;
+							this.state = (int)st.toSoccerClub;
 							this.routine = this.stateSoccerClub();
 						}
 					}
-					if (this.state == (int)(Character.st)8)
+					if (this.state == (int)st.gotoGate2)
 					{
 						if (this.type == 0 && !this.isUniform(this.no))
 						{
-							this.state = (int)(Character.st)6;
+							this.state = (int)st.gotoLocker2;
 							this.routine = this.stateLocker2();
 						}
 						else
@@ -1082,7 +1082,7 @@ namespace Yandere
 					if (this.state == (int)(Character.st)(-1))
 					{
 						Debug.Log("state is -1 error");
-						this.state = (int)(Character.st)0;
+						this.state = (int)st.freetime;
 						this.routine = this.stateFreeTime();
 					}
 				}
