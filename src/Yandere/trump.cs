@@ -599,8 +599,9 @@ namespace Yandere
             }
         }
         /// <summary>
-        /// Plays the first selected set. Up to four slots are scanned from the first selected one
-        /// and cleared as they are counted.
+        /// Plays the first selected set. Up to four slots are counted from the first selected one,
+        /// no more than the pile's set size when following, and then the whole selection is
+        /// cleared.
         /// </summary>
         public void dropCard()
         {
@@ -622,8 +623,6 @@ namespace Yandere
                         if (myCardSelectedNo[j] == 1 && CardPower(myCardNo[j]) == CardPower(myCardNo[i]))
                         {
                             dropCount++;
-                            myCardSelectedNo[j] = 0;
-
                         }
                     }
                     for (int j = 0; j <= 12; j++) myCardSelectedNo[j] = 0;
