@@ -514,6 +514,7 @@ namespace Yandere
 									pos.z=posZ;
 									bool check2=false;
 									for(int chi=0;chi<Character.itemObj.Count;chi++){
+												if(chi!=itemNo)continue;
 												Character.itemObj [chi].transform.position = pos;
 												Character.itemObj [chi].SetActive (true);
 												check2 = true;

@@ -74,9 +74,20 @@ public class OnlineTests
 			int bob = Array.FindIndex(main.netGhostName, t => t != null && t.text == "Bob"); // other tests' players are in the room too
 			Assert.Equal(new Vector3(10, 0, 20), main.netGhost[bob].transform.position);
 			Click("/Canvas/Ghost/Button (1)"); // room 2: commands are polled in a room only
-			Send("share.cgi?act=set&val=" + WWW.EscapeURL("Carol:c1") + "<>" + WWW.EscapeURL(main.env1.userName + ":" + main.env1.uuid) + "<>hello");
-			g.Do("wait 16");
-			Assert.Equal(1, Game.Find<Matrix>("マトリックス").matrix[0]);
+			// An item command (number^x^y^z) drops that item alone, 10 above the point; each command counts one order.
+			GameObject[] items = { new GameObject("item0"), new GameObject("item1") };
+			foreach (GameObject item in items) { item.SetActive(false); Character.itemObj.Add(item); }
+			try
+			{
+				foreach (string text in new[] { "hello", "x^1^5^0^5" })
+					Send("share.cgi?act=set&val=" + WWW.EscapeURL("Carol:c1") + "<>" + WWW.EscapeURL(main.env1.userName + ":" + main.env1.uuid) + "<>" + text);
+				g.Do("wait 16");
+			}
+			finally { Character.itemObj.Clear(); }
+			Assert.Equal(2, Game.Find<Matrix>("マトリックス").matrix[0]);
+			Assert.Equal(new Vector3(5, 10, 5), items[1].transform.position);
+			Assert.True(items[1].activeSelf);
+			Assert.False(items[0].activeSelf);
 			NoException(g);
 		}
 	}
