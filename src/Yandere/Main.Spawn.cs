@@ -255,6 +255,10 @@ namespace Yandere{
 			if(type==48){
 				chcc[chIndex].sex=1;
 			}
+			if(chIndex==playerNo){
+				chcc[chIndex].model=env1.model;
+				chcc[chIndex].sex=env1.sex;
+			}
 			// These indices get model 1 here.
 			if(chIndex==31 || chIndex==37 || chIndex==41 || chIndex==47){
 				chcc[chIndex].model=1;
