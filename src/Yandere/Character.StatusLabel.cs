@@ -485,7 +485,7 @@ namespace Yandere
 				Main.chcc[no2].StatusText.text = text;
 				Main.chcc[no2].StatusTextOutline.text = text;
 			}
-			if ((main && main.inPrecra) || AMenu.is_review())
+			if (Main.chcc[no2].StatusText && ((main && main.inPrecra) || AMenu.is_review()))
 			{
 				Main.chcc[no2].StatusText.text = string.Empty;
 				Main.chcc[no2].StatusTextOutline.text = string.Empty;
@@ -494,8 +494,8 @@ namespace Yandere
 		
 		
 		/// <summary>
-		/// Hiding for inPrecra comes before the null checks, so it runs even when Baloon or
-		/// Fukidasi is unset.
+		/// Hiding for inPrecra comes before the distance check; a character whose Baloon or
+		/// Fukidasi is unset skips both.
 		/// </summary>
 		void BaloonUpdate()
 		{
@@ -503,6 +503,7 @@ namespace Yandere
 				
 				if(main.inPrecra)
 				{
+					if(!Baloon || !Fukidasi)return;
 					FukidasiImage.enabled = false;
 					if(Fukidasi.active)Fukidasi.SetActive(false);
 					return;
