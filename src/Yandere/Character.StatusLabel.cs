@@ -494,24 +494,23 @@ namespace Yandere
 		
 		
 		/// <summary>
-		/// Hiding for inPrecra comes before the distance check; a character whose Baloon or
-		/// Fukidasi is unset skips both.
+		/// A character whose Baloon or Fukidasi is unset is skipped; hiding for inPrecra comes
+		/// before the distance check.
 		/// </summary>
 		void BaloonUpdate()
 		{
+			if(!Baloon || !Fukidasi)return;
+			
 			if(main){
 				
 				if(main.inPrecra)
 				{
-					if(!Baloon || !Fukidasi)return;
 					FukidasiImage.enabled = false;
 					if(Fukidasi.active)Fukidasi.SetActive(false);
 					return;
 				}
 				
 			}
-						
-			if(!Baloon || !Fukidasi)return;
 			
 			// Balloons more than 15 units from the camera are hidden whatever their text.
 			if(distCamera > 15.0f)
